@@ -1,0 +1,12 @@
+namespace AxValreTra
+{
+    public class _DMiroliaOptChainEvents_OnUnderlierChangedEvent
+    {
+        public string underlier;
+
+        public _DMiroliaOptChainEvents_OnUnderlierChangedEvent(string underlier)
+        {
+            this.underlier = underlier;
+        }
+    }
+}

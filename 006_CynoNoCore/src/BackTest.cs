@@ -1,0 +1,10 @@
+namespace CynoNo.Core
+{
+    /// <summary>
+    /// Back-test result is explained here.
+    /// </summary>
+    public struct BackTest
+    {
+        public double Profit; /*!< profit percentage or net earnings */
+    }
+}

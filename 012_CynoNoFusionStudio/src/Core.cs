@@ -1,0 +1,79 @@
+using System.Windows.Forms;
+using DevExpress.XtraCharts;
+using CynoNo.Fusion.Studio.Storage;
+
+using CynoNo.Fusion.Data;
+
+using System.IO;
+using CynoNo.Forecast.Engine;
+using DevExpress.XtraCharts.Native;
+using DevExpress.Utils;
+
+namespace CynoNo.Fusion.Studio
+{
+    public class Core
+    {
+        private bool bStarted;
+        private Manager sfManager;
+
+        public Core()
+        {
+            bStarted = false;
+            sfManager = new Manager();
+        }
+
+        public bool Start()
+        {
+            string sPath = System.Windows.Forms.Application.ExecutablePath;
+            sPath = Path.GetDirectoryName(sPath);
+
+            FormWait.SetCaption("Loading data drivers...");
+            Direct.OpenModulePath(sPath + "\\DataDrv");
+            
+            FormWait.SetCaption("Loading model drivers...");
+            Solver.OpenPath(sPath + "\\ModelDrv");
+
+            FormWait.SetCaption("Getting list of recent files...");
+            string sFile;
+            string[] sFiles = sfManager.RecentFiles();
+            if (sFiles.Length > 0)
+            {
+                sFile = sFiles[0];
+            }
+            else
+            {
+                sFile = Manager.DefaultFile();
+            }
+
+            FormWait.SetCaption("Loading user portfolio...");
+            bStarted = sfManager.Open(sFile);
+
+            FormWait.SetCaption("Portfolio has been loaded...");
+            return (bStarted);
+        }
+
+        public void Stop()
+        {
+            sfManager.Close();
+
+            string sPath = System.Windows.Forms.Application.ExecutablePath;
+            sPath = Path.GetDirectoryName(sPath);
+
+            Solver.ClosePath(sPath + "\\ModelDrv");
+
+            Direct.CloseModulePath(sPath + "\\DataDrv");
+            Direct.CloseModule(null);
+            bStarted = false;
+        }
+
+        public bool Started
+        {
+            get { return (bStarted); }
+        }
+
+        public Manager Storage
+        {
+            get { return (sfManager); }
+        }
+    }
+}

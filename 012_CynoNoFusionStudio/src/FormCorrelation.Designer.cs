@@ -1,0 +1,40 @@
+namespace CynoNo.Fusion.Studio
+{
+	partial class FormCorrelation
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.SuspendLayout();
+			// 
+			// FormCorrelation
+			// 
+			this.ClientSize = new System.Drawing.Size(812, 509);
+			this.Name = "FormCorrelation";
+			this.Text = "FormCorrelation";
+			this.ResumeLayout(false);
+
+		}
+	}
+}

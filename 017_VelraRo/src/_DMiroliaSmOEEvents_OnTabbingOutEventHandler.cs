@@ -1,0 +1,6 @@
+namespace VelraRo {
+    using System.Runtime.InteropServices;
+
+    [ComVisible(false)]
+    public delegate void _DMiroliaSmOEEvents_OnTabbingOutEventHandler(ref bool pbAccept);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace VideoPlayerInterfaces
+{
+	public interface IThumbnailGenerator
+	{
+		IntPtr LoadThumbnail(string filePath);
+	}
+}

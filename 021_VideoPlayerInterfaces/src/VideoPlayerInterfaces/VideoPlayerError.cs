@@ -1,0 +1,10 @@
+namespace VideoPlayerInterfaces
+{
+	public enum VideoPlayerError
+	{
+		None,
+		InvalidDimensions,
+		InvalidMediaType,
+		Unknown
+	}
+}

@@ -1,0 +1,12 @@
+namespace com.velvator.enum11
+{
+    public interface Iterator
+    {
+
+        bool hasNext();
+
+        object next();
+
+        void remove();
+    }
+}

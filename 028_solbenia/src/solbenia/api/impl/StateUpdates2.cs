@@ -1,0 +1,199 @@
+using System.Runtime.CompilerServices;
+using IKVM.Attributes;
+
+namespace solbenia.api.impl
+{
+	public class StateUpdates2 : global::solbenia.api.impl.StateUpdates
+	{
+		private global::solbenia.api.impl.Ticket[] m_tickets;
+
+		private global::solbenia.api.impl.Ticket[] m_closedTickets;
+
+		private global::solbenia.api.profile.Profile[] m_profiles;
+
+		private global::solbenia.api.messages.Message[] m_messages;
+
+		public const string CLASS_VERSION = "$Id: StateUpdates2.java 127 2006-09-13 08:45:59Z asmith $";
+
+		public const int TYPE_VERSION = 1;
+
+		public const int INTRODUCED_IN_VERSION = 70;
+
+		public virtual global::solbenia.api.impl.Ticket[] tickets()
+		{
+			return this.m_tickets;
+		}
+
+		public virtual global::solbenia.api.impl.Ticket[] closedTickets()
+		{
+			return this.m_closedTickets;
+		}
+
+		public virtual global::solbenia.api.profile.Profile[] profiles()
+		{
+			return this.m_profiles;
+		}
+
+		public virtual global::solbenia.api.messages.Message[] messages()
+		{
+			return this.m_messages;
+		}
+
+		[LineNumberTable(37)]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public StateUpdates2()
+		{
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			10,
+			222,
+			104,
+			104,
+			103,
+			104
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public StateUpdates2(global::solbenia.api.profile.Account[] accounts, global::solbenia.api.profile.Profile[] profiles, global::solbenia.api.profile.CashBalance[] balances, global::solbenia.api.impl.Position[] positions, global::solbenia.api.impl.Position[] closedPositions, global::solbenia.api.impl.Ticket[] tickets, global::solbenia.api.impl.Ticket[] closedTickets, global::solbenia.api.profile.Quote[] quotes, global::solbenia.api.impl.Order[] newlyIssuedOrders, global::solbenia.api.impl.Order[] ordersWithChangedParams, global::solbenia.api.impl.Order[] filledOrders, global::solbenia.api.impl.Order[] ordersBecamePending, global::solbenia.api.impl.Order[] reworkedOrders, long[] rejectedOrders, long[] cancelledOrders, global::solbenia.api.messages.Message[] messages) : base(accounts, balances, positions, closedPositions, quotes, newlyIssuedOrders, ordersWithChangedParams, filledOrders, ordersBecamePending, reworkedOrders, rejectedOrders, cancelledOrders)
+		{
+			this.m_tickets = tickets;
+			this.m_closedTickets = closedTickets;
+			this.m_profiles = profiles;
+			this.m_messages = messages;
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			30,
+			255,
+			49,
+			69,
+			103,
+			103,
+			104,
+			104
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public StateUpdates2(global::solbenia.api.impl.StateUpdates updates, global::solbenia.api.profile.Profile[] profiles, global::solbenia.api.impl.Ticket[] tickets, global::solbenia.api.impl.Ticket[] closedTickets, global::solbenia.api.messages.Message[] messages) : base(updates.accounts(), updates.balances(), updates.positions(), updates.closedPositions(), updates.quotes(), updates.newlyIssuedOrders(), updates.ordersWithChangedParams(), updates.filledOrders(), updates.ordersBecamePending(), updates.reworkedOrders(), updates.rejectedOrders(), updates.cancelledOrders())
+		{
+			this.m_profiles = profiles;
+			this.m_tickets = tickets;
+			this.m_closedTickets = closedTickets;
+			this.m_messages = messages;
+		}
+
+		public override int getTypeVersion()
+		{
+			return 1;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable(new byte[]
+		{
+			86,
+			103,
+			108,
+			108,
+			108,
+			108
+		})]
+		[ThrowsAttribute(new string[]
+		{
+			"java.io.IOException"
+		})]
+		public override void storeObject(global::common.util.storable.StorableOutputStream @out)
+		{
+			base.storeObject(@out);
+			@out.writeObject(this.m_tickets);
+			@out.writeObject(this.m_closedTickets);
+			@out.writeObject(this.m_profiles);
+			@out.writeObject(this.m_messages);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable(new byte[]
+		{
+			94,
+			103,
+			118,
+			118,
+			118,
+			118
+		})]
+		[ThrowsAttribute(new string[]
+		{
+			"java.io.IOException"
+		})]
+		public override void restoreObject(global::common.util.storable.StorableInputStream @in)
+		{
+			base.restoreObject(@in);
+			this.m_tickets = (global::solbenia.api.impl.Ticket[])@in.readObject();
+			this.m_closedTickets = (global::solbenia.api.impl.Ticket[])@in.readObject();
+			this.m_profiles = (global::solbenia.api.profile.Profile[])@in.readObject();
+			this.m_messages = (global::solbenia.api.messages.Message[])@in.readObject();
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			106,
+			112,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			127,
+			13,
+			108
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override string toString()
+		{
+			global::java.lang.StringBuffer stringBuffer = new global::java.lang.StringBuffer(256);
+			stringBuffer.append("StateUpdates2 [accounts.length = ").append(this.accounts().Length);
+			stringBuffer.append(", balances.length = ").append(this.balances().Length);
+			stringBuffer.append(", positions.length = ").append(this.positions().Length);
+			stringBuffer.append(", closedPositions.length = ").append(this.closedPositions().Length);
+			stringBuffer.append(", tickets.length = ").append(this.tickets().Length);
+			stringBuffer.append(", closedTickets.length = ").append(this.closedTickets().Length);
+			stringBuffer.append(", profiles.length = ").append(this.profiles().Length);
+			stringBuffer.append(", quotes.length = ").append(this.quotes().Length);
+			stringBuffer.append(", newlyIssuedOrders.length = ").append(this.newlyIssuedOrders().Length);
+			stringBuffer.append(", ordersWithChangedParams.length = ").append(this.ordersWithChangedParams().Length);
+			stringBuffer.append(", filledOrders.length = ").append(this.filledOrders().Length);
+			stringBuffer.append(", ordersBecamePending.length = ").append(this.ordersBecamePending().Length);
+			stringBuffer.append(", reworkedOrders.length = ").append(this.reworkedOrders().Length);
+			stringBuffer.append(", rejectedOrders.length = ").append(this.rejectedOrders().Length);
+			stringBuffer.append(", cancelledOrders.length = ").append(this.cancelledOrders().Length);
+			stringBuffer.append(", messages.length = ").append(this.messages().Length);
+			stringBuffer.append("]");
+			return stringBuffer.toString();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace AutomatedTestInterfaces
+{
+    public enum PipPosition
+    {
+        TopLeft,
+        TopRight,
+        BottomLeft,
+        BottomRight
+    }
+}

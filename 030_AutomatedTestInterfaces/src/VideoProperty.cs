@@ -1,0 +1,7 @@
+namespace AutomatedTestInterfaces
+{
+    public enum VideoProperty
+    {
+        AudioStreamCount, VideoStreamCount, SilentDuringSysAudioMute
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace LiteRecorderInterfaces.AVDevices
+{
+    public class AVDeviceChangedEventArgs : EventArgs
+    {
+        public AVDevice Device { get; set; }
+    }
+}

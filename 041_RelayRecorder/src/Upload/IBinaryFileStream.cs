@@ -1,0 +1,12 @@
+using System;
+using System.IO;
+
+namespace RelayRecorder.Upload
+{
+    public interface IBinaryFileStream : IDisposable
+    {
+        byte[] ReadBytes(int count);
+        long Length { get; }
+        Stream Stream { get; }
+    }
+}

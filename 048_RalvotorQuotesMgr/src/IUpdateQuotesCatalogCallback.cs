@@ -1,0 +1,9 @@
+namespace Ralvotor.QuotesMgr
+{
+    public interface IUpdateQuotesCatalogCallback
+    {
+	    void onTaskFailed (UpdateQuotesCatalogTask task, QuotesManagerError error);
+	    void onTaskCompleted (UpdateQuotesCatalogTask task);
+	    void onTaskCanceled (UpdateQuotesCatalogTask task);
+    }
+}

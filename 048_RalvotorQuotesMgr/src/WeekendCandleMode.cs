@@ -1,0 +1,9 @@
+namespace Ralvotor.QuotesMgr
+{
+    public enum WeekendCandleMode
+	{
+		WeekendCandleHide,
+		WeekendCandleShow,
+		WeekendCandleMergeToNextWeek
+	}
+}
