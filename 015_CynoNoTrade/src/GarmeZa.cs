@@ -64,6 +64,6 @@ namespace CynoNo.Trade {
     };
     public enum OrderType { Limit, Market, StopLimit, StopMarket, Stop, Unknown };
     public enum SecurityType { Stock, Option, Future, Spread, Unknown };
-    public enum Status { Disconnected, Connecting, Connected, NotLoaded };
+    public enum Status { Disconnected, Connecting, Connected, NotLoaded, Error, Ready, Busy };
     public enum TradeType { Buy, Sell, SellShort, Unknown };
 }
