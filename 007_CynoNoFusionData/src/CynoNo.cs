@@ -97,8 +97,8 @@ namespace CynoNo.Fusion.Data
             {
                 if (mValues != null)
                     return mValues;
-                double firstdate = Native.FirstDateTime(mServer.Name, mDB.Name, name);
-                double lastdate = Native.LastDateTime(mServer.Name, mDB.Name, name);
+                double firstdate = Native.FirstDateTime(mServer.Name, mDB.Name, mTable.Name);
+                double lastdate = Native.LastDateTime(mServer.Name, mDB.Name, mTable.Name);
                 int recs = Native.NumRecords(mServer.Name, mDB.Name, mTable.Name, firstdate, lastdate);
                 mValues = new double[recs];
                 int result = Native.GetColumn(mServer.Name, mDB.Name, mTable.Name, name, firstdate, lastdate, mValues, recs);
@@ -112,8 +112,8 @@ namespace CynoNo.Fusion.Data
             set
             {
                 int recs = value.GetLength(0);
-                double firstdate = Native.FirstDateTime(mServer.Name, mDB.Name, name);
-                double lastdate = Native.LastDateTime(mServer.Name, mDB.Name, name);
+                double firstdate = Native.FirstDateTime(mServer.Name, mDB.Name, mTable.Name);
+                double lastdate = Native.LastDateTime(mServer.Name, mDB.Name, mTable.Name);
                 Native.SetColumn(mServer.Name, mDB.Name, mTable.Name, name, firstdate, lastdate, value, recs);
                 mValues = null;
             }
@@ -367,7 +367,7 @@ namespace CynoNo.Fusion.Data
             if (itype == typeof(int))
             {
                 int i = Convert.ToInt32(Index);
-                if (i >= 0 && i < mCount )
+                if (i >= 0 && i < Count )
                 {
                     if (mColName[i] != null)
                         return mColName[i];

@@ -26,7 +26,8 @@ namespace CynoNo.Fusion.Data
 		
         public Engine()
         {
-            Thread.CurrentThread.SetApartmentState(ApartmentState.STA);
+            try { Thread.CurrentThread.TrySetApartmentState(ApartmentState.STA); }
+            catch (ThreadStateException) { } // Mono sets no apartment on a running thread
         }
 
         ~Engine()

@@ -80,7 +80,7 @@ namespace CynoNo.Fusion.Data
         public static int LinkTable(string serverTarget, string dbTarget, string tableTarget,
                                     string serverSource, string dbSource, string tableSource)
         {
-            return Native.EELinkTable(serverSource, dbSource, tableSource, serverTarget, dbTarget, tableTarget);
+            return Native.EELinkTable(serverTarget, dbTarget, tableTarget, serverSource, dbSource, tableSource);
         }
 
         public static int UpdateTable(string server, string db, string table)
