@@ -8,6 +8,11 @@ namespace CynoNo.Core
         Unknown = 0, /*!< unknown */
         Native = 1,  /*!< compiled native solver (uses EESolver interface)*/
         Managed = 2,  /*!< compiled .NET solver (uses CynoNo.Solver interface)*/
-        Intrinsic = 3 /*!< algorithm is built into the platform and can't be replaced (not used yet) */
+        Intrinsic = 3, /*!< algorithm is built into the platform and can't be replaced (not used yet) */
+        Filter = (int)SolverType.Indicator, /*!< native solver type (Properties.Type) */
+        Predictor = (int)SolverType.Predictor, /*!< native solver type (Properties.Type) */
+        Strategy = (int)SolverType.Strategy, /*!< native solver type (Properties.Type) */
+        Test = (int)SolverType.Test, /*!< native solver type (Properties.Type) */
+        LineStudy = 5 /*!< line study drawn over the chart (trend lines, Fibonacci levels) */
     }
 }

@@ -584,7 +584,7 @@ namespace CynoNo.Core
 
                 double entryCap = Convert.ToDouble(DataTrades.Rows[0]["Entry Capital"]);
                 double cap = entryCap - minProfit;
-                double baseCap = Math.Pow(10, Math.Ceiling(Math.Log10(cap)));
+                double baseCap = System.Math.Pow(10, System.Math.Ceiling(System.Math.Log10(cap)));
 
                 for (int i = 0; i < nRows + 1; i++)
                 {

@@ -14,6 +14,7 @@ namespace CynoNo.Core
         /// natural forecast output
         /// </summary>
         Predictor = 2, /*!< predictor - uses NFCalculator data interface and is part of the forecasting system and trading algorithms*/
+        Prediction = Predictor, /*!< same as Predictor */
         Strategy = 3, /*!< unsupported at the moment */
         Test = 4, /*!< test solver */
         /// <summary>

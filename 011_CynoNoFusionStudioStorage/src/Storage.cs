@@ -572,7 +572,7 @@ namespace CynoNo.Fusion.Studio.Storage
         {
             Guid g = Guid.NewGuid();
             int ID = g.GetHashCode();
-            return Math.Abs(ID);
+            return System.Math.Abs(ID);
         }
 
         // Add new algorithm if not exists - used form plug-ins to register it

@@ -40,7 +40,7 @@ namespace CynoNo.Fusion.Studio
             }
 
             if (sta == CalcStatus.Completed)
-                s.ExpertResults(out allres.Algorithm, out allres.Strategy);
+                s.ExpertResults(ref allres.Algorithm, ref allres.Strategy);
 
             if (bProgress)
                 Global.ShowProgress("", -1);
@@ -96,7 +96,7 @@ namespace CynoNo.Fusion.Studio
             DataTable table = null;
             DataTable forecast = null;
 
-            Forecast.Calculate(false, sAlg, fLen, DataSeries, out table, out forecast, out sError, out sMsg);
+            Forecast.Calculate(false, sAlg, fLen, DataSeries, ref table, ref forecast, ref sError, ref sMsg);
 
             return table;
         }
@@ -127,7 +127,7 @@ namespace CynoNo.Fusion.Studio
             string sError = "", sMsg = "";
             double[] value = null;
 
-            bool bOk = Forecast.Calculate(true, sAlg, 0, null, new double[][] { xt }, out yt, out value, out sError, out sMsg);
+            bool bOk = Forecast.Calculate(true, sAlg, 0, null, new double[][] { xt }, ref yt, ref value, ref sError, ref sMsg);
 
             if (bOk && value != null)
                 try { res = value[0]; }
