@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using DevExpress.Xpo.DB.Helpers;
 using DevExpress.Xpo.Metadata;
 using Mono.Data.Sqlite;
@@ -93,10 +92,10 @@ namespace DevExpress.Xpo.DB
             {
                 while (reader.Read()) columns.Add(Convert.ToString(reader["name"]));
             }
-            foreach (FieldInfo field in info.Members)
+            foreach (XPMemberInfo member in info.Members)
             {
-                if (!columns.Contains(field.Name))
-                    Execute(connection, "ALTER TABLE " + table + " ADD COLUMN " + Quote(field.Name) + " " + SqlType(field.FieldType), null);
+                if (!columns.Contains(member.Name))
+                    Execute(connection, "ALTER TABLE " + table + " ADD COLUMN " + Quote(member.Name) + " " + SqlType(member.MemberType), null);
             }
         }
 

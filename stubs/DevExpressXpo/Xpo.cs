@@ -153,12 +153,12 @@ namespace DevExpress.Xpo
                     Objects(info.ClassType).Add(oid, obj);
                     for (int i = 0; i < info.Members.Count; i++)
                     {
-                        FieldInfo field = info.Members[i];
+                        XPMemberInfo member = info.Members[i];
                         object value = row[i + 1];
-                        if (typeof(XPObject).IsAssignableFrom(field.FieldType))
-                            field.SetValue(obj, value is DBNull ? null : GetObjectByKey(field.FieldType, Convert.ToInt32(value)));
+                        if (typeof(XPObject).IsAssignableFrom(member.MemberType))
+                            member.SetValue(obj, value is DBNull ? null : GetObjectByKey(member.MemberType, Convert.ToInt32(value)));
                         else
-                            field.SetValue(obj, SqliteDataLayer.FromDb(value, field.FieldType));
+                            member.SetValue(obj, SqliteDataLayer.FromDb(value, member.MemberType));
                     }
                 }
                 result.Add(obj);
@@ -186,7 +186,7 @@ namespace DevExpress.Xpo
                 {
                     object value = info.Members[i].GetValue(obj);
                     XPObject reference = value as XPObject;
-                    if (reference != null && (reference.Oid <= 0 || info.Members[i].IsDefined(typeof(AggregatedAttribute), false)))
+                    if (reference != null && (reference.Oid <= 0 || info.Members[i].IsAggregated))
                         reference.Save();
                     values[i] = value;
                 }
@@ -223,12 +223,12 @@ namespace DevExpress.Xpo
                 XPCollection collection = (XPCollection)property.GetValue(obj, null);
                 foreach (XPObject child in collection.Objects.ToArray()) child.Delete();
             }
-            foreach (FieldInfo field in info.Members)
+            foreach (XPMemberInfo member in info.Members)
             {
-                XPObject reference = field.GetValue(obj) as XPObject;
+                XPObject reference = member.GetValue(obj) as XPObject;
                 if (reference == null) continue;
-                if (field.IsDefined(typeof(AggregatedAttribute), false)) reference.Delete();
-                XPCollection owner = reference.LoadedCollection(XPClassInfo.AssociationName(field));
+                if (member.IsAggregated) reference.Delete();
+                XPCollection owner = reference.LoadedCollection(XPClassInfo.AssociationName(member.Member));
                 if (owner != null) owner.Objects.Remove(obj);
             }
             if (obj.Oid > 0)
@@ -243,7 +243,7 @@ namespace DevExpress.Xpo
     public class XPCollection
     {
         private readonly XPObject owner;
-        private readonly FieldInfo partner;
+        private readonly XPMemberInfo partner;
         private Session session;
         private CriteriaOperator criteria;
         private bool loaded;
