@@ -64,6 +64,8 @@ namespace DevExpress.XtraBars
     {
         internal static readonly List<IBarHost> Hosts = new List<IBarHost>();
         internal static void Changed() { foreach (IBarHost h in Hosts.ToArray()) h.RequestRebuild(); }
+        // Tool strip text shows '&' as is.
+        internal static string Text(string s) { return s?.Replace("&", "&&"); }
 
         // Fills a tool strip or menu with views of the links (groups flattened, hidden items left out).
         internal static void AddViews(ToolStripItemCollection target, IEnumerable<BarItemLink> links, IBarHost host, bool menu)
@@ -154,7 +156,7 @@ namespace DevExpress.XtraBars
             bool large = !menu && RibbonStyle == RibbonItemStyles.Large;
             v.Image = large ? LargeGlyph ?? Glyph ?? FromList(host?.LargeImages, LargeImageIndex) ?? FromList(host?.Images, ImageIndex)
                             : Glyph ?? FromList(host?.Images, ImageIndex);
-            if (large) { v.TextImageRelation = TextImageRelation.ImageAboveText; v.ImageScaling = ToolStripItemImageScaling.None; }
+            v.ImageScaling = ToolStripItemImageScaling.None;
             if (Appearance.Font != null) v.Font = Appearance.Font;
             if (Alignment == BarItemLinkAlignment.Right) v.Alignment = ToolStripItemAlignment.Right;
             Views.Add(v);
@@ -175,7 +177,7 @@ namespace DevExpress.XtraBars
         internal void UpdateViews() { foreach (ToolStripItem v in Views.ToArray()) UpdateView(v); }
         protected virtual void UpdateView(ToolStripItem v)
         {
-            if (!(v is ToolStripControlHost)) v.Text = caption;
+            if (!(v is ToolStripControlHost)) v.Text = BarLayout.Text(caption);
             v.Enabled = enabled;
             v.ToolTipText = superTip != null ? superTip.ToString() : hint;
         }
@@ -296,16 +298,24 @@ namespace DevExpress.XtraBars
 
         class EditView : ToolStripControlHost
         {
-            public readonly Label Label = new Label { AutoSize = true };
+            public readonly Label Label = new Label { AutoSize = true, UseMnemonic = false };
             public readonly Control Editor;
-            public EditView(Control editor) : base(new Panel()) { Editor = editor; Control.Controls.Add(Label); Control.Controls.Add(editor); }
+            int width;
+            public EditView(Control editor) : base(new Panel())
+            {
+                Editor = editor;
+                Control.Controls.Add(Label);
+                Control.Controls.Add(editor);
+                Label.SizeChanged += delegate { Arrange(Label.Text, width); };
+            }
 
             // Caption, then the editor, side by side.
             public void Arrange(string caption, int width)
             {
+                this.width = width;
                 Label.Text = caption;
                 Label.Visible = caption.Length > 0;
-                int lw = Label.Visible ? Label.PreferredWidth + 6 : 0;
+                int lw = Label.Visible ? Label.Width + 4 : 0;
                 Editor.Width = width;
                 Editor.Location = new Point(lw, 0);
                 Label.Location = new Point(0, Math.Max(0, (Editor.Height - Label.PreferredHeight) / 2));
@@ -368,7 +378,7 @@ namespace DevExpress.XtraBars
                 for (int i = 0; i < Strings.Count; i++)
                 {
                     int index = i;
-                    ToolStripMenuItem mi = new ToolStripMenuItem(Convert.ToString(Strings[i])) { Checked = i == ItemIndex };
+                    ToolStripMenuItem mi = new ToolStripMenuItem(BarLayout.Text(Convert.ToString(Strings[i]))) { Checked = i == ItemIndex };
                     mi.Click += delegate { ItemIndex = index; ListItemClick?.Invoke(this, new ListItemClickEventArgs(index)); };
                     d.DropDownItems.Add(mi);
                 }
@@ -398,7 +408,7 @@ namespace DevExpress.XtraBars
                 foreach (Form child in parent.MdiChildren)
                 {
                     Form f = child;
-                    ToolStripMenuItem mi = new ToolStripMenuItem(f.Text) { Checked = f == parent.ActiveMdiChild };
+                    ToolStripMenuItem mi = new ToolStripMenuItem(BarLayout.Text(f.Text)) { Checked = f == parent.ActiveMdiChild };
                     mi.Click += delegate { f.Activate(); };
                     d.DropDownItems.Add(mi);
                 }
@@ -448,7 +458,7 @@ namespace DevExpress.XtraBars
             BeforePopup?.Invoke(this, e);
             BarLayout.Clear(dropDown.Items);
             if (e.Cancel) return false;
-            if (ShowCaption && !string.IsNullOrEmpty(MenuCaption)) dropDown.Items.Add(new ToolStripLabel(MenuCaption) { Font = new Font(dropDown.Font, FontStyle.Bold) });
+            if (ShowCaption && !string.IsNullOrEmpty(MenuCaption)) dropDown.Items.Add(new ToolStripLabel(BarLayout.Text(MenuCaption)) { Font = new Font(dropDown.Font, FontStyle.Bold) });
             AddContent(dropDown.Items);
             BarLayout.AddViews(dropDown.Items, ItemLinks, Ribbon, true);
             dropDown.Closed -= OnClosed; dropDown.Closed += OnClosed;

@@ -305,7 +305,11 @@ namespace DevExpress.XtraCharts
                 if (!box.Pane.BackColor.IsEmpty) using (Brush b = new SolidBrush(box.Pane.BackColor)) g.FillRectangle(b, box.Rect);
                 Scale ys = box.Y[box.Main];
                 Axis2D main = box.Main;
-                foreach (double t in Ticks(ys.Min, ys.Max, Math.Max(2, box.Rect.Height / 40)))
+                double[] ticks = Ticks(ys.Min, ys.Max, Math.Max(2, box.Rect.Height / 40)).ToArray();
+                if (main.Interlaced)
+                    using (Brush b = new SolidBrush(main.InterlacedColor.IsEmpty ? Color.FromArgb(24, Fore) : main.InterlacedColor))
+                        for (int i = 0; i + 1 < ticks.Length; i += 2) { float a = ys.Map(ticks[i]), z = ys.Map(ticks[i + 1]); g.FillRectangle(b, box.Rect.Left, Math.Min(a, z), box.Rect.Width, Math.Abs(a - z)); }
+                foreach (double t in ticks)
                 {
                     float py = ys.Map(t);
                     if (main.GridLines.Visible) using (Pen p = new Pen(main.GridLines.Color.IsEmpty ? grid : main.GridLines.Color)) g.DrawLine(p, box.Rect.Left, py, box.Rect.Right, py);

@@ -107,7 +107,7 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonControl : Control, ISupportInitialize, IBarHost
     {
         readonly ToolStrip header = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Stretch = true };
-        readonly ToolStrip body = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Stretch = true, ImageScalingSize = new Size(32, 32) };
+        readonly ToolStrip body = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Stretch = true, AutoSize = false };
         RibbonPage selected; bool pending;
 
         public RibbonControl()
@@ -173,7 +173,7 @@ namespace DevExpress.XtraBars.Ribbon
             PopupControl appMenu = ApplicationButtonDropDownControl;
             if (appMenu != null)
             {
-                ToolStripDropDownButton app = new ToolStripDropDownButton(string.IsNullOrEmpty(ApplicationButtonText) ? "Menu" : ApplicationButtonText, ApplicationIcon);
+                ToolStripDropDownButton app = new ToolStripDropDownButton(string.IsNullOrEmpty(ApplicationButtonText) ? "Menu" : BarLayout.Text(ApplicationButtonText), ApplicationIcon);
                 app.DropDownItems.Add(new ToolStripMenuItem("..."));
                 app.DropDownOpening += delegate { appMenu.Fill(app.DropDown); };
                 header.Items.Add(app);
@@ -184,7 +184,7 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (RibbonPage page in Pages.Where(p => p.Visible))
             {
                 RibbonPage pg = page;
-                ToolStripButton tab = new ToolStripButton(page.Text) { Checked = page == current, Font = new Font(header.Font, page == current ? FontStyle.Bold : FontStyle.Regular) };
+                ToolStripButton tab = new ToolStripButton(BarLayout.Text(page.Text)) { Checked = page == current, Font = new Font(header.Font, page == current ? FontStyle.Bold : FontStyle.Regular) };
                 tab.Click += delegate { SelectedPage = pg; };
                 header.Items.Add(tab);
             }
@@ -193,7 +193,7 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (RibbonPageGroup group in current.Groups.Where(g => g.Visible))
                 {
                     if (body.Items.Count > 0) body.Items.Add(new ToolStripSeparator());
-                    body.Items.Add(new ToolStripLabel(group.Text) { ForeColor = SystemColors.GrayText });
+                    body.Items.Add(new ToolStripLabel(BarLayout.Text(group.Text)) { ForeColor = SystemColors.GrayText });
                     BarLayout.AddViews(body.Items, group.ItemLinks, this, false);
                     if (group.ShowCaptionButton)
                     {
@@ -205,6 +205,8 @@ namespace DevExpress.XtraBars.Ribbon
                 }
             }
             body.Visible = current != null;
+            body.Height = body.Items.Cast<ToolStripItem>().Select(i => i is ToolStripControlHost ? i.Height + 6 : (i.Image?.Height ?? 0) + 10).DefaultIfEmpty(0).Max();
+            body.Height = Math.Max(25, body.Height);
             ResumeLayout(true);
             Height = header.PreferredSize.Height + (body.Visible ? body.PreferredSize.Height : 0);
         }
@@ -342,12 +344,12 @@ namespace DevExpress.XtraBars.Ribbon
         {
             foreach (GalleryItemGroup group in Groups.Where(g => g.Visible))
             {
-                if (menu && ShowGroupCaption && !string.IsNullOrEmpty(group.Caption)) target.Add(new ToolStripLabel(group.Caption) { ForeColor = SystemColors.GrayText });
+                if (menu && ShowGroupCaption && !string.IsNullOrEmpty(group.Caption)) target.Add(new ToolStripLabel(BarLayout.Text(group.Caption)) { ForeColor = SystemColors.GrayText });
                 foreach (GalleryItem item in group.Items.Where(i => i.Visible))
                 {
                     GalleryItem it = item;
                     ToolStripItem v = menu ? (ToolStripItem)new ToolStripMenuItem { Checked = item.Checked } : new ToolStripButton { Checked = item.Checked };
-                    v.Text = menu || ShowItemText || item.Image == null ? item.Caption : "";
+                    v.Text = menu || ShowItemText || item.Image == null ? BarLayout.Text(item.Caption) : "";
                     v.Image = item.Image;
                     v.ToolTipText = item.Hint ?? item.Description ?? item.Caption;
                     if (item.Caption != null) v.AccessibleName = item.Caption;

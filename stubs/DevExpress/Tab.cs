@@ -78,7 +78,7 @@ namespace DevExpress.XtraTab
             foreach (XtraTabPage p in TabPages.Where(t => t.PageVisible))
             {
                 XtraTabPage page = p;
-                ToolStripButton b = new ToolStripButton(p.Text, p.Image) { Checked = p == selected };
+                ToolStripButton b = new ToolStripButton(DevExpress.XtraBars.BarLayout.Text(p.Text), p.Image) { Checked = p == selected };
                 b.Click += delegate { SelectedTabPage = page; };
                 header.Items.Add(b);
             }
@@ -177,7 +177,7 @@ namespace DevExpress.XtraTabbedMdi
             foreach (XtraMdiTabPage p in pages)
             {
                 Form child = p.MdiChild;
-                ToolStripButton b = new ToolStripButton(child.Text) { Checked = child == active };
+                ToolStripButton b = new ToolStripButton(DevExpress.XtraBars.BarLayout.Text(child.Text)) { Checked = child == active };
                 b.Click += delegate { child.Activate(); };
                 header.Items.Add(b);
             }
