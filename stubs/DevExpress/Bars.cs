@@ -48,7 +48,6 @@ namespace DevExpress.XtraBars
 
     public class DefaultBarAndDockingController : Component
     {
-        public DefaultBarAndDockingController() { }
         public DefaultBarAndDockingController(IContainer container) { container.Add(this); }
     }
 
@@ -186,13 +185,8 @@ namespace DevExpress.XtraBars
     public class BarButtonItem : BarItem
     {
         bool down;
-        public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Caption = caption; }
         public BarButtonStyle ButtonStyle { get; set; }
         public PopupControl DropDownControl { get; set; }
-        public bool ActAsDropDown { get; set; }
-        public bool AllowAllUp { get; set; }
-        public int GroupIndex { get; set; }
         public bool Down { get { return down; } set { down = value; UpdateViews(); } }
 
         protected override ToolStripItem NewView(BarItemLink link, bool menu)
@@ -217,15 +211,10 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarLargeButtonItem : BarButtonItem { }
-
     public class BarCheckItem : BarItem
     {
         bool isChecked;
-        public BarCheckItem() { }
-        public BarCheckItem(BarManager manager, bool check) { isChecked = check; }
         public event ItemClickEventHandler CheckedChanged;
-        public int GroupIndex { get; set; }
         public bool Checked
         {
             get { return isChecked; }
@@ -246,16 +235,11 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public enum BarStaticItemSize { None, Content, Spring }
-
     public class BarStaticItem : BarItem
     {
         int width;
         public StringAlignment TextAlignment { get; set; }
-        public BarStaticItemSize AutoSize { get; set; } = BarStaticItemSize.Content;
         public int Width { get { return width; } set { width = value; UpdateViews(); } }
-        public int LeftIndent { get; set; }
-        public int RightIndent { get; set; }
         protected override ToolStripItem NewView(BarItemLink link, bool menu)
         {
             ToolStripLabel l = new ToolStripLabel();
@@ -362,12 +346,10 @@ namespace DevExpress.XtraBars
 
     public class BarButtonGroup : BarLinkContainerItem { }
 
-    // A drop-down list of strings; a pick sets ItemIndex.
+    // A drop-down list of the strings.
     public class BarListItem : BarItem
     {
         public List<object> Strings { get; } = new List<object>();
-        public int ItemIndex { get; set; } = -1;
-        public event ListItemClickEventHandler ListItemClick;
         protected override ToolStripItem NewView(BarItemLink link, bool menu)
         {
             ToolStripDropDownItem d = menu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
@@ -375,23 +357,11 @@ namespace DevExpress.XtraBars
             d.DropDownOpening += delegate
             {
                 d.DropDownItems.Clear();
-                for (int i = 0; i < Strings.Count; i++)
-                {
-                    int index = i;
-                    ToolStripMenuItem mi = new ToolStripMenuItem(BarLayout.Text(Convert.ToString(Strings[i]))) { Checked = i == ItemIndex };
-                    mi.Click += delegate { ItemIndex = index; ListItemClick?.Invoke(this, new ListItemClickEventArgs(index)); };
-                    d.DropDownItems.Add(mi);
-                }
+                foreach (object o in Strings) d.DropDownItems.Add(new ToolStripMenuItem(BarLayout.Text(Convert.ToString(o))));
             };
             return d;
         }
     }
-    public class ListItemClickEventArgs : EventArgs
-    {
-        public ListItemClickEventArgs(int index) { Index = index; }
-        public int Index { get; }
-    }
-    public delegate void ListItemClickEventHandler(object sender, ListItemClickEventArgs e);
 
     // The open child windows of the MDI form; a pick activates one.
     public class BarMdiChildrenListItem : BarItem
@@ -468,11 +438,6 @@ namespace DevExpress.XtraBars
         void OnClosed(object sender, ToolStripDropDownClosedEventArgs e) { CloseUp?.Invoke(this, EventArgs.Empty); }
         internal virtual void AddContent(ToolStripItemCollection items) { }
 
-        public void ShowPopup(Point screenPoint)
-        {
-            ContextMenuStrip strip = new ContextMenuStrip();
-            if (Fill(strip)) strip.Show(screenPoint);
-        }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -482,6 +447,5 @@ namespace DevExpress.XtraBars
         public PopupMenu() { }
         public PopupMenu(IContainer container) { container.Add(this); }
         public void ClearLinks() { ItemLinks.Clear(); }
-        public void AddItem(BarItem item) { ItemLinks.Add(item); }
     }
 }

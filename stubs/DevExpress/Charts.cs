@@ -99,7 +99,6 @@ namespace DevExpress.XtraCharts
     public class SeriesPoint
     {
         double[] values;
-        public SeriesPoint() { values = new double[1]; }
         public SeriesPoint(object argument, params double[] values) { ArgumentObject = argument; this.values = values ?? new double[1]; }
         public SeriesPoint(DateTime argument, params double[] values) : this((object)argument, values) { }
         public SeriesPoint(double argument, params double[] values) : this((object)argument, values) { }
@@ -108,7 +107,6 @@ namespace DevExpress.XtraCharts
         public double[] Values { get { return values; } set { values = value; ChartElement.Changed(); } }
         public string Argument { get { return Convert.ToString(ArgumentObject, CultureInfo.CurrentCulture); } set { ArgumentObject = value; } }
         public DateTime DateTimeArgument { get { return ArgumentObject is DateTime ? (DateTime)ArgumentObject : DateTime.MinValue; } set { ArgumentObject = value; } }
-        public double NumericalArgument { get { return ArgumentObject is DateTime ? 0 : Convert.ToDouble(ArgumentObject, CultureInfo.InvariantCulture); } set { ArgumentObject = value; } }
 
         // The argument on a numeric scale (dates as OLE days).
         internal double X { get { return ArgumentObject is DateTime ? ((DateTime)ArgumentObject).ToOADate() : ArgumentObject == null ? 0 : Convert.ToDouble(ArgumentObject, CultureInfo.InvariantCulture); } }
@@ -135,7 +133,6 @@ namespace DevExpress.XtraCharts
         public SeriesPointCollection Points { get; } = new SeriesPointCollection();
         public SeriesLabelBase Label { get; set; } = new PointSeriesLabel();
         public ScaleType ArgumentScaleType { get; set; } = ScaleType.Auto;
-        public ScaleType ValueScaleType { get; set; } = ScaleType.Numerical;
         public bool Visible { get { return visible; } set { visible = value; Changed(); } }
         public SeriesViewBase View { get { return view; } set { view = value; if (view != null) view.Owner = this; Changed(); } }
         internal ChartControl Chart { get; set; }
@@ -206,7 +203,6 @@ namespace DevExpress.XtraCharts
         public IndicatorCollection Indicators { get; }
         public string PaneName { get; set; }
         public string AxisYName { get; set; }
-        public string AxisXName { get; set; }
         XYDiagram2D Diagram { get { return Owner?.Chart?.Diagram as XYDiagram2D; } }
 
         // The pane set, else the one named, else the default pane.
@@ -282,8 +278,6 @@ namespace DevExpress.XtraCharts
 
     public class TrendLine : FinancialIndicator
     {
-        public TrendLine() { }
-        public TrendLine(string name) { Name = name; }
         public bool ExtrapolateToInfinity { get; set; } = true;
     }
 
@@ -291,9 +285,7 @@ namespace DevExpress.XtraCharts
 
     public class FibonacciIndicator : FinancialIndicator
     {
-        public FibonacciIndicator() { }
         public FibonacciIndicator(FibonacciIndicatorKind kind) { Kind = kind; ShowLevel100 = kind == FibonacciIndicatorKind.FibonacciArcs; }
-        public FibonacciIndicator(FibonacciIndicatorKind kind, string name) : this(kind) { Name = name; }
         public FibonacciIndicatorKind Kind { get; set; }
         public bool ShowLevel0 { get; set; }
         public bool ShowLevel23_6 { get; set; }
@@ -324,8 +316,6 @@ namespace DevExpress.XtraCharts
 
     public class RegressionLine : SingleLevelIndicator
     {
-        public RegressionLine() { }
-        public RegressionLine(string name) { Name = name; }
     }
 
     public abstract class MovingAverage : SingleLevelIndicator
@@ -356,14 +346,12 @@ namespace DevExpress.XtraCharts
 
     public class SimpleMovingAverage : MovingAverage
     {
-        public SimpleMovingAverage() : base(null) { }
         public SimpleMovingAverage(string name) : base(name) { }
         internal override double[] Calculate(double[] v) { return Sma(v, Math.Max(1, PointsCount)); }
     }
 
     public class ExponentialMovingAverage : MovingAverage
     {
-        public ExponentialMovingAverage() : base(null) { }
         public ExponentialMovingAverage(string name) : base(name) { }
         // Seeded with the simple average of the first PointsCount values, then k = 2 / (n + 1).
         internal override double[] Calculate(double[] v)
@@ -378,7 +366,6 @@ namespace DevExpress.XtraCharts
 
     public class WeightedMovingAverage : MovingAverage
     {
-        public WeightedMovingAverage() : base(null) { }
         public WeightedMovingAverage(string name) : base(name) { }
         // Weights 1..n, the latest value weighing most.
         internal override double[] Calculate(double[] v)
@@ -398,7 +385,6 @@ namespace DevExpress.XtraCharts
 
     public class TriangularMovingAverage : MovingAverage
     {
-        public TriangularMovingAverage() : base(null) { }
         public TriangularMovingAverage(string name) : base(name) { }
         // A simple average of simple averages: periods ceil((n+1)/2) then floor((n+1)/2).
         internal override double[] Calculate(double[] v)
@@ -431,8 +417,6 @@ namespace DevExpress.XtraCharts
     }
     public class XYDiagramPane : XYDiagramPaneBase
     {
-        public XYDiagramPane() { }
-        public XYDiagramPane(string name) { Name = name; }
         public int PaneID { get; set; }
     }
     public class XYDiagramDefaultPane : XYDiagramPaneBase { }
@@ -470,7 +454,6 @@ namespace DevExpress.XtraCharts
         public XYDiagram() { AxisX = new AxisX { Diagram = this }; AxisY = new AxisY { Diagram = this }; }
         public AxisX AxisX { get; }
         public AxisY AxisY { get; }
-        public bool Rotated { get; set; }
         internal override Axis PrimaryAxisX { get { return AxisX; } }
         internal override Axis PrimaryAxisY { get { return AxisY; } }
     }
@@ -551,9 +534,6 @@ namespace DevExpress.XtraCharts
     public class ConstantLine : ChartElement
     {
         object axisValue = 0.0; bool visible = true; Color color;
-        public ConstantLine() { }
-        public ConstantLine(string name) { Name = name; }
-        public ConstantLine(string name, object axisValue) { Name = name; this.axisValue = axisValue; }
         public string Name { get; set; }
         public object AxisValue { get { return axisValue; } set { axisValue = value; Changed(); } }
         public string AxisValueSerializable { get { return Convert.ToString(axisValue, CultureInfo.InvariantCulture); } set { double d; axisValue = double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (object)d : value; } }
@@ -571,9 +551,6 @@ namespace DevExpress.XtraCharts
 
     public class ScaleBreak : ChartElement
     {
-        public ScaleBreak() { }
-        public ScaleBreak(string name) { Name = name; }
-        public ScaleBreak(string name, object edge1, object edge2) { Name = name; Edge1 = edge1; Edge2 = edge2; }
         public string Name { get; set; }
         public object Edge1 { get; set; }
         public object Edge2 { get; set; }
@@ -679,14 +656,10 @@ namespace DevExpress.XtraCharts
     public class SwiftPlotDiagramAxisY : AxisY { }
     public class SecondaryAxisX : AxisX
     {
-        public SecondaryAxisX() { }
-        public SecondaryAxisX(string name) { Name = name; }
         public int AxisID { get; set; }
     }
     public class SecondaryAxisY : AxisY
     {
-        public SecondaryAxisY() { }
-        public SecondaryAxisY(string name) { Name = name; }
         public int AxisID { get; set; }
     }
 
@@ -697,8 +670,6 @@ namespace DevExpress.XtraCharts
         public SeriesBase Series { get; }
         public SeriesPoint SeriesPoint { get; }
         public Indicator Indicator { get; }
-        public bool InSeries { get { return Series != null; } }
-        public bool InIndicator { get { return Indicator != null; } }
         public object[] HitObjects { get { return new object[] { Series, Indicator }.Where(o => o != null).ToArray(); } }
         public object HitObject { get { return (object)Indicator ?? Series; } }
     }
@@ -718,8 +689,6 @@ namespace DevExpress.XtraCharts
         internal CustomDrawSeriesPointEventArgs(SeriesBase series, SeriesPoint point) { Series = series; SeriesPoint = point; }
         public SeriesBase Series { get; }
         public SeriesPoint SeriesPoint { get; }
-        public string LabelText { get; set; }
-        public bool LegendDrawn { get; set; }
     }
     public delegate void CustomDrawSeriesPointEventHandler(object sender, CustomDrawSeriesPointEventArgs e);
 

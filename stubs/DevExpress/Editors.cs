@@ -37,18 +37,13 @@ namespace DevExpress.XtraEditors
 
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text) { return MessageBox.Show(text); }
         public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
-        public static DialogResult Show(IWin32Window owner, string text) { return MessageBox.Show(owner, text); }
-        public static DialogResult Show(IWin32Window owner, string text, string caption) { return MessageBox.Show(owner, text, caption); }
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(owner, text, caption, buttons); }
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(text, caption, buttons, icon); }
     }
 
     public class StyleController : Component, ISupportInitialize
     {
-        public StyleController() { }
         public StyleController(IContainer container) { container.Add(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
@@ -101,9 +96,9 @@ namespace DevExpress.XtraEditors
             base.OnPaint(e);
             if (!showCaption) return;
             Rectangle band = new Rectangle(0, 0, ClientSize.Width, CaptionHeight);
-            using (Brush b = new SolidBrush(ControlPaint.Dark(BackColor, 0.05f))) e.Graphics.FillRectangle(b, band);
+            e.Graphics.FillRectangle(SystemBrushes.ControlLight, band);
             Color fore = AppearanceCaption.ForeColor.IsEmpty ? ForeColor : AppearanceCaption.ForeColor;
-            TextRenderer.DrawText(e.Graphics, Text, CaptionFont, band, fore, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(e.Graphics, Text, CaptionFont, band, fore, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
         }
     }
 
@@ -412,6 +407,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnValueChanged(EventArgs e) { base.OnValueChanged(e); dirty = Focused; EditValueChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); if (dirty) { dirty = false; Committed?.Invoke(this, EventArgs.Empty); } }
+        protected override void OnCreateControl() { base.OnCreateControl(); ApplyProperties(); }
         protected override void Dispose(bool disposing) { if (disposing) props.PropertiesChanged -= OnPropertiesChanged; base.Dispose(disposing); }
     }
 
@@ -494,7 +490,7 @@ namespace DevExpress.XtraEditors
                 if (c == color) return;
                 color = c;
                 BackColor = c.IsEmpty ? SystemColors.Control : c;
-                ForeColor = c.IsEmpty || c.GetBrightness() > 0.5f ? Color.Black : Color.White;
+                ForeColor = c.IsEmpty || c.R * 299 + c.G * 587 + c.B * 114 > 128000 ? Color.Black : Color.White;
                 Text = c.IsEmpty ? "" : c.IsNamedColor ? c.Name : "#" + (c.ToArgb() & 0xFFFFFF).ToString("X6");
                 EditValueChanged?.Invoke(this, EventArgs.Empty);
             }
@@ -693,7 +689,7 @@ namespace DevExpress.XtraEditors
             {
                 if (!nb.Visible) continue;
                 NavigatorButton n = nb;
-                Button b = new Button { Text = nb.Text, Enabled = nb.Enabled, Width = 22, Height = Math.Max(16, Height - 2), Margin = Padding.Empty, FlatStyle = FlatStyle.Flat };
+                Button b = new Button { Text = nb.Text, Enabled = nb.Enabled, Width = 24, Height = Math.Max(16, Height - 2), Margin = Padding.Empty, Padding = Padding.Empty, FlatStyle = FlatStyle.Flat, Font = new Font(Font.FontFamily, 6.5f) };
                 b.Click += delegate { ButtonClick?.Invoke(this, new NavigatorButtonClickEventArgs(n)); };
                 Controls.Add(b);
             }

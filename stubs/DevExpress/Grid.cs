@@ -40,7 +40,6 @@ namespace DevExpress.XtraGrid
 
         public ViewCollection ViewCollection { get; } = new ViewCollection();
         public Controls.GridControlNavigator EmbeddedNavigator { get; } = new Controls.GridControlNavigator();
-        public bool UseEmbeddedNavigator { get; set; }
         public BaseView DefaultView { get { return MainView; } }
 
         public BaseView MainView
@@ -113,8 +112,6 @@ namespace DevExpress.XtraGrid.Columns
         internal GridColumnCollection(GridView view) { this.view = view; }
         public GridColumn this[string fieldName] { get { return this.FirstOrDefault(c => c.FieldName == fieldName); } }
         public void AddRange(GridColumn[] columns) { foreach (GridColumn c in columns) Add(c); }
-        public GridColumn AddField(string fieldName) { GridColumn c = new GridColumn { FieldName = fieldName }; Add(c); return c; }
-        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
         protected override void InsertItem(int index, GridColumn item) { item.View = view; base.InsertItem(index, item); }
     }
 }
@@ -158,7 +155,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
         public bool ShowHorzLines { get; set; } = true;
-        public bool ShowVertLines { get; set; } = true;
         public bool ShowFooter { get; set; }
         public bool ShowColumnHeaders { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
@@ -188,16 +184,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
         public AppearanceObject FocusedCell { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
-        public AppearanceObject EvenRow { get; } = new AppearanceObject();
-        public AppearanceObject OddRow { get; } = new AppearanceObject();
     }
 
     public class GridView : BaseView
     {
         public const int InvalidRowHandle = int.MinValue;
         public GridView() { Columns = new GridColumnCollection(this); }
-        public GridView(GridControl grid) : this() { GridControl = grid; }
         public GridColumnCollection Columns { get; }
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
@@ -256,7 +248,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public string GetRowCellDisplayText(int rowHandle, GridColumn column) { return column.DisplayFormat.Format(GetRowCellValue(rowHandle, column)); }
 
         public void BestFitColumns() { Grid?.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells); }
-        public void MoveFirst() { FocusedRowHandle = 0; }
         public void MoveLast()
         {
             DataGridView g = Grid;

@@ -17,8 +17,6 @@ namespace DevExpress.XtraEditors.Mask
     {
         public MaskType MaskType { get; set; }
         public string EditMask { get; set; } = "";
-        public bool UseMaskAsDisplayFormat { get; set; }
-        public bool IgnoreMaskBlank { get; set; } = true;
     }
 }
 
@@ -133,10 +131,7 @@ namespace DevExpress.XtraEditors.Repository
         public override Control CreateEditor() { return new ComboBoxEdit(this); }
     }
 
-    public class RepositoryItemMRUEdit : RepositoryItemComboBox
-    {
-        public int MaxItemCount { get; set; } = 10;
-    }
+    public class RepositoryItemMRUEdit : RepositoryItemComboBox { }
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
@@ -176,7 +171,6 @@ namespace DevExpress.XtraEditors.Repository
         public int Maximum { get; set; } = 100;
         public int Step { get; set; } = 10;
         public bool PercentView { get; set; } = true;
-        public bool ShowTitle { get; set; }
         public ProgressViewStyle ProgressViewStyle { get; set; }
         public override Control CreateEditor() { return new ProgressBarControl(this); }
     }
@@ -209,7 +203,6 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayMember { get { return displayMember; } set { displayMember = value; OnPropertiesChanged(); } }
         public string ValueMember { get { return valueMember; } set { valueMember = value; OnPropertiesChanged(); } }
         public DevExpress.XtraGrid.Views.Grid.GridView View { get; set; }
-        public Size PopupFormSize { get; set; }
         public override Control CreateEditor() { return new GridLookUpEdit(this); }
     }
 

@@ -47,8 +47,6 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPageGroup : Component
     {
         bool visible = true; string text = "";
-        public RibbonPageGroup() { }
-        public RibbonPageGroup(string text) { this.text = text; }
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public string Name { get; set; }
         public bool ShowCaptionButton { get; set; } = true;
@@ -72,7 +70,6 @@ namespace DevExpress.XtraBars.Ribbon
     {
         bool visible = true; string text = "";
         public RibbonPage() { Groups = new RibbonPageGroupCollection(this); }
-        public RibbonPage(string text) : this() { this.text = text; }
         public RibbonPageGroupCollection Groups { get; }
         public string Name { get; set; }
         public string Text { get { return text; } set { text = value ?? ""; BarLayout.Changed(); } }
@@ -247,7 +244,6 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class ApplicationMenu : PopupMenu
     {
-        public ApplicationMenu() { }
         public ApplicationMenu(IContainer container) : base(container) { }
     }
 
@@ -255,8 +251,6 @@ namespace DevExpress.XtraBars.Ribbon
     {
         string caption; bool isChecked; Image image;
         internal event EventHandler Changed;
-        public GalleryItem() { }
-        public GalleryItem(Image image, string caption, string description) { this.image = image; this.caption = caption; Description = description; }
         public string Caption { get { return caption; } set { caption = value; OnChanged(); } }
         public Image Image { get { return image; } set { image = value; OnChanged(); } }
         public bool Checked { get { return isChecked; } set { if (isChecked == value) return; isChecked = value; OnChanged(); } }

@@ -58,7 +58,6 @@ namespace DevExpress.XtraTab
                 SelectedPageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
-        public int SelectedTabPageIndex { get { return TabPages.IndexOf(selected); } set { SelectedTabPage = value >= 0 && value < TabPages.Count ? TabPages[value] : null; } }
 
         internal void PageAdded(XtraTabPage page)
         {
@@ -113,7 +112,6 @@ namespace DevExpress.XtraTabbedMdi
         readonly List<XtraMdiTabPage> pages = new List<XtraMdiTabPage>();
         Form parent; XtraMdiTabPage selected;
 
-        public XtraTabbedMdiManager() { }
         public XtraTabbedMdiManager(IContainer container) { container.Add(this); }
         public ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
         public TabHeaderLocation HeaderLocation { get { return header.Dock == DockStyle.Top ? TabHeaderLocation.Top : TabHeaderLocation.Bottom; } set { header.Dock = value == TabHeaderLocation.Top ? DockStyle.Top : DockStyle.Bottom; } }

@@ -37,7 +37,6 @@ namespace DevExpress.Utils
         public bool UseBackColor { get; set; }
         public bool UseImage { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseBorderColor { get; set; }
     }
 
     public class TextOptions
@@ -57,7 +56,6 @@ namespace DevExpress.Utils
         public Font Font { get { return font; } set { font = value; Options.UseFont = true; OnChanged(); } }
         public Color ForeColor { get { return foreColor; } set { foreColor = value; Options.UseForeColor = true; OnChanged(); } }
         public Color BackColor { get { return backColor; } set { backColor = value; Options.UseBackColor = true; OnChanged(); } }
-        public Color BackColor2 { get; set; }
         public Color BorderColor { get; set; }
         public Image Image { get { return image; } set { image = value; Options.UseImage = true; OnChanged(); } }
         void OnChanged() { Changed?.Invoke(this, EventArgs.Empty); }
@@ -86,7 +84,6 @@ namespace DevExpress.Utils
     }
     public class ToolTipTitleItem : BaseToolTipItem { }
     public class ToolTipItem : BaseToolTipItem { public int LeftIndent { get; set; } }
-    public class ToolTipSeparatorItem : BaseToolTipItem { }
 
     public class ToolTipItemCollection : List<BaseToolTipItem> { }
 
@@ -124,10 +121,7 @@ namespace DevExpress.Utils.Menu
 
     public class DXMenuItem
     {
-        public DXMenuItem() { }
-        public DXMenuItem(string caption) { Caption = caption; }
-        public DXMenuItem(string caption, EventHandler click) : this(caption) { if (click != null) Click += click; }
-        public DXMenuItem(string caption, EventHandler click, Image image) : this(caption, click) { Image = image; }
+        public DXMenuItem(string caption, EventHandler click, Image image) { Caption = caption; Image = image; if (click != null) Click += click; }
         public string Caption { get; set; }
         public Image Image { get; set; }
         public bool Enabled { get; set; } = true;
@@ -140,39 +134,22 @@ namespace DevExpress.Utils.Menu
 
     public class DXMenuItemCollection : List<DXMenuItem> { }
 
-    public class DXSubMenuItem : DXMenuItem
+    public class DXPopupMenu
     {
-        public DXSubMenuItem() { }
-        public DXSubMenuItem(string caption) : base(caption) { }
         public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
-    }
 
-    public class DXPopupMenu : DXSubMenuItem
-    {
-        public DXPopupMenu() { }
-        public DXPopupMenu(EventHandler beforePopup) { }
-
-        // Builds a context menu of the items (sub menus nested).
-        public ContextMenuStrip CreateStrip()
+        // A context menu of the shown items.
+        internal ContextMenuStrip CreateStrip()
         {
             ContextMenuStrip strip = new ContextMenuStrip();
-            Fill(strip.Items, Items);
-            return strip;
-        }
-
-        static void Fill(ToolStripItemCollection target, DXMenuItemCollection items)
-        {
-            foreach (DXMenuItem item in items)
+            foreach (DXMenuItem item in Items)
             {
                 if (!item.Visible) continue;
-                if (item.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
+                if (item.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
                 DXMenuItem it = item;
-                ToolStripMenuItem mi = new ToolStripMenuItem(item.Caption, item.Image, delegate { it.PerformClick(); });
-                mi.Enabled = item.Enabled;
-                DXSubMenuItem sub = item as DXSubMenuItem;
-                if (sub != null) Fill(mi.DropDownItems, sub.Items);
-                target.Add(mi);
+                strip.Items.Add(new ToolStripMenuItem(item.Caption, item.Image, delegate { it.PerformClick(); }) { Enabled = item.Enabled });
             }
+            return strip;
         }
     }
 
@@ -189,23 +166,17 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
     // Skin settings: kept as given, drawing stays plain.
     public class UserLookAndFeel
     {
         public string SkinName { get; set; } = "";
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public bool UseWindowsXPTheme { get; set; }
-        public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
-        public void SetSkinStyle(string skinName) { SkinName = skinName; }
 
         public static readonly UserLookAndFeel Default = new UserLookAndFeel();
     }
 
     public class DefaultLookAndFeel : Component
     {
-        public DefaultLookAndFeel() { }
         public DefaultLookAndFeel(IContainer container) { container.Add(this); }
         public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
     }
