@@ -56,6 +56,7 @@ namespace DevExpress.XtraBars
     {
         ImageList Images { get; }
         ImageList LargeImages { get; }
+        IEnumerable<BarItemLink> Links { get; }
         void RequestRebuild();
     }
 
@@ -63,6 +64,12 @@ namespace DevExpress.XtraBars
     {
         internal static readonly List<IBarHost> Hosts = new List<IBarHost>();
         internal static void Changed() { foreach (IBarHost h in Hosts.ToArray()) h.RequestRebuild(); }
+        // Only the places that link the item rebuild.
+        internal static void Changed(BarItem item) { foreach (IBarHost h in Hosts.ToArray()) if (Shows(h.Links, item)) h.RequestRebuild(); }
+        static bool Shows(IEnumerable<BarItemLink> links, BarItem item)
+        {
+            return links.Any(l => l.Item == item || l.Item is BarLinkContainerItem && Shows(((BarLinkContainerItem)l.Item).ItemLinks, item));
+        }
         // Tool strip text shows '&' as is.
         internal static string Text(string s) { return s?.Replace("&", "&&"); }
 
@@ -142,7 +149,7 @@ namespace DevExpress.XtraBars
         public BarItemVisibility Visibility
         {
             get { return visibility; }
-            set { if (visibility == value) return; visibility = value; BarLayout.Changed(); }
+            set { if (visibility == value) return; visibility = value; BarLayout.Changed(this); }
         }
 
         public void PerformClick() { OnClick(null); }

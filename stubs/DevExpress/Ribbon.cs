@@ -154,6 +154,8 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
 
+        IEnumerable<BarItemLink> IBarHost.Links { get { return Toolbar.ItemLinks.Concat(SelectedPage?.Groups.SelectMany(g => g.ItemLinks) ?? Enumerable.Empty<BarItemLink>()); } }
+
         public void RequestRebuild()
         {
             if (pending || !IsHandleCreated) return;
@@ -223,6 +225,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControl Ribbon { get; set; }
         ImageList IBarHost.Images { get { return Ribbon?.Images; } }
         ImageList IBarHost.LargeImages { get { return Ribbon?.LargeImages; } }
+        IEnumerable<BarItemLink> IBarHost.Links { get { return ItemLinks; } }
 
         public void RequestRebuild()
         {
