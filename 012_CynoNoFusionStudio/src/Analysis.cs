@@ -8,6 +8,7 @@ using CynoNo.Core;
 using CynoNo.Util;
 
 using CynoNo.Fusion.Studio.Storage;
+using Algorithm = CynoNo.Fusion.Studio.Storage.Algorithm;
 
 
 namespace CynoNo.Fusion.Studio
@@ -96,7 +97,7 @@ namespace CynoNo.Fusion.Studio
             DataTable table = null;
             DataTable forecast = null;
 
-            Forecast.Calculate(false, sAlg, fLen, DataSeries, ref table, ref forecast, ref sError, ref sMsg);
+            Core.Forecast.Calculate(false, sAlg, fLen, DataSeries, ref table, ref forecast, ref sError, ref sMsg);
 
             return table;
         }
@@ -127,7 +128,7 @@ namespace CynoNo.Fusion.Studio
             string sError = "", sMsg = "";
             double[] value = null;
 
-            bool bOk = Forecast.Calculate(true, sAlg, 0, null, new double[][] { xt }, ref yt, ref value, ref sError, ref sMsg);
+            bool bOk = Core.Forecast.Calculate(true, sAlg, 0, null, new double[][] { xt }, ref yt, ref value, ref sError, ref sMsg);
 
             if (bOk && value != null)
                 try { res = value[0]; }
@@ -391,7 +392,7 @@ namespace CynoNo.Fusion.Studio
             {
                 int nCol = l.Color.ToArgb();
                 int nStyle = (int)l.Style;
-                a.AddLine(l.Name, nCol, nStyle, l.Thickness);
+                a.AddLine(l.Name, nCol, l.Thickness, nStyle);
             }
 
             a.Window = window;

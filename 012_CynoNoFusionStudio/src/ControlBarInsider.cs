@@ -207,8 +207,8 @@ namespace CynoNo.Fusion.Studio
                 DevExpress.XtraCharts.SeriesPoint pointPrice = new DevExpress.XtraCharts.SeriesPoint(dBarTime, new double[] { dClose });
                 linePrice.Points.Add(pointPrice);
 
-                dPriceMax = Math.Max(dPriceMax, dClose);
-                dPriceMin = Math.Min(dPriceMin, dClose);
+                dPriceMax = System.Math.Max(dPriceMax, dClose);
+                dPriceMin = System.Math.Min(dPriceMin, dClose);
 
                 double dEst = (dPriceMax - dPriceMin) / 50;
                 if (dPriceMin < dPriceMax)

@@ -860,11 +860,11 @@ namespace CynoNo.Fusion.Studio
 
                         if ((dLongEntry != 0) && (dShortEntry != 0) && (!bFirstDateInList))
                         {
-                            dSignalOffset = 0.1 * Math.Abs(dLongEntry - dShortEntry);
+                            dSignalOffset = 0.1 * System.Math.Abs(dLongEntry - dShortEntry);
                         }
                         else if ((dLow != 0) && (dHigh != 0))
                         {
-                            dSignalOffset = 0.2 * Math.Abs(dHigh - dLow);
+                            dSignalOffset = 0.2 * System.Math.Abs(dHigh - dLow);
                         }
 
                         #endregion
@@ -972,7 +972,7 @@ namespace CynoNo.Fusion.Studio
                             }
                         }
 
-                        if (ValidPoint(dSignalPrice) && (Math.Abs(dSignalPrice) > double.Epsilon))
+                        if (ValidPoint(dSignalPrice) && (System.Math.Abs(dSignalPrice) > double.Epsilon))
                         {
                             values = new double[] { dSignalPrice };
 
@@ -1121,15 +1121,15 @@ namespace CynoNo.Fusion.Studio
                     double[] values = new double[] { p };
                     SeriesPoint point = new SeriesPoint(execTime, values);
 
-                    if (Orders[i].TradeType == TradeType.BUY)
+                    if (Orders[i].TradeType == TradeType.Buy)
                     {
                         seriesBuy.Points.Add(point);
                     }
-                    if (Orders[i].TradeType == TradeType.SELL)
+                    if (Orders[i].TradeType == TradeType.Sell)
                     {
                         seriesSell.Points.Add(point);
                     }
-                    if (Orders[i].TradeType == TradeType.SELLSHORT)
+                    if (Orders[i].TradeType == TradeType.SellShort)
                     {
                         seriesSellShort.Points.Add(point);
                     }
@@ -1158,7 +1158,7 @@ namespace CynoNo.Fusion.Studio
         {
             if (Double.IsNaN(value))
                 return false;
-            if (Math.Abs(value) > 100000000)
+            if (System.Math.Abs(value) > 100000000)
                 return false;
             return true;
         }
@@ -1714,8 +1714,8 @@ namespace CynoNo.Fusion.Studio
                 {
                     // Menu
                     StockChartMenu menuHorsePower = new StockChartMenu();
-                    System.Drawing.Image image = Resources.delete2;
-                    System.Drawing.Image pImage = Resources.document_text_16;
+                    System.Drawing.Image image = Properties.Resources.delete2;
+                    System.Drawing.Image pImage = Properties.Resources.document_text_16;
                     menuHorsePower.Items.Add(new DXMenuItem("Properties..", chartPrice_MenuIndcatorProperties, pImage));
                     menuHorsePower.Items.Add(new DXMenuItem("Remove", chartPrice_MenuIndcatorRemove, image));
 

@@ -6,20 +6,25 @@ using CynoNo.Fusion.Data;
 
 using System.IO;
 using CynoNo.Forecast.Engine;
-using DevExpress.XtraCharts.Native;
 using DevExpress.Utils;
 
 namespace CynoNo.Fusion.Studio
 {
-    public class Core
+    public class Engine
     {
         private bool bStarted;
         private Manager sfManager;
+        private Brokers sfBrokers;
+        private TradeScripts sfTradeScripts;
+        private CynoNo.Core.Algorithms sfAlgorithms;
+        private CynoNo.Trade.Engine sfTrading;
 
-        public Core()
+        public Engine()
         {
             bStarted = false;
             sfManager = new Manager();
+            sfAlgorithms = new CynoNo.Core.Algorithms();
+            sfTrading = new CynoNo.Trade.Engine();
         }
 
         public bool Start()
@@ -32,6 +37,14 @@ namespace CynoNo.Fusion.Studio
             
             FormWait.SetCaption("Loading model drivers...");
             Solver.OpenPath(sPath + "\\ModelDrv");
+
+            FormWait.SetCaption("Loading algorithms...");
+            sfAlgorithms.Load();
+
+            FormWait.SetCaption("Loading trading modules...");
+            sfTrading.LoadModules(sPath);
+            sfBrokers = new Brokers(Manager.WorkPath() + "\\" + Resources.SF_BROKERS);
+            sfTradeScripts = new TradeScripts(Manager.WorkPath() + "\\" + Resources.SF_STRATEGIES);
 
             FormWait.SetCaption("Getting list of recent files...");
             string sFile;
@@ -74,6 +87,26 @@ namespace CynoNo.Fusion.Studio
         public Manager Storage
         {
             get { return (sfManager); }
+        }
+
+        public Brokers Brokers
+        {
+            get { return (sfBrokers); }
+        }
+
+        public TradeScripts TradeScripts
+        {
+            get { return (sfTradeScripts); }
+        }
+
+        public CynoNo.Core.Algorithms Algorithms
+        {
+            get { return (sfAlgorithms); }
+        }
+
+        public CynoNo.Trade.Engine Trading
+        {
+            get { return (sfTrading); }
         }
     }
 }

@@ -14,43 +14,13 @@ using System.Drawing.Text;
 
 //XTRacontrols
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;
-using DevExpress.XtraBars.Utils;
-using DevExpress.XtraBars.Docking2010;
-using DevExpress.Utils.Drawing;
 using DevExpress.XtraCharts;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Blending;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.ViewInfo;
-
-//control library
-using CynoNo.Fusion.Studio.Controls;
-
-//utility library
-using CynoNo.Fusion.Utility;
-using CynoNo.Fusion.Utility.Region;
-using CynoNo.Fusion.Utility.Model.Band;
-using CynoNo.Fusion.Utility.Model.XY;
-using CynoNo.Fusion.Utility.Model;
-
-using CynoNo.Market;
-
-using CynoNo.Fusion.Controls.Chart;
-using Ionic.Utils.Zip;
-using CynoNo.Fusion.Informer;
-using CynoNo.Fusion.Business.Backend.Core;
-using CynoNo.Fusion.Business.Region;
-using CynoNo.Fusion.Business.Backend.Strategy;
-using CynoNo.Fusion.Utility.Forecast;
-using CynoNo.Fusion.Business.Backend.Forecast;
-using CynoNo.Fusion.Studio.Controls.Grid;
-using CynoNo.Fusion.Studio.Controls.Test;
 
 namespace CynoNo.Fusion.Studio
 {

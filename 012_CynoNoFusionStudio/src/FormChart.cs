@@ -497,7 +497,7 @@ namespace CynoNo.Fusion.Studio
 		/// </summary>
 		private void PrepareNewSymbol()
 		{
-			TableInfo ti = Data.TableInfo(sServer, sDB, sTable);
+			TableInfo ti = Core.Data.TableInfo(sServer, sDB, sTable);
 			if (ti.Intraday)
 			{
 				Symbol.Intraday = true;
@@ -870,8 +870,8 @@ namespace CynoNo.Fusion.Studio
 					quantity,	// min quantity
 					quantity,   // max quantity
 					trade,
-					CynoNo.Trade.OrderType.Mkt,
-					CynoNo.Trade.SecurityType.STK,
+					CynoNo.Trade.OrderType.Market,
+					CynoNo.Trade.SecurityType.Stock,
 					0.0M,       // limit price
 					0.0M,       // stop price
 					exchange,

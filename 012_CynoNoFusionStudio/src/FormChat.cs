@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CynoNo.Core;
-using CynoNo.Fusion.Studio.Core;
 using CynoNo.Util.Data;
 
 using DevExpress.Utils;

@@ -124,7 +124,7 @@ namespace CynoNo.Fusion.Studio
                 labelTable.Text = sTable;
                 // Symbol and exchange come from the table's stored description, which FillData
                 // looks up again for the dates.
-                TableInfo theTableInfo = Data.TableInfo(sServer, sDB, sTable);
+                TableInfo theTableInfo = Core.Data.TableInfo(sServer, sDB, sTable);
                 labelSymbol.Text = theTableInfo.Symbol;
                 labelExchange.Text = theTableInfo.Exchange;
 
@@ -181,7 +181,7 @@ namespace CynoNo.Fusion.Studio
             try
             {
                 // First and last
-                TableInfo theTableInfo = Data.TableInfo(sServer, sDB, sTable);
+                TableInfo theTableInfo = Core.Data.TableInfo(sServer, sDB, sTable);
                 // Both dates use the current culture's default DateTime format.
                 labelFirstDate.Text = theTableInfo.FirstDateTime.ToString();
                 labelLastDate.Text = theTableInfo.LastDateTime.ToString();

@@ -226,11 +226,11 @@ namespace CynoNo.Fusion.Studio
                         repositoryGridSymbolAll.PopulateColumns();
 
                         // check selected table
-                        CynoNo.Core.TableInfo tbl = Data.TableInfo(mServer, mDB, this.mTable);
+                        CynoNo.Core.TableInfo tbl = Core.Data.TableInfo(mServer, mDB, this.mTable);
                         if (string.IsNullOrWhiteSpace(tbl.Name))
                         {
                             // change selection tp first available table
-                            this.mTable = Data.GetTableName(mServer, mDB, 0);
+                            this.mTable = Core.Data.GetTableName(mServer, mDB, 0);
                         }
 
                         // update controls

@@ -15,7 +15,6 @@ using DevExpress.XtraBars.Ribbon.Gallery;
 
 using CynoNo.Util;
 using CynoNo.Util.Interop;
-using CynoNo.Fusion.Storage;
 
 namespace CynoNo.Fusion.Studio
 {
@@ -815,7 +814,7 @@ namespace CynoNo.Fusion.Studio
 
             // login
             bool bLoginOK = false;
-            if (module.Status == Trade.Status.Logout)
+            if (module.Status == Trade.Status.Disconnected)
             {
                 // decode password
                 string strPass = Crypt.Blowfish(tradeBroker.Password, "BROKER_PASSWORD_KEY_PLACEHOLDER", false);
@@ -824,7 +823,7 @@ namespace CynoNo.Fusion.Studio
                     tradeBroker.Login, strPass, tradeBroker.Param_1, tradeBroker.Param_2,
                     tradeBroker.Param_3, tradeBroker.Param_4, tradeBroker.Param_5);
             }
-            else if (module.Status == Trade.Status.Connection)
+            else if (module.Status == Trade.Status.Connected)
             {
                 bLoginOK = true;
             }
@@ -879,7 +878,7 @@ namespace CynoNo.Fusion.Studio
             if (tradeBroker == null) return;
 
             Trade.Module module = Global.SFCore.Trading.GetModule(tradeBroker.Provider);
-            if (module != null && module.Status != Trade.Status.Logout)
+            if (module != null && module.Status != Trade.Status.Disconnected)
             {
                 Global.SFCore.Trading.Logout(tradeBroker.Provider);
                 Thread.Sleep(1000);

@@ -8,23 +8,15 @@ using System.Threading;
 using System.Collections.Generic;
 using CynoNo.Core;
 using CynoNo.Trade;
-using CynoNo.TradeType;
 using CynoNo.Fusion.Studio.Storage;
-using CynoNo.Fusion.Studio.Interop;
-using CynoNo.Fusion.Studio.Operation;
-using CynoNo.Util.CommandLine;
 using CynoNo.Util;
-using LicenseGenerator;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Native;
-using DevExpress.XtraNavBar;
 using Microsoft.Win32;
 
 namespace CynoNo.Fusion.Studio
@@ -188,7 +180,7 @@ namespace CynoNo.Fusion.Studio
 
         private void barButtonOrderBuy_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SendOrder(CynoNo.Trade.TradeType.Long);
+            SendOrder(CynoNo.Trade.TradeType.Buy);
         }
 
         private void barButtonOrderSell_ItemClick(object sender, ItemClickEventArgs e)
@@ -198,7 +190,7 @@ namespace CynoNo.Fusion.Studio
 
         private void barButtonOrderShort_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SendOrder(CynoNo.Trade.TradeType.Short);
+            SendOrder(CynoNo.Trade.TradeType.SellShort);
         }
 
         private void barButtonExitAll_ItemClick(object sender, ItemClickEventArgs e)

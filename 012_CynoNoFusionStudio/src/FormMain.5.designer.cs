@@ -1,5 +1,4 @@
 using CynoNo.Fusion;
-using CynoNo.Fusion.Base;
 using CynoNo.Fusion.Studio.Properties;
 using System;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using CynoNo.Transaction;
 using CynoNo.Util;
 using CynoNo.Trade;
 using CynoNo.Util.Data;
@@ -144,13 +143,13 @@ namespace CynoNo.Fusion.Studio
 				labelConnection.Text = TradeModule.Name;
 				labelStatus.Text = TradeModule.Status.ToString();
 
-				if (TradeModule.Status == Status.BROKER_CONNECTION_UP)
+				if (TradeModule.Status == Status.Connected)
 				{
 					timerUpdateOrders.Enabled = true;
 				}
 
 				// Update timer
-				if (TradeModule.Status == Status.CONNECTION_UP || TradeModule.Status == Status.BROKER_CONNECTION_UP)
+				if (TradeModule.Status == Status.Ready || TradeModule.Status == Status.Connected)
 				{
 					timerUpdateOrders.Enabled = true;
 				}
@@ -181,7 +180,7 @@ namespace CynoNo.Fusion.Studio
 			// Update the trade data
 			try
 			{ 
-				if (TradeModule != null && TradeModule.Status == Status.BROKER_CONNECTION_UP)
+				if (TradeModule != null && TradeModule.Status == Status.Connected)
 				{
 					// Get row count
 					int count = DataReport.Rows.Count;
@@ -253,7 +252,7 @@ namespace CynoNo.Fusion.Studio
 			// Cancel the selected order
 			try
 			{ 
-				if (TradeModule != null && TradeModule.Status == Status.BROKER_CONNECTION_UP)
+				if (TradeModule != null && TradeModule.Status == Status.Connected)
 				{
 					// Get the order number
 					int rowHandle = gridViewTable.FocusedRowHandle;

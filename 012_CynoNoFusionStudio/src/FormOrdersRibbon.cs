@@ -12,7 +12,6 @@ using DevExpress.Xpo.DB.Helpers;
 
 using CynoNo.Util;
 using CynoNo.Util.Data;
-using CynoNo.Util.Math;
 using CynoNo.Core;
 using CynoNo.Trade;
 using CynoNo.Fusion.Studio.Storage; 

@@ -479,7 +479,7 @@ namespace CynoNo.Fusion.Studio
            string server = mainform.Server;
            string database = mainform.Database;
            string table = mainform.Table;
-           EPeriod period = mainform.Period;
+           int period = mainform.Period;
 
            if (server == null || database == null || table == null) {
               Clear();
@@ -491,7 +491,7 @@ namespace CynoNo.Fusion.Studio
            try {
               this.Text = table + " - Performance Report";
               labelTable.Text = table;
-              Info = Data.TableInfo(server, database, table);
+              Info = Core.Data.TableInfo(server, database, table);
               labelSymbol.Text = Info.Symbol;
               labelExchange.Text = Info.Exchange;
               labelFirstDate.Text = Info.FirstDateTime.ToString();

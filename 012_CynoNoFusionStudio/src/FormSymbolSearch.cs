@@ -65,7 +65,7 @@ namespace CynoNo.Fusion.Studio
                         return;
                     }
 
-                    int status = Data.CreateTable(Global.MainForm.Server, "", form.Input);
+                    int status = Core.Data.CreateTable(Global.MainForm.Server, "", form.Input);
                     if (status == 1)
                     {
                         Global.ShowMessage(this,
@@ -96,7 +96,7 @@ namespace CynoNo.Fusion.Studio
             info.Symbol = symbol;
 
             FormMain mainForm = Global.MainForm;
-            TableInfo[] tables = Data.FindTable(mainForm.Server, mainForm.Database, info);
+            TableInfo[] tables = Core.Data.FindTable(mainForm.Server, mainForm.Database, info);
             if (tables == null)
             {
                 return false;

@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views;
 using DevExpress.XtraGrid.Views.Grid;
 
 using CynoNo.Core;
-using EEUtil;
 
 namespace CynoNo.Fusion.Studio
 {
@@ -120,7 +119,7 @@ namespace CynoNo.Fusion.Studio
                 this.Text = (Table + " - Table");
                 labelTable.Text = Table;
 
-                TableInfo info = Data.TableInfo(Server, Database, Table);
+                TableInfo info = Core.Data.TableInfo(Server, Database, Table);
                 labelSymbol.Text = info.Symbol;
                 labelExchange.Text = info.Exchange;
                 labelPoints.Text = Convert.ToString(Bars.NumBars());
@@ -138,7 +137,7 @@ namespace CynoNo.Fusion.Studio
         }
 
 
-        private void AddColumn(DataTable data, string name, Type type) {
+        private void AddColumn(DataTable data, string name, System.Type type) {
             DataColumn col = new DataColumn(name, type);
             col.Caption = name;
             col.ReadOnly = true;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CynoNo.Core;
-using CynoNo.Fusion.Studio.Core;
 using CynoNo.Util.Data;
 
 using DevExpress.Utils;
@@ -17,7 +16,7 @@ namespace CynoNo.Fusion.Studio
     {
         private System.Data.DataTable DataReport = null;
         private FormChart SourceChart = null;
-        private TableInfo Info = null;
+        private TableInfo Info;
 
         private System.ComponentModel.IContainer components = null;
         private DevExpress.XtraEditors.PanelControl panelTop;
@@ -77,7 +76,7 @@ namespace CynoNo.Fusion.Studio
                 String sServer = mainWindow.Server;
                 String sDatabase = mainWindow.Database;
                 String sTable = mainWindow.Table;
-                Boolean tmframe = mainWindow.Period;
+                int tmframe = mainWindow.Period;
 
                 if (sServer == null || sDatabase == null || sTable == null)
                 {
@@ -89,7 +88,7 @@ namespace CynoNo.Fusion.Studio
                     
                 labelTable.Text = sTable;
 
-                Info = Data.TableInfo(sServer, sDatabase, sTable);
+                Info = Core.Data.TableInfo(sServer, sDatabase, sTable);
 
                 labelSymbol.Text = Info.Symbol;
                 labelExchange.Text = Info.Exchange;                

@@ -7,16 +7,13 @@ using System.Net;
 using System.Windows.Forms;
 using System.Reflection;
 using CynoNo.Util;
-using CynoNo.Fusion.Server;
 using DevExpress.XtraEditors;
 
 using CynoNo.Fusion.Studio.Storage;
-using CynoNo.Fusion.Studio.Recognition;
 using DevExpress.Xpo;
-using CynoNo.Type;
 
 using CynoNo.Fusion.Studio.Uploader;
-using Ionic.Utils.Zip;
+using Ionic.Zip;
 
 namespace CynoNo.Fusion.Studio {
     //--------------------------------------------------------------------
@@ -72,7 +69,7 @@ namespace CynoNo.Fusion.Studio {
 
         public static DateTime AppBuildDate {
             get {
-                Version version = Assembly.GetExecutingAssembly().GetName().Version;
+                System.Version version = Assembly.GetExecutingAssembly().GetName().Version;
                 DateTime dtDate = DateTime.Parse("01/01/2000");
                 dtDate = dtDate.AddDays(version.Build);
                 dtDate = dtDate.AddSeconds(version.Revision * 2);

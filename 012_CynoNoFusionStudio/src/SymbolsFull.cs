@@ -9,7 +9,7 @@ using CynoNo.Util.Data.Virtual;
 
 namespace CynoNo.Fusion.Studio
 {
-    public class SymbolsFull : CynoNo.Util.Data.Virtual.VirtualList
+    public class SymbolsList : CynoNo.Util.Data.Virtual.VirtualList
     {
         #region Member variables
         private string mServer;
@@ -22,7 +22,7 @@ namespace CynoNo.Fusion.Studio
 
         private Hashtable mTableInfo;
 
-        public SymbolsFull()
+        public SymbolsList()
         {
             fValues = new Hashtable();
             mTableInfo = new Hashtable();

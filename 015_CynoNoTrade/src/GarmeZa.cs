@@ -62,8 +62,8 @@ namespace CynoNo.Trade {
     public enum OrderStatus { Open, PartiallyFilled, Filled, Expired, Pending, PendingCancel, Canceled, PendingReplace, Replaced, ReplaceRejected, Received, ReviewRelease,
         Executed, Suspended, GtcHeld, Enter, Rejected, Unknown, Inactive
     };
-    public enum OrderType { Limit, Market, StopLimit, StopMarket, Stop, Unknown };
+    public enum OrderType { Limit, Market, StopLimit, StopMarket, Stop, Unknown, LimitOnClose, Limit2 };
     public enum SecurityType { Stock, Option, Future, Spread, Unknown };
-    public enum Status { Disconnected, Connecting, Connected, NotLoaded, Error, Ready, Busy };
-    public enum TradeType { Buy, Sell, SellShort, Unknown };
+    public enum Status { Disconnected, Connecting, Connected, NotLoaded, Error, Ready, Busy, Disconnection, File, Offline, Normal, Confirming };
+    public enum TradeType { Buy, Sell, SellShort, Unknown, Exit, Wait };
 }

@@ -69,6 +69,13 @@ namespace DevExpress.Xpo
             Session.Delete(this);
         }
 
+        // Reads the object's columns again; its collections are read again when next used.
+        public void Reload()
+        {
+            Session.Reload(this);
+            foreach (XPCollection collection in collections.Values) collection.Reload();
+        }
+
         protected XPCollection<T> GetCollection<T>(string propertyName) where T : XPObject
         {
             XPCollection collection;
@@ -151,19 +158,33 @@ namespace DevExpress.Xpo
                     obj = info.CreateObject(this);
                     obj.Oid = oid;
                     Objects(info.ClassType).Add(oid, obj);
-                    for (int i = 0; i < info.Members.Count; i++)
-                    {
-                        XPMemberInfo member = info.Members[i];
-                        object value = row[i + 1];
-                        if (typeof(XPObject).IsAssignableFrom(member.MemberType))
-                            member.SetValue(obj, value is DBNull ? null : GetObjectByKey(member.MemberType, Convert.ToInt32(value)));
-                        else
-                            member.SetValue(obj, SqliteDataLayer.FromDb(value, member.MemberType));
-                    }
+                    Fill(info, obj, row);
                 }
                 result.Add(obj);
             }
             return result;
+        }
+
+        private void Fill(XPClassInfo info, XPObject obj, object[] row)
+        {
+            for (int i = 0; i < info.Members.Count; i++)
+            {
+                XPMemberInfo member = info.Members[i];
+                object value = row[i + 1];
+                if (typeof(XPObject).IsAssignableFrom(member.MemberType))
+                    member.SetValue(obj, value is DBNull ? null : GetObjectByKey(member.MemberType, Convert.ToInt32(value)));
+                else
+                    member.SetValue(obj, SqliteDataLayer.FromDb(value, member.MemberType));
+            }
+        }
+
+        // Reads a saved object's columns again from the file.
+        internal void Reload(XPObject obj)
+        {
+            if (obj.Oid <= 0) return;
+            XPClassInfo info = XPClassInfo.Get(obj.GetType());
+            foreach (object[] row in DataLayer.Select(info, "\"Oid\" = @p0", new List<object> { obj.Oid }))
+                Fill(info, obj, row);
         }
 
         internal XPObject GetObjectByKey(Type type, int oid)

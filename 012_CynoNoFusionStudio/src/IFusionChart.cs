@@ -1,0 +1,9 @@
+namespace CynoNo.Fusion.Studio
+{
+    /// <summary>
+    /// Marks a chart screen (FormChart).
+    /// </summary>
+    public interface IFusionChart
+    {
+    }
+}
