@@ -18,7 +18,7 @@ namespace CynoNo.Fusion.Studio
         {
             gridData = new GridControl();
             gridData.Dock = DockStyle.Fill;
-            gridViewData = new GridView(gridData);
+            gridViewData = new GridView();
             gridViewData.OptionsBehavior.Editable = false;
             gridData.MainView = gridViewData;
             Controls.Add(gridData);
@@ -32,8 +32,8 @@ namespace CynoNo.Fusion.Studio
             SymbolsList list = new SymbolsList();
             if (!list.Init(main.Server, main.Database)) return false;
             Text = "Data - " + main.Database;
-            gridViewData.Columns.Clear();
             gridData.DataSource = list;
+            gridViewData.PopulateColumns();
             return true;
         }
 

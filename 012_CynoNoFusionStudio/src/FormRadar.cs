@@ -24,7 +24,7 @@ namespace CynoNo.Fusion.Studio
         {
             gridRadar = new GridControl();
             gridRadar.Dock = DockStyle.Fill;
-            gridViewRadar = new GridView(gridRadar);
+            gridViewRadar = new GridView();
             gridViewRadar.OptionsBehavior.Editable = false;
             gridRadar.MainView = gridViewRadar;
             Controls.Add(gridRadar);
@@ -48,8 +48,8 @@ namespace CynoNo.Fusion.Studio
                 table.Rows.Add(sym.Table, Bars.PeriodShortName(sym.Period), sym.Date, sym.Price, sym.Forecast,
                                sym.Change, Solver.SignalName(sym.LastSignal));
             }
-            gridViewRadar.Columns.Clear();
             gridRadar.DataSource = table;
+            gridViewRadar.PopulateColumns();
             return true;
         }
 
