@@ -12,8 +12,7 @@ using CynoNo.Util.Data;
 namespace CynoNo.Fusion.Studio
 {
     /// <summary>
-    /// The favourite symbols with their last price, forecast and signal, as the last calculation
-    /// (Calculate on the Strategy page) left them.
+    /// The favourite symbols with the last price, forecast and signal stored on each.
     /// </summary>
     public class FormRadar : XtraForm, IFusionForm
     {
