@@ -18,8 +18,8 @@
  * the library is loaded) before the defaults. Model buffers hold the fitted lines; an update (or a call with an
  * empty buffer in update mode) forecasts from the prior model: the caller's, else the solver's last or loaded one.
  * Models are saved as files "<solver>/<model>.mdl" in the folder EEOpenSolverPath names (else ModelDrv beside
- * this library). Calculations run at once in the calling thread; the status calls report the last one.
- * Progress is a fraction 0..1 (the Studio shows 100 * progress).
+ * this library). Calculations run at once in the calling thread; the status calls report the last one
+ * (008 CalcStatus), its progress in percent.
  */
 #define _GNU_SOURCE
 #include "eesolver.h"
@@ -430,7 +430,7 @@ double sv_backtest(const sv_ctx *c, const sv_bars *b, const double *sig, double 
         t->profit = cap - CAPITAL;
         if ((t->open = pos != 0)) {
             t->last = tr;
-            t->openprofit = pos * (last - tr.eprice) * qty - ecom;
+            t->openprofit = pos * (last - tr.eprice) * qty - ecom + 0.0;   /* + 0.0: no -0 */
         }
     }
     return cap - CAPITAL;
@@ -803,7 +803,7 @@ static int calc(int update, const char *name, int nin, int n, double *in, int no
         free(curparam[k]);
         curparam[k] = strdup(param && paramlen > 0 ? param : "");
     }
-    status[k] = r ? CS_DONE : CS_FAIL, progress[k] = 1;
+    status[k] = r ? CS_DONE : CS_FAIL, progress[k] = 100;
     snprintf(lasterr[k], SV_ERRLEN, "%s", r ? "" : err);
     sv_unlock();
     free(settings);

@@ -8,8 +8,8 @@
  * Back test: the first strategy's signals traded over the bars (solvers.c); the texts are laid out as the
  * Studio's trade and performance forms read them: three title lines, then fixed-width rows.
  * Expert: a thread back tests each predictor with the table's strategy ("Safe Balance" if it has none) and
- * keeps the most profitable; status as 006 CalcStatus (2 busy, 3 done, 4 failed, 0 none or stopped),
- * progress a fraction 0..1.
+ * keeps the most profitable; status as Native.cs gives it (1 running, 0 none running, -1 the last run failed),
+ * progress in percent.
  * Portfolio summary: a tab-separated header and a row per named table that has solvers (any server and
  * database when none is given): Symbol, Strategy, Period (seconds), Time (OLE date of the last bar), Trades,
  * Total Profit, Open Profit, Signal (-2..2, the last bar's). Rows are computed from the bars at each call, so
@@ -563,7 +563,7 @@ static void step(void *arg, const sv_def *p, int i, int n)
 {
     session *ss = arg;
     pthread_mutex_lock(&tl);
-    ss->progress = (double)i / n;
+    ss->progress = 100.0 * i / n;
     snprintf(ss->msg, SV_ERRLEN, "Testing %s with %s (%d of %d)", p->name, ss->xstrategy->name, i + 1, n);
     pthread_mutex_unlock(&tl);
 }
@@ -588,8 +588,8 @@ static void *expert(void *arg)
         snprintf(ss->msg, SV_ERRLEN, "Best: %s with %s, profit %.2f", best->name, ss->xstrategy->name, profit);
     } else
         snprintf(ss->msg, SV_ERRLEN, "%s", err);
-    ss->progress = 1;
-    ss->status = best ? CS_DONE : ss->stop ? CS_FREE : CS_FAIL;
+    ss->progress = 100;
+    ss->status = best || ss->stop ? 0 : -1;
     pthread_mutex_unlock(&tl);
     free(col);
     unload(&b);
@@ -613,17 +613,17 @@ EE_API int EESolverExpert(const char *s, const char *d, const char *t, int perio
         sv_free_pairs(&ss->xown);
         for (i = 0; st && i < st->own.n; i++)
             sv_set(&ss->xown, st->own.name[i], st->own.value[i]);
-        ss->stop = 0, ss->progress = 0, ss->status = CS_BUSY, ss->best[0] = 0;
+        ss->stop = 0, ss->progress = 0, ss->status = 1, ss->best[0] = 0;
         snprintf(ss->msg, SV_ERRLEN, "Starting the expert");
         r = ss->started = !pthread_create(&ss->th, NULL, expert, ss);
         if (!r)
-            ss->status = CS_FAIL;
+            ss->status = -1;
         pthread_mutex_unlock(&tl);
         return r;
     }
     pthread_mutex_lock(&tl);
     ss = get(s, d, t, period);
-    if ((r = ss->status == CS_DONE)) {
+    if ((r = ss->status == 0 && *ss->best)) {
         if (best && max > 0)
             snprintf(best, max, "%s", ss->best);
         if (strategy && max > 0)

@@ -6,6 +6,7 @@ using Xunit;
 namespace Tests.FusionData
 {
     // 007's classes on the native data manager stand-in (stubs/EEData), on a server folder of their own.
+    [Collection("Native data manager")]
     public class DataManagerTests : IDisposable
     {
         const string S = "TestServer";
