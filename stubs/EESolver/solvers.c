@@ -14,9 +14,10 @@
  *  "Trade Script"      strategy: BuyScript/SellScript/ExitLongScript/ExitShortScript conditions (script.c).
  * Back test: trades at the closes of the signal bars, TradeVolume units from a capital of 10000, slippage
  * against the trader and commission on each entry and exit.
- * Settings: the param text of a call ("Name=Value" lines) before the global ones (EESetSolverSetting, kept while
- * the library is loaded) before the defaults. Model buffers hold the fitted lines; an update (or a call with an
- * empty buffer in update mode) forecasts from the prior model: the caller's, else the solver's last or loaded one.
+ * Settings: the param text of a call ("Name=Value" lines), else a table solver's own ones, else the global ones
+ * (EESetSolverSetting, kept while the library is loaded), else the defaults. Model buffers hold the fitted lines;
+ * a calculation fits anew, an update forecasts from the prior model: the caller's buffer when it holds one, else
+ * the solver's last or loaded one.
  * Models are saved as files "<solver>/<model>.mdl" in the folder EEOpenSolverPath names (else ModelDrv beside
  * this library). Calculations run at once in the calling thread; the status calls report the last one
  * (008 CalcStatus), its progress in percent.
@@ -822,19 +823,18 @@ EE_API int EESolverUpdateForecasts(const char *name, int nin, int n, double *in,
     return calc(1, name, nin, n, in, nout, flen, out, var, dates, names, buflen, model, paramlen, param);
 }
 
-static const sv_def *known(const char *name) { return sv_find(name); }
-EE_API int EESolverMaxBufferLen(const char *name, int nin, int len, int nout, int flen) { return known(name) ? known(name)->buflen : -1; }
-EE_API int EESolverMaxParamLen(const char *name, int nin, int len, int nout, int flen) { return known(name) ? PARAMLEN : -1; }
-EE_API int EESolverMaxReportLen(const char *name, int nin, int len, int nout, int flen) { return known(name) ? REPORTLEN : -1; }
-EE_API int EESolverMaxSettingsLen(const char *name, int nin, int len, int nout, int flen) { return known(name) ? PARAMLEN : -1; }
-EE_API int EESolverMinInputLen(const char *name) { return known(name) ? known(name)->mininlen : -1; }
-EE_API int EESolverMaxInputLen(const char *name) { return known(name) ? 1000000 : -1; }
-EE_API int EESolverMinForecastLen(const char *name) { return known(name) ? known(name)->minfore : -1; }
-EE_API int EESolverMaxForecastLen(const char *name) { return known(name) ? known(name)->maxfore : 0; }
-EE_API int EESolverMinNumInputs(const char *name) { return known(name) ? known(name)->minin : -1; }
-EE_API int EESolverMaxNumInputs(const char *name) { return known(name) ? known(name)->maxin : -1; }
-EE_API int EESolverMinNumOutputs(const char *name) { return known(name) ? 1 : -1; }
-EE_API int EESolverMaxNumOutputs(const char *name) { return known(name) ? known(name)->maxout : -1; }
+EE_API int EESolverMaxBufferLen(const char *name, int nin, int len, int nout, int flen) { return sv_find(name) ? sv_find(name)->buflen : -1; }
+EE_API int EESolverMaxParamLen(const char *name, int nin, int len, int nout, int flen) { return sv_find(name) ? PARAMLEN : -1; }
+EE_API int EESolverMaxReportLen(const char *name, int nin, int len, int nout, int flen) { return sv_find(name) ? REPORTLEN : -1; }
+EE_API int EESolverMaxSettingsLen(const char *name, int nin, int len, int nout, int flen) { return sv_find(name) ? PARAMLEN : -1; }
+EE_API int EESolverMinInputLen(const char *name) { return sv_find(name) ? sv_find(name)->mininlen : -1; }
+EE_API int EESolverMaxInputLen(const char *name) { return sv_find(name) ? 1000000 : -1; }
+EE_API int EESolverMinForecastLen(const char *name) { return sv_find(name) ? sv_find(name)->minfore : -1; }
+EE_API int EESolverMaxForecastLen(const char *name) { return sv_find(name) ? sv_find(name)->maxfore : 0; }
+EE_API int EESolverMinNumInputs(const char *name) { return sv_find(name) ? sv_find(name)->minin : -1; }
+EE_API int EESolverMaxNumInputs(const char *name) { return sv_find(name) ? sv_find(name)->maxin : -1; }
+EE_API int EESolverMinNumOutputs(const char *name) { return sv_find(name) ? 1 : -1; }
+EE_API int EESolverMaxNumOutputs(const char *name) { return sv_find(name) ? sv_find(name)->maxout : -1; }
 
 static void report_rows(FILE *f, const sv_def *d, const unsigned char *model)
 {
@@ -901,25 +901,25 @@ EE_API int EESolverSettingsForm(const char *name, int formlen, char *form, int b
     return copyout(form, formlen + 1, out);
 }
 
-EE_API int EESolverCalculationStatus(const char *name) { return known(name) ? status[idx(known(name))] : CS_FAIL; }
-EE_API double EESolverCalculationProgress(const char *name) { return known(name) ? progress[idx(known(name))] : 0; }
+EE_API int EESolverCalculationStatus(const char *name) { return sv_find(name) ? status[idx(sv_find(name))] : CS_FAIL; }
+EE_API double EESolverCalculationProgress(const char *name) { return sv_find(name) ? progress[idx(sv_find(name))] : 0; }
 
 EE_API int EESolverCalculationMessage(const char *name, char *buf, int max)
 {
     int r;
-    if (!known(name))
+    if (!sv_find(name))
         return 0;
     sv_lock();
-    r = copyout(buf, max, lasterr[idx(known(name))]);
+    r = copyout(buf, max, lasterr[idx(sv_find(name))]);
     sv_unlock();
     return r;
 }
 
 EE_API int EESolverCalculationCancel(const char *name)
 {
-    if (!known(name))
+    if (!sv_find(name))
         return 0;
-    cancel[idx(known(name))] = 1;
+    cancel[idx(sv_find(name))] = 1;
     return 1;
 }
 
@@ -976,9 +976,9 @@ EE_API int EESolverNumModels(const char *name)
 {
     char **names;
     int n;
-    if (!known(name))
+    if (!sv_find(name))
         return -1;
-    n = models(known(name), &names);
+    n = models(sv_find(name), &names);
     freelist(names, n);
     return n;
 }
@@ -987,9 +987,9 @@ EE_API int EESolverModelName(const char *name, int i, char *buf, int max)
 {
     char **names;
     int n, r;
-    if (!known(name))
+    if (!sv_find(name))
         return 0;
-    n = models(known(name), &names);
+    n = models(sv_find(name), &names);
     r = i >= 0 && i < n && copyout(buf, max, names[i]);
     freelist(names, n);
     return r;
@@ -998,7 +998,7 @@ EE_API int EESolverModelName(const char *name, int i, char *buf, int max)
 /* the solver's last (or loaded) model into "<solver>/<model>.mdl": the model buffer, then its parameters */
 EE_API int EESolverModelSave(const char *name, const char *model)
 {
-    const sv_def *d = known(name);
+    const sv_def *d = sv_find(name);
     char path[PATH_MAX + 256];
     FILE *f;
     int r = 0;
@@ -1020,7 +1020,7 @@ EE_API int EESolverModelSave(const char *name, const char *model)
 /* a saved model becomes the solver's current one, which updates forecast from */
 EE_API int EESolverModelLoad(const char *name, const char *model)
 {
-    const sv_def *d = known(name);
+    const sv_def *d = sv_find(name);
     char path[PATH_MAX + 256], text[PARAMLEN] = "";
     unsigned char *buf;
     FILE *f;
