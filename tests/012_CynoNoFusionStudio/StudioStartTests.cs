@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -12,7 +11,8 @@ using Xunit;
 
 namespace Tests.Studio
 {
-    // The Studio's start as Program.Main makes it (engine, then the main window), on a UI thread of its own.
+    // The Studio's start as Program.Main makes it (engine, then the main window), on the tests' UI thread.
+    [Collection("Studio")]
     public class StudioStartTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -20,38 +20,18 @@ namespace Tests.Studio
 
         static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Private).GetValue(o); }
 
-        // One UI thread for all: Mono's WinForms posts async completions to the first thread that made a form.
-        static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
-        static StudioStartTests()
-        {
-            Thread ui = new Thread(() => { foreach (Action a in uiWork.GetConsumingEnumerable()) a(); }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-        }
-
         static void OnUiThread(Action<FormMain> test)
         {
-            Exception error = null;
-            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            UiThread.Run(() =>
             {
-                uiWork.Add(() =>
+                Global.SFCore = engine.Value;
+                using (FormMain main = new FormMain())
                 {
-                    try
-                    {
-                        Global.SFCore = engine.Value;
-                        using (FormMain main = new FormMain())
-                        {
-                            main.Show();
-                            Application.DoEvents();
-                            test(main);
-                        }
-                    }
-                    catch (Exception e) { error = e; }
-                    finally { done.Set(); }
-                });
-                done.Wait();
-            }
-            if (error != null) throw new Exception("On the UI thread", error);
+                    main.Show();
+                    Application.DoEvents();
+                    test(main);
+                }
+            });
         }
 
         [Fact]

@@ -15,7 +15,8 @@ using Xunit;
 
 namespace Tests.Studio
 {
-    // The web services stand-in, started on a free local port; the Studio reaches it as its proxy.
+    // The web services stand-in, started on a free local port; the Studio reaches it as its proxy (what its
+    // .config sets, set here for this port).
     public class WebServicesFixture : IDisposable
     {
         public readonly string Data = Path.Combine(Path.GetTempPath(), "webservices-" + Guid.NewGuid().ToString("N"));
@@ -42,6 +43,7 @@ namespace Tests.Studio
         }
     }
 
+    [Collection("Studio")]
     public class WebServicesTests : IClassFixture<WebServicesFixture>
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -53,12 +55,12 @@ namespace Tests.Studio
         static void Set(object form, string edit, string text) { Field<Control>(form, edit).Text = text; }
 
         // An account made on the account page as a new user fills it in; its logon session is current.
-        static FormUser CreateAccount(string login, string password = "secret1")
+        static FormUser CreateAccount(string login)
         {
             FormUser form = new FormUser();
             form.ShowUserCreate();
             foreach (var field in new Dictionary<string, string> { ["textEditLogin"] = login, ["textEditEMail"] = login + "@mail.example",
-                ["textEditPass"] = password, ["textEditConfirm"] = password, ["textEditFirstName"] = "Ann " + login,
+                ["textEditPass"] = "secret1", ["textEditConfirm"] = "secret1", ["textEditFirstName"] = "Ann " + login,
                 ["textEditLastName"] = "Lee", ["textEditOrganization"] = "Acme", ["textEditPosition"] = "Analyst",
                 ["textEditAddress"] = "1 Main St", ["textEditCity"] = "Springfield", ["textEditZIP"] = "12345",
                 ["textEditState"] = "IL", ["textEditCountry"] = "US", ["textEditPhone"] = "555-0100" })
