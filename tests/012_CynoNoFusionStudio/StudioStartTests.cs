@@ -20,7 +20,7 @@ namespace Tests.Studio
 
         static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Private).GetValue(o); }
 
-        static void OnUiThread(Action<FormMain> test)
+        internal static void OnUiThread(Action<FormMain> test)
         {
             UiThread.Run(() =>
             {
@@ -34,20 +34,26 @@ namespace Tests.Studio
             });
         }
 
+        // The user logs on in the logon window and waits for its check to answer.
+        internal static FormLogon Logon(FormMain main, string login, string password)
+        {
+            FormLogon logon = main.MdiChildren.OfType<FormLogon>().Single();
+            Field<TextEdit>(logon, "textEditLogin").Text = login;
+            Field<TextEdit>(logon, "textEditPass").Text = password;
+            logon.GetType().GetMethod("buttonLogon_Click", Private).Invoke(logon, new object[] { null, EventArgs.Empty });
+            for (DateTime end = DateTime.Now.AddMinutes(2); !logon.Enabled && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+            Assert.True(logon.Enabled);     // the check has answered
+            return logon;
+        }
+
         [Fact]
         public void StartOpensTheMainWindowWithTheLogonAndTheLicenceServerRefuses()
         {
             OnUiThread(main =>
             {
                 Assert.NotEmpty(Global.SFCore.Algorithms.PredictorNames());
-                FormLogon logon = main.MdiChildren.OfType<FormLogon>().Single();
-                Field<TextEdit>(logon, "textEditLogin").Text = "user";
-                Field<TextEdit>(logon, "textEditPass").Text = "secret";
-                logon.GetType().GetMethod("buttonLogon_Click", Private).Invoke(logon, new object[] { null, EventArgs.Empty });
-                for (DateTime end = DateTime.Now.AddMinutes(2); !logon.Enabled && DateTime.Now < end; Thread.Sleep(20))
-                    Application.DoEvents();
-
-                Assert.True(logon.Enabled);     // the check has answered
+                FormLogon logon = Logon(main, "user", "secret");
                 Assert.False(Global.bLicensed);
                 Assert.NotEmpty(Field<Control>(logon, "labelError").Text);
                 Assert.All(Field<RibbonControl>(main, "mainRibbon").Pages.Cast<RibbonPage>(), p => Assert.False(p.Visible));

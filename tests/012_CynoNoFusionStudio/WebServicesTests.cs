@@ -163,6 +163,22 @@ namespace Tests.Studio
         }
 
         [Fact]
+        public void UnlicensedLogonIsSentToTheAccountPage()
+        {
+            UiThread.Run(() => CreateAccount("member"));
+            Global.Logoff();
+            Global.Session = "";
+            StudioStartTests.OnUiThread(main =>
+            {
+                StudioStartTests.Logon(main, "member", "secret1");
+                Assert.False(Global.bLicensed);
+                Assert.Contains(main.MdiChildren, f => f is FormUser && f.Visible);
+                Assert.All(Field<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "mainRibbon").Pages.Cast<DevExpress.XtraBars.Ribbon.RibbonPage>(),
+                    p => Assert.False(p.Visible));
+            });
+        }
+
+        [Fact]
         public void MessageBoardPostsAndShowsMessages()
         {
             UiThread.Run(() =>
