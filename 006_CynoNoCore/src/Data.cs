@@ -150,11 +150,11 @@ namespace CynoNo.Core
                     return new TableInfo[] { };
 
                 string[] lines = buffer.ToString().Split('\n');
-                TableInfo[] tables = new TableInfo[lines.Length];
+                TableInfo[] tables = new TableInfo[lines.Length - 1];
 
-                for (int i = 1; i < lines.Length; i++)
+                for (int i = 0; i < tables.Length; i++)
                 {
-                    string[] words = lines[i].Split(',');
+                    string[] words = lines[i + 1].Split(',');
 
                     if (words.Length > 0)
                         tables[i].Name = words[0];

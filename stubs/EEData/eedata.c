@@ -37,6 +37,7 @@
 static char *mods[MAXMOD];          /* open driver modules: folder paths */
 static int nmods, tried;
 static char session[EE_NAMELEN];    /* the server of the open session */
+static char lastdb[EE_NAMELEN];     /* the database opened last: a provider's index adds new symbols there */
 
 EE_API int OpenModulePath(const char *path);
 
@@ -613,7 +614,10 @@ EE_API int EEDatabaseList(const char *s, char *buf, int max) { return joined(1, 
 EE_API int OpenDatabase(const char *s, const char *d)
 {
     char p[PATH_MAX];
-    return mkpath(p, 2, s, d, NULL) && (isdir(p) || !mkdir(p, 0777));
+    int r = mkpath(p, 2, s, d, NULL) && (isdir(p) || !mkdir(p, 0777));
+    if (r)
+        snprintf(lastdb, sizeof lastdb, "%s", d);
+    return r;
 }
 
 EE_API int CloseDatabase(const char *s, const char *d)
@@ -661,11 +665,17 @@ EE_API int CloseTable(const char *s, const char *d, const char *t)
     return t ? OpenTable(s, d, t) : mkpath(p, 2, s, d, NULL) && isdir(p);
 }
 
-/* a new empty table, overwriting one of that name */
+/* a new empty table, overwriting one of that name; with no database, the provider adds the symbol t to its
+   index: a table of that symbol in the database opened last */
 EE_API int CreateTable(const char *s, const char *d, const char *t)
 {
     ee_table tb = {0};
-    return ee_save(s, d, t, &tb);
+    int r;
+    if (!*d)
+        setcom(&tb, "Symbol", t, 0);
+    r = ee_save(s, *d ? d : lastdb, t, &tb);
+    ee_free(&tb);
+    return r;
 }
 
 EE_API int DeleteTable(const char *s, const char *d, const char *t)
