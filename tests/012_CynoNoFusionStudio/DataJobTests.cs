@@ -52,6 +52,9 @@ namespace Tests.Studio
                 Assert.Contains("Source: ASE, NYSE & Nasdaq", Field<BarStaticItem>(main, "barStaticDB").Caption);
                 SymbolsList symbols = Field<SymbolsList>(main, "mSymbolList");
                 Assert.Contains("DTB", symbols.Cast<object>().Select(row => symbols.GetRowValue(row, 0)));
+                Click(main, "barButtonData");     // the symbol list of the source, in a grid
+                FormData data = Assert.IsType<FormData>(main.ActiveMdiChild);
+                Assert.Equal(symbols.Count, ((SymbolsList)Field<DevExpress.XtraGrid.GridControl>(data, "gridData").DataSource).Count);
 
                 Field<BarEditItem>(main, "barSelectSymbol").EditValue = "DTB";
                 Handler(main, "barSelectSymbol_HiddenEditor");
