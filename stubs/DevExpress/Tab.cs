@@ -63,7 +63,7 @@ namespace DevExpress.XtraTab
         {
             Controls.Add(page);
             page.BringToFront();
-            if (selected == null) SelectedTabPage = page; else { page.Visible = false; RefreshHeader(); }
+            if (selected == null) SelectedTabPage = page; else { page.Visible = page == selected; RefreshHeader(); }
         }
         internal void PageRemoved(XtraTabPage page)
         {
