@@ -13,6 +13,6 @@ namespace CynoNo.Core
         Predictor = (int)SolverType.Predictor, /*!< native solver type (Properties.Type) */
         Strategy = (int)SolverType.Strategy, /*!< native solver type (Properties.Type) */
         Test = (int)SolverType.Test, /*!< native solver type (Properties.Type) */
-        LineStudy = 5 /*!< line study drawn over the chart (trend lines, Fibonacci levels) */
+        LineStudy = Intrinsic /*!< line study drawn over the chart (trend lines, Fibonacci levels, moving average studies): the built-in ones */
     }
 }
