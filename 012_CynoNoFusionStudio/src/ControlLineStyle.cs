@@ -15,9 +15,6 @@ namespace CynoNo.Fusion.Studio
         public ControlLineStyle()
         {
             InitializeComponent();
-
-            comboLineStyle.Properties.Items.Clear();
-            comboLineStyle.Properties.Items.AddRange(Enum.GetNames(typeof(LineStyle)));        
         }
 
         public LineProperties LineProp
