@@ -1749,8 +1749,12 @@ namespace CynoNo.Fusion.Studio
                 {
                     alg.Save();
 
-                    // Update
-                    UpdateChart(EUpdateMode.Indicator);
+                    // Update: the chart form recalculates the indicators with the new settings
+                    FormChart chart = Global.MainForm.ActiveChart();
+                    if (chart != null)
+                        chart.UpdateForm(EUpdateMode.Indicator);
+                    else
+                        UpdateChart(EUpdateMode.Indicator);
                 }
             }
         }
@@ -2210,7 +2214,7 @@ namespace CynoNo.Fusion.Studio
                 linePrice.View.Color = value;
                 if (ChartSymbol != null)
                 {
-                    ChartSymbol.Charts[0].ColorVolume = value.ToArgb();
+                    ChartSymbol.Charts[0].ColorLine = value.ToArgb();
                     ChartSymbol.Save();
                 }
             }
@@ -2223,7 +2227,7 @@ namespace CynoNo.Fusion.Studio
                 lineVolume.View.Color = value;
                 if (ChartSymbol != null)
                 {
-                    ChartSymbol.Charts[0].ColorVolume = value.ToArgb();
+                    ChartSymbol.Charts[1].ColorLine = value.ToArgb();
                     ChartSymbol.Save();
                 }
             }
