@@ -95,6 +95,7 @@ namespace Tests.Studio
             ClickOn(chart, Line(chart, "Moving Average"));
         }
 
+        // The user types the period of the indicator in its properties.
         static void EditPeriod(FormIndicatorProperties dialog, string period)
         {
             ControlSettings settings = Field<ControlSettings>(Field<ControlIndicatorProperties>(dialog, "controlProperties"), "controlIndicatorSettings");
