@@ -574,9 +574,10 @@ namespace CynoNo.Fusion.Studio
             hScrollChart.Minimum = 0;
             hScrollChart.Maximum = numPoints;
             hScrollChart.LargeChange = numChartPoints;
-            hScrollChart.Value = numPoints;
+            hScrollChart.Value = System.Math.Max(0, numPoints - numChartPoints);   // the scroll bar's value is the first point shown
 
-            int nEnd = hScrollChart.Value;
+            int nEnd = numPoints;
+            nPos = nEnd;
             bool bOk = ShowChart(nEnd - numChartPoints, nEnd, true);
 
             return bOk;

@@ -149,13 +149,16 @@ namespace Tests.Studio
         }
 
         [Fact]
-        public void ZoomInOutAndResetChangeTheBarsShown()
+        public void ZoomInScrollOutAndResetChangeTheBarsShown()
         {
             OnChart("CHA", (main, chart) =>
             {
                 Series price = Field<Series>(chart.Chart, "linePrice");
                 Click(main, "barButtonZoomIn");
                 Assert.Equal(49, price.Points.Count);
+                ScrollBar scroll = Field<ScrollBar>(chart.Chart, "hScrollChart");   // a page back through the history
+                chart.Chart.GetType().GetMethod("hScrollChart_Scroll", Private).Invoke(chart.Chart, new object[] { scroll, new ScrollEventArgs(ScrollEventType.LargeDecrement, scroll.Value - scroll.LargeChange) });
+                Assert.Equal(Close(100), price.Points.Last().Values[3], 4);
                 Click(main, "barButtonZoomOut");
                 Click(main, "barButtonZoomOut");
                 Assert.Equal(150, price.Points.Count);
