@@ -123,11 +123,13 @@ namespace Tests.Studio
                 Field<BarEditItem>(main, "barCheckVolume").EditValue = false;
                 Field<BarEditItem>(main, "barColorEditPrice").EditValue = Color.Red;
                 Handler(main, "barColorEditPrice_HiddenEditor");
+                Field<BarEditItem>(main, "barEditColorVolume").EditValue = Color.Blue;
+                Handler(main, "barEditColorVolume_HiddenEditor");
                 chart.Close();
                 chart = OpenChart(main);
                 Assert.Equal(ChartStyle.Line, chart.Chart.Style);
                 Assert.False(chart.Chart.ShowVolume);
-                Assert.Equal(Color.Red.ToArgb(), chart.Chart.PriceColor.ToArgb());
+                Assert.Equal(new[] { Color.Red.ToArgb(), Color.Blue.ToArgb() }, new[] { chart.Chart.PriceColor.ToArgb(), chart.Chart.VolumeColor.ToArgb() });
             });
         }
 
