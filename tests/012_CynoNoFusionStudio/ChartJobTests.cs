@@ -123,11 +123,13 @@ namespace Tests.Studio
                 Field<BarEditItem>(main, "barCheckVolume").EditValue = false;
                 Field<BarEditItem>(main, "barColorEditPrice").EditValue = Color.Red;
                 Handler(main, "barColorEditPrice_HiddenEditor");
+                Field<BarEditItem>(main, "barEditColorVolume").EditValue = Color.Blue;
+                Handler(main, "barEditColorVolume_HiddenEditor");
                 chart.Close();
                 chart = OpenChart(main);
                 Assert.Equal(ChartStyle.Line, chart.Chart.Style);
                 Assert.False(chart.Chart.ShowVolume);
-                Assert.Equal(Color.Red.ToArgb(), chart.Chart.PriceColor.ToArgb());
+                Assert.Equal(new[] { Color.Red.ToArgb(), Color.Blue.ToArgb() }, new[] { chart.Chart.PriceColor.ToArgb(), chart.Chart.VolumeColor.ToArgb() });
             });
         }
 
@@ -149,13 +151,16 @@ namespace Tests.Studio
         }
 
         [Fact]
-        public void ZoomInOutAndResetChangeTheBarsShown()
+        public void ZoomInScrollOutAndResetChangeTheBarsShown()
         {
             OnChart("CHA", (main, chart) =>
             {
                 Series price = Field<Series>(chart.Chart, "linePrice");
                 Click(main, "barButtonZoomIn");
                 Assert.Equal(49, price.Points.Count);
+                ScrollBar scroll = Field<ScrollBar>(chart.Chart, "hScrollChart");   // a page back through the history
+                chart.Chart.GetType().GetMethod("hScrollChart_Scroll", Private).Invoke(chart.Chart, new object[] { scroll, new ScrollEventArgs(ScrollEventType.LargeDecrement, scroll.Value - scroll.LargeChange) });
+                Assert.Equal(Close(100), price.Points.Last().Values[3], 4);
                 Click(main, "barButtonZoomOut");
                 Click(main, "barButtonZoomOut");
                 Assert.Equal(150, price.Points.Count);
