@@ -45,7 +45,6 @@ namespace Tests.Studio
                 Global.bLicensed = true;
                 try
                 {
-                    Global.SFCore.Storage.Open(CynoNo.Fusion.Studio.Storage.Manager.DefaultFile());   // the latest portfolio, whatever other tests left in the recent files
                     main.ConnectData();
                     Click(main, "barButtonProvider");
                     Global.SFCore.Storage.Portfolio.Symbol(main.Server, main.Database, table).Delete();   // a symbol new to the portfolio

@@ -25,8 +25,11 @@ namespace Tests.Studio
             UiThread.Run(() =>
             {
                 Global.SFCore = engine.Value;
+                // the latest portfolio, which a logon opens: the storage tests leave gone ones among the recent files
+                Global.SFCore.Storage.Open(CynoNo.Fusion.Studio.Storage.Manager.DefaultFile());
                 using (FormMain main = new FormMain())
                 {
+                    typeof(Global).GetField("frmMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);  // the one main window the Studio finds
                     main.Show();
                     Application.DoEvents();
                     test(main);
