@@ -168,7 +168,7 @@ namespace CynoNo.Core
         [DllImport(dllName, EntryPoint = "EESolverStatus", CharSet = CharSet.Ansi)]
         public static extern int EESolverStatus(string sServer, string sDB, string sTable, int iPeriod);
 
-        // The EESolverProgress function returns the back test progress for each solver percentage answers (0-100).
+        // The EESolverProgress function returns the back test progress for each solver as a fraction (0-1).
         [DllImport(dllName, EntryPoint = "EESolverProgress", CharSet = CharSet.Ansi)]
         public static extern double EESolverProgress(string sServer, string sDB, string sTable, int iPeriod);
 

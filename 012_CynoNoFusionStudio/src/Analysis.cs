@@ -29,7 +29,7 @@ namespace CynoNo.Fusion.Studio
             while (sta == CalcStatus.Calculating)
             {
                 string sMsg = s.Message();
-                int nProgress = 100 * (int)s.Progress();
+                int nProgress = (int)(100 * s.Progress());
 
                 if (bProgress)
                     Global.ShowProgress(sMsg, nProgress);

@@ -9,7 +9,7 @@
  * Studio's trade and performance forms read them: three title lines, then fixed-width rows.
  * Expert: a thread back tests each predictor with the table's strategy ("Safe Balance" if it has none) and
  * keeps the most profitable; status as Native.cs gives it (1 running, 0 none running, -1 the last run failed),
- * progress in percent.
+ * progress as a fraction (0 to 1).
  * Portfolio summary: a tab-separated header and a row per named table that has solvers (any server and
  * database when none is given): Symbol, Strategy, Period (seconds), Time (OLE date of the last bar), Trades,
  * Total Profit, Open Profit, Signal (-2..2, the last bar's). Rows are computed from the bars at each call, so
@@ -563,7 +563,7 @@ static void step(void *arg, const sv_def *p, int i, int n)
 {
     session *ss = arg;
     pthread_mutex_lock(&tl);
-    ss->progress = 100.0 * i / n;
+    ss->progress = (double)i / n;
     snprintf(ss->msg, SV_ERRLEN, "Testing %s with %s (%d of %d)", p->name, ss->xstrategy->name, i + 1, n);
     pthread_mutex_unlock(&tl);
 }
@@ -588,7 +588,7 @@ static void *expert(void *arg)
         snprintf(ss->msg, SV_ERRLEN, "Best: %s with %s, profit %.2f", best->name, ss->xstrategy->name, profit);
     } else
         snprintf(ss->msg, SV_ERRLEN, "%s", err);
-    ss->progress = 100;
+    ss->progress = 1;
     ss->status = best || ss->stop ? 0 : -1;
     pthread_mutex_unlock(&tl);
     free(col);

@@ -116,7 +116,7 @@ namespace Tests.Core
             while (solver.Status() == CalcStatus.Calculating)
                 System.Threading.Thread.Sleep(10);
             Assert.Equal(CalcStatus.Completed, solver.Status());
-            Assert.Equal(100, solver.Progress());
+            Assert.Equal(1, solver.Progress());
             string expert = null, strategy = null;
             Assert.True(solver.ExpertResults(ref expert, ref strategy));
             Assert.Equal(new[] { "Linear Regression", "Safe Balance" }, new[] { expert, strategy });
