@@ -6,8 +6,8 @@ namespace CynoNo.Fusion.Studio
     /// </summary>
     public class BestStrategy
     {
-        public string Algorithm;
-        public string Strategy;
+        public string Algorithm = "";
+        public string Strategy = "";
         public double Forecast;
         public double Performance;
         public int Advise;

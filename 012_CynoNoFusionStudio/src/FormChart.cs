@@ -327,6 +327,8 @@ namespace CynoNo.Fusion.Studio
 						Analysis.SyncAlgoList(Symbol, Indicators);
 						Analysis.UpdateSettings(Symbol, Indicators);
 					}
+					else if (UpdateMode == EUpdateMode.User)
+						Analysis.UpdateSettings(Symbol, Indicators);
 
 					UpdateAnalysis();
 

@@ -631,7 +631,7 @@ namespace CynoNo.Fusion.Studio
         {   
             UpdateRibbonStrategy(true);
 
-            Analysis.Scan(true);
+            Expert.Scan(true);
             UpdateForm(EUpdateMode.Analysis);
         }
 

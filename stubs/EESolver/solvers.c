@@ -4,7 +4,8 @@
  *  "Moving Average"    indicator: simple, exponential or weighted average of the last Period points.
  *  "Linear Regression" predictor: least squares line over the last Period points (0 = all); forecasts the line
  *                      ahead with the variance of a regression forecast; per table, each bar holds the forecast
- *                      of the next bar from the bars up to it.
+ *                      of the next bar from the bars up to it, and a fit gives each bar its forecast from the bars
+ *                      before it (an update, the prior line).
  *  "Aura Expert"       expert: back tests every predictor with its Strategy and forecasts with the best one.
  *  "Safe Balance"      strategy: from a price and a forecast; enters long (1) when the forecast rose over the last
  *                      two bars by more than EntryToleranceValue each and lies above the price by more than
@@ -12,6 +13,7 @@
  *                      down (by more than ExitToleranceValue) below the price by more than ExitPriceThreshold, a
  *                      short (-2) the other way round; an entry the other way reverses the position.
  *  "Trade Script"      strategy: BuyScript/SellScript/ExitLongScript/ExitShortScript conditions (script.c).
+ *  "Correlation"       test: Pearson correlation of the input with the series the caller gives in the output.
  * Back test: trades at the closes of the signal bars, TradeVolume units from a capital of 10000, slippage
  * against the trader and commission on each entry and exit.
  * Settings: the param text of a call ("Name=Value" lines), else a table solver's own ones, else the global ones
@@ -53,6 +55,7 @@ static int fc_ma(const sv_ctx *, const sv_io *, const unsigned char *, unsigned 
 static int fc_lr(const sv_ctx *, const sv_io *, const unsigned char *, unsigned char *, char *, int, char *);
 static int fc_ae(const sv_ctx *, const sv_io *, const unsigned char *, unsigned char *, char *, int, char *);
 static int fc_strategy(const sv_ctx *, const sv_io *, const unsigned char *, unsigned char *, char *, int, char *);
+static int fc_corr(const sv_ctx *, const sv_io *, const unsigned char *, unsigned char *, char *, int, char *);
 
 #define TRADE_SETTINGS \
     {"EntryPriceThreshold", 2, "0", "0", "", "", "Least distance of the forecast from the price to enter a trade"}, \
@@ -91,7 +94,9 @@ static const sv_def defs[] = {
     {"Safe Balance", "SB", "signal from a trending forecast", "Trades when the forecast trends away from the price.",
      ST_STRATEGY, 1, 2, 2, 3, 0, -1, 1, 0, NULL, 9, 1, 2, ts_set + 4, sig_line, sb_in, col_sb, fc_strategy},
     {"Trade Script", "Script", "script conditions", "Trades on the conditions of its buy, sell and exit scripts.",
-     ST_STRATEGY, 1, 1, SV_MAXIO, 1, 0, -1, 1, 0, NULL, 13, 1, 5, ts_set, sig_line, ts_in, col_ts, fc_strategy}};
+     ST_STRATEGY, 1, 1, SV_MAXIO, 1, 0, -1, 1, 0, NULL, 13, 1, 5, ts_set, sig_line, ts_in, col_ts, fc_strategy},
+    {"Correlation", "Corr", "r = cov(x, y) / (sd x sd y)", "Pearson correlation of the input with the series given as output.",
+     ST_TEST, 0, 1, 1, 3, 0, -1, 1, 0, NULL, 0, 0, 1, NULL, NULL, one_in, NULL, fc_corr}};
 #define NDEFS ((int)(sizeof defs / sizeof defs[0]))
 
 static pthread_mutex_t lk = PTHREAD_MUTEX_INITIALIZER;
@@ -518,6 +523,13 @@ static int fc_lr(const sv_ctx *c, const sv_io *io, const unsigned char *prior, u
     for (j = 0; j < io->nout; j++)
         for (i = 0; i < rows; i++) {
             double *o = io->out + j * rows + i, *v = io->var + j * rows + i;
+            lr_model h;
+            int from = p && i > p ? i - p : 0;
+            if (!prior && i < io->n && todo(*o)) {      /* a fit: each bar its forecast from the bars before it */
+                if (i - from >= 3)
+                    lr_fit(io->in + (j < io->nin ? j : io->nin - 1) * io->n, from, i, &h, 0);
+                *o = i - from >= 3 ? h.a[0] + h.b[0] * i : NAN;
+            }
             if (todo(*o))
                 *o = m.a[j] + m.b[j] * i;
             if (todo(*v))
@@ -600,6 +612,29 @@ static int fc_strategy(const sv_ctx *c, const sv_io *io, const unsigned char *pr
     sv_free_test(&t);
     free(zero);
     return r;
+}
+
+/* a test: the input against the series the caller put in the output rows; the measure in every variance row */
+static int fc_corr(const sv_ctx *c, const sv_io *io, const unsigned char *prior, unsigned char *model, char *param, int paramlen, char *err)
+{
+    double mx = 0, my = 0, sxy = 0, sxx = 0, syy = 0, r;
+    int i;
+    for (i = 0; i < io->n; i++)
+        if (todo(io->out[i])) {
+            snprintf(err, SV_ERRLEN, "%s needs a second series in the output", c->def->name);
+            return 0;
+        }
+    for (i = 0; i < io->n; i++)
+        mx += io->in[i] / io->n, my += io->out[i] / io->n;
+    for (i = 0; i < io->n; i++) {
+        sxy += (io->in[i] - mx) * (io->out[i] - my);
+        sxx += (io->in[i] - mx) * (io->in[i] - mx);
+        syy += (io->out[i] - my) * (io->out[i] - my);
+    }
+    r = sxx > 0 && syy > 0 ? sxy / sqrt(sxx * syy) : 0;
+    for (i = 0; i < io->n + io->flen; i++)
+        io->var[i] = r;
+    return 1;
 }
 
 /* exported: metadata */

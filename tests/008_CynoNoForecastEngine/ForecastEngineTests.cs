@@ -27,7 +27,7 @@ namespace Tests.ForecastEngine
             Assert.Equal(new[] { "Linear Regression" }, Solvers.PredictorNames());
             Assert.Equal(new[] { "Moving Average" }, Solvers.FilterNames());
             Assert.Equal(new[] { "Safe Balance" }, Solvers.StrategyNames());
-            Assert.Equal(new[] { "Safe Balance", "Trade Script" }, Solvers.TestNames());
+            Assert.Equal(new[] { "Safe Balance", "Trade Script", "Correlation" }, Solvers.TestNames());
             Assert.Equal(new[] { "Period", "Type" }, Array.ConvertAll(Solver.Settings("Moving Average"), s => s.Name));
             Assert.Equal("Forecast", Solver.Lines("Linear Regression")[0].Name);
         }
