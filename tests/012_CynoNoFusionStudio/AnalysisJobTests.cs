@@ -48,7 +48,8 @@ namespace Tests.Studio
             StudioStartTests.OnUiThread(main =>
             {
                 Global.bLicensed = true;
-                typeof(Global).GetField("frmMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);   // the one main window of a run
+                FieldInfo one = typeof(Global).GetField("frmMain", BindingFlags.NonPublic | BindingFlags.Static);
+                one.SetValue(null, main);   // the one main window of a run
                 try
                 {
                     Global.SFCore.Storage.AddRecentFile(CynoNo.Fusion.Studio.Storage.Manager.DefaultFile());   // the portfolio the start reopens
@@ -64,7 +65,7 @@ namespace Tests.Studio
                     }
                     test(main);
                 }
-                finally { Global.bLicensed = false; }
+                finally { Global.bLicensed = false; one.SetValue(null, null); }
             });
         }
 
