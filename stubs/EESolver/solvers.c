@@ -16,8 +16,9 @@
  *  "Correlation"       test: Pearson correlation of the input with the series the caller gives in the output.
  * Back test: trades at the closes of the signal bars, TradeVolume units from a capital of 10000, slippage
  * against the trader and commission on each entry and exit.
- * Settings: the param text of a call ("Name=Value" lines), else a table solver's own ones, else the global ones
- * (EESetSolverSetting, kept while the library is loaded), else the defaults. Model buffers hold the fitted lines;
+ * Settings: the param text of a call ("Name=Value" lines, or <Name>Value</Name> items as the expert's), else a
+ * table solver's own ones, else the global ones (EESetSolverSetting, kept while the library is loaded), else the
+ * defaults. Model buffers hold the fitted lines;
  * a calculation fits anew, an update forecasts from the prior model: the caller's buffer when it holds one, else
  * the solver's last or loaded one.
  * Models are saved as files "<solver>/<model>.mdl" in the folder EEOpenSolverPath names (else ModelDrv beside
@@ -215,6 +216,7 @@ static const char *inparam(const char *param, const char *name)
     static __thread int k;
     size_t len = strlen(name);
     const char *l, *e;
+    char tag[300];
     for (l = param; l && *l; l = e + (*e != 0)) {
         e = l + strcspn(l, "\n;");
         while (*l == ' ' || *l == '\r')
@@ -225,6 +227,12 @@ static const char *inparam(const char *param, const char *name)
             val[k][strcspn(val[k], "\r")] = 0;
             return val[k];
         }
+    }
+    snprintf(tag, sizeof tag, "<%s>", name);
+    if ((l = strstr(param, tag)) && (e = strstr(l += strlen(tag), "</"))) {
+        k = (k + 1) % 4;
+        snprintf(val[k], sizeof val[k], "%.*s", (int)(e - l), l);
+        return val[k];
     }
     return NULL;
 }

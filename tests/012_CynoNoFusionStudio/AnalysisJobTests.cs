@@ -108,22 +108,39 @@ namespace Tests.Studio
             });
         }
 
+        // The Expert Adviser button, OK to the box it shows when done; the box's caption.
+        static string Expert(FormMain main)
+        {
+            string caption = null;
+            using (new System.Threading.Timer(_ => caption = caption ?? AnswerOk(), null, 0, 2))
+            {
+                Click(main, "barButtonExpert");
+                UiThread.WaitFor(() => caption != null && !Field<System.ComponentModel.BackgroundWorker>(main, "threadExpert").IsBusy);
+            }
+            return caption;
+        }
+
         [Fact]
         public void ExpertAdviserNamesTheBestPairAndOkSavesItOnTheSymbol()
         {
             OnFavourites(main =>
             {
-                string caption = null;
-                using (new System.Threading.Timer(_ => caption = caption ?? AnswerOk(), null, 0, 2))
-                {
-                    Click(main, "barButtonExpert");
-                    UiThread.WaitFor(() => caption != null && !Field<System.ComponentModel.BackgroundWorker>(main, "threadExpert").IsBusy);
-                }
-                Assert.Equal("Expert advisor", caption);
+                Assert.Equal("Expert advisor", Expert(main));
                 CynoNo.Fusion.Studio.Storage.Symbol symbol = Global.SFCore.Storage.Portfolio.Symbol(main.Server, main.Database, "ANA2");
                 symbol.Reload();
                 Assert.Equal(new[] { "Linear Regression", "Safe Balance" }, new[] { symbol.Expert, symbol.Strategy.Name });
                 Assert.Equal("Safe Balance", main.SelectedStrategy);
+            });
+        }
+
+        [Fact]
+        public void ExpertAdviserTestsTheStrategiesWithTheSymbolsSettings()
+        {
+            OnFavourites(main =>
+            {
+                Field<BarEditItem>(main, "barEditEntryComission").EditValue = "5000";   // more than any trade wins
+                Click(main, "barButtonUpdate");
+                Assert.Equal("Calculation result", Expert(main));
             });
         }
 
