@@ -609,7 +609,10 @@ namespace DevExpress.XtraEditors
             Panel1 = new SplitGroupPanel(); Panel2 = new SplitGroupPanel();
             split.Panel1.Controls.Add(Panel1); split.Panel2.Controls.Add(Panel2);
             Controls.Add(split);
+            split.SplitterMoved += delegate { if (!applying && position >= 0) position = Fixed(); };   // the user's move
         }
+        bool applying;
+        int Fixed() { return fixedPanel != SplitFixedPanel.Panel2 ? split.SplitterDistance : horizontal ? split.Panel2.Width : split.Panel2.Height; }
         public SplitGroupPanel Panel1 { get; }
         public SplitGroupPanel Panel2 { get; }
         public bool Horizontal { get { return horizontal; } set { horizontal = value; split.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; ApplyPosition(); } }
@@ -632,9 +635,12 @@ namespace DevExpress.XtraEditors
             int total = horizontal ? split.Width : split.Height;
             int d = fixedPanel == SplitFixedPanel.Panel2 ? total - position - split.SplitterWidth : position;
             d = Math.Max(split.Panel1MinSize, Math.Min(total - split.Panel2MinSize - split.SplitterWidth, d));
+            applying = true;
             if (d > 0) split.SplitterDistance = d;
+            applying = false;
         }
-        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (!IsHandleCreated) ApplyPosition(); }
+        // Kept on each resize, as a position the first layout could not give (a smaller control) is not lost.
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); ApplyPosition(); }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ApplyPosition(); }
         public void BeginInit() { }
         public void EndInit() { }

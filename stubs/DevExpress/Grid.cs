@@ -267,6 +267,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             g.CellBorderStyle = OptionsView.ShowHorzLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleVertical;
             if (OptionsView.EnableAppearanceOddRow) g.AlternatingRowsDefaultCellStyle.BackColor = Color.FromArgb(242, 242, 242);
             if (Appearance.FocusedRow.Options.UseBackColor) g.DefaultCellStyle.SelectionBackColor = Appearance.FocusedRow.BackColor;
+            if (Appearance.FocusedRow.Options.UseBackColor && Appearance.FocusedRow.BackColor.A == 0) g.DefaultCellStyle.SelectionForeColor = g.DefaultCellStyle.ForeColor;   // a see-through focus keeps the text's colour
         }
 
         // Display format, then the code's custom draw (colours, text) for each shown cell.

@@ -171,6 +171,7 @@ namespace Tests.Studio
                 Assert.NotEmpty(trades.Rows);
                 double profit = trades.Rows.Cast<DataRow>().Sum(r => double.Parse((string)r["Exit Capital"]) - double.Parse((string)r["Entry Capital"]));
                 Assert.Equal(profit, double.Parse((string)Row(summary, "Total Net Profit")["All Trades"]), 1);
+                Assert.Equal(448, Field<GridControl>(perform, "gridTable").Width);    // the summary at its splitter position
             });
         }
 
