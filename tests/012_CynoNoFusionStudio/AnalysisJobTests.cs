@@ -48,11 +48,8 @@ namespace Tests.Studio
             StudioStartTests.OnUiThread(main =>
             {
                 Global.bLicensed = true;
-                FieldInfo one = typeof(Global).GetField("frmMain", BindingFlags.NonPublic | BindingFlags.Static);
-                one.SetValue(null, main);   // the one main window of a run
                 try
                 {
-                    Global.SFCore.Storage.AddRecentFile(CynoNo.Fusion.Studio.Storage.Manager.DefaultFile());   // the portfolio the start reopens
                     main.ConnectData();
                     foreach (string table in new[] { "ANA1", "ANA2" })
                     {
@@ -65,7 +62,7 @@ namespace Tests.Studio
                     }
                     test(main);
                 }
-                finally { Global.bLicensed = false; one.SetValue(null, null); }
+                finally { Global.bLicensed = false; }
             });
         }
 
