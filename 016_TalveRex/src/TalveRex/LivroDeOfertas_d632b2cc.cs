@@ -68,7 +68,7 @@ namespace TalveRex
 			{
 				// String.Join throws when the last group has fewer than 5 fields.
 				Oferta oferta = Oferta.Parse(String.Join("\t", partes, i, 5), ativo);
-				if (oferta != null) (oferta.Tipo == TipoOferta.Compra ? ofCompra : ofVenda).Add(oferta);
+				if (oferta != null) (oferta.Tipo == TipoDeOferta.Compra ? ofCompra : ofVenda).Add(oferta);
 			}
 			ArrayList fCompra = new ArrayList();
 			ArrayList fVenda = new ArrayList();
