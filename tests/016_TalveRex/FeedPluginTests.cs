@@ -121,6 +121,27 @@ namespace Tests.TalveRex
             host.Plugin.stop();
         }
 
+        // The candles' prices are read whatever the culture's decimal separator (they were read as 3080 for 30.80).
+        [Fact]
+        public void HistoryCandles()
+        {
+            Host host = new Host();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                List<CandlePluginQT> daily = host.Plugin.getHistoricalData("PETR4", new DateTime(2026, 12, 1), new DateTime(2026, 12, 31), 'D', false);
+                Assert.Equal(new[] { 30.8f, 31.25f, 30.6f, 31.1f, 41200f }, new[] { daily[0].Open, daily[0].High, daily[0].Low, daily[0].Close, daily[0].Volume });
+                Assert.Equal(new[] { 15, 16, 17 }, daily.Select(c => c.Date.Day));
+                Assert.Equal(2, host.Plugin.getHistoricalData("PETR4", new DateTime(2026, 12, 18), new DateTime(2026, 12, 18, 23, 0, 0), '1', false).Count);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                host.Plugin.stop();
+            }
+        }
+
         [Fact]
         public void SymbolInfoAndSearch()
         {

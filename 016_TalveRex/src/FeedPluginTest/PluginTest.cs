@@ -605,12 +605,12 @@ namespace FeedPluginTest
                         CandlePluginQT Candle = new CandlePluginQT(
                             symbol,
                             DateTime.Parse(DadosConvertidos.Rows[i]["data"].ToString()),
-                            float.Parse(DadosConvertidos.Rows[i]["Abe"].ToString().Replace(".", ",")), //open
-                            float.Parse(DadosConvertidos.Rows[i]["Max"].ToString().Replace(".", ",")), //high
-                            float.Parse(DadosConvertidos.Rows[i]["Min"].ToString().Replace(".", ",")), //low
-                            float.Parse(DadosConvertidos.Rows[i]["Fec"].ToString().Replace(".", ",")), //close
-                            float.Parse(DadosConvertidos.Rows[i]["QTot"].ToString().Replace(".", ",")), //volume
-                            float.Parse(DadosConvertidos.Rows[i]["QTot"].ToString().Replace(".", ",")), //volumeTotal
+                            float.Parse(DadosConvertidos.Rows[i]["Abe"].ToString(), System.Globalization.CultureInfo.InvariantCulture), //open
+                            float.Parse(DadosConvertidos.Rows[i]["Max"].ToString(), System.Globalization.CultureInfo.InvariantCulture), //high
+                            float.Parse(DadosConvertidos.Rows[i]["Min"].ToString(), System.Globalization.CultureInfo.InvariantCulture), //low
+                            float.Parse(DadosConvertidos.Rows[i]["Fec"].ToString(), System.Globalization.CultureInfo.InvariantCulture), //close
+                            float.Parse(DadosConvertidos.Rows[i]["QTot"].ToString(), System.Globalization.CultureInfo.InvariantCulture), //volume
+                            float.Parse(DadosConvertidos.Rows[i]["QTot"].ToString(), System.Globalization.CultureInfo.InvariantCulture), //volumeTotal
                             0, //longoPrazoAberto
                             0, //longoPrazoEncerrado
                             0 //longoPrazoNovo
