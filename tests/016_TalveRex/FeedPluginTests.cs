@@ -152,5 +152,19 @@ namespace Tests.TalveRex
             Assert.Equal(new[] { "PETR4" }, host.Plugin.searchForSymbols("petr", EMarketPlugin.Equity).Select(s => s.Symbol));
             host.Plugin.stop();
         }
+
+        // The feed's error line for a second session of the same login reaches the first session's error callback.
+        [Fact]
+        public void ServerErrorGoesToTheErrorCallback()
+        {
+            Host first = new Host();
+            Host second = new Host();
+            Tuple<EErrorAction, string> error = Host.Next(first.Errors);
+            Assert.Equal(EErrorAction.Shutdown, error.Item1);
+            Assert.Contains("mesmo login", error.Item2);
+            Assert.Empty(second.Errors);
+            first.Plugin.stop();
+            second.Plugin.stop();
+        }
     }
 }

@@ -113,6 +113,7 @@ namespace FeedPluginTest
         public void TrataErro(object sender, EventArgs e)
         {
             MessageEventArgs erro = (MessageEventArgs)e;
+            processMessage(erro.Message);
         }
 
         public void TrataTrade(object sender, TradeEventArgs e)
