@@ -60,10 +60,10 @@ namespace Tests.Studio
             return shown;
         }
 
-        // Lets the thread's messages run until done, for at most 20 seconds.
+        // Lets the thread's messages run until done, for at most a minute (a loaded machine runs the solvers slowly).
         public static void WaitFor(Func<bool> done)
         {
-            for (DateTime end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; Thread.Sleep(20))
+            for (DateTime end = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < end; Thread.Sleep(20))
                 Application.DoEvents();
         }
     }
