@@ -73,19 +73,6 @@ namespace Tests.Studio
             Field<BarEditItem>(main, "barEditStrategy").EditValue = "Safe Balance";
         }
 
-        // Answers OK to a message box shown (on its own thread, before the UI thread's closer gets it); its caption.
-        static string AnswerOk()
-        {
-            try
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box == null) return null;
-                box.BeginInvoke((MethodInvoker)(() => box.DialogResult = DialogResult.OK));
-                return box.Text;
-            }
-            catch (InvalidOperationException) { return null; }     // the list of forms changed as it was read
-        }
-
         static DataRow Row(DataTable table, string name) { return table.Rows.Cast<DataRow>().Single(r => (string)r[0] == name); }
 
         [Fact]
@@ -108,13 +95,15 @@ namespace Tests.Studio
         // The Expert Adviser button, OK to the box it shows when done; the box's caption.
         static string Expert(FormMain main)
         {
-            string caption = null;
-            using (new System.Threading.Timer(_ => caption = caption ?? AnswerOk(), null, 0, 2))
+            UiThread.Answer = DialogResult.OK;     // the user's OK to the expert's advice
+            try
             {
+                int shown = UiThread.Shown.Count;
                 Click(main, "barButtonExpert");
-                UiThread.WaitFor(() => caption != null && !Field<System.ComponentModel.BackgroundWorker>(main, "threadExpert").IsBusy);
+                UiThread.WaitFor(() => UiThread.Shown.Count > shown && !Field<System.ComponentModel.BackgroundWorker>(main, "threadExpert").IsBusy);
+                return UiThread.Shown.Last();
             }
-            return caption;
+            finally { UiThread.Answer = DialogResult.None; }
         }
 
         [Fact]

@@ -14,11 +14,13 @@ namespace Tests.Studio
 {
     // The Studio's one UI thread in the test run. Mono posts every WinForms completion (WebClient, BackgroundWorker)
     // to the first thread that made a control, so this thread makes one first, as the test assembly loads, and
-    // lives as long as the run. It closes the message boxes a test opens and gives their captions.
+    // lives as long as the run. It closes the message boxes a test opens (or gives them the Answer set) and keeps their captions.
     public static class UiThread
     {
         static Control marshal;
         static readonly List<string> boxes = new List<string>();
+        public static DialogResult Answer;      // the answer given to a box; None closes it
+        public static List<string> Shown { get { return boxes; } }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Start()
@@ -34,7 +36,7 @@ namespace Tests.Studio
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
                         boxes.Add(box.Text);
-                        box.Close();
+                        if (Answer != DialogResult.None) box.DialogResult = Answer; else box.Close();
                     }
                 };
                 ready.Set();
