@@ -51,7 +51,7 @@ namespace CynoNo.Fusion.Studio
 
                     this.Connection.Name		= this.textEditName.Text;
                     this.Connection.Login		= this.textEditLogin.Text;
-                    this.Connection.Password	= CynoNo.Util.Interop.Crypt.Blowfish(this.textEditPass.Text,"<ENCRYPTION_KEY_PLACEHOLDER>",true);
+                    this.Connection.Password	= CynoNo.Util.Interop.Crypt.Blowfish(this.textEditPass.Text,"BROKER_PASSWORD_KEY_PLACEHOLDER",true);
                     this.Connection.Param_1		= this.textEditParam_1.Text;
                     this.Connection.Param_2		= this.textEditParam_2.Text;
                     this.Connection.Param_3		= this.textEditParam_3.Text;
@@ -76,7 +76,7 @@ namespace CynoNo.Fusion.Studio
                         
                         this.textEditName.Text		= this.Connection.Name;
                         this.textEditLogin.Text		= this.Connection.Login;
-                        this.textEditPass.Text		= CynoNo.Util.Interop.Crypt.Blowfish(this.Connection.Password,"<ENCRYPTION_KEY_PLACEHOLDER>",false);
+                        this.textEditPass.Text		= CynoNo.Util.Interop.Crypt.Blowfish(this.Connection.Password,"BROKER_PASSWORD_KEY_PLACEHOLDER",false);
                     }
                     this.ShowParams();
                     if(this.comboProvider.EditValue!=null && this.Connection!=null)

@@ -9,7 +9,10 @@ namespace JalvaDor.OMS.Interface
         LoginFailed = 1,
         Offline = 2,
         Terminating = 3,
-        NotAvailable = 4
+        NotAvailable = 4,
+        Enabled = Online,
+        Error = LoginFailed,
+        NoConnection = Offline
     }
 
     public enum ExpirationType
@@ -18,7 +21,10 @@ namespace JalvaDor.OMS.Interface
         DayExt = 1,
         GTC = 2,
         GTCExt = 3,
-        Unknown = 4
+        Unknown = 4,
+        GoodTillCancel = GTC,
+        AfterHoursClose = DayExt,
+        AfterHoursOpen = DayExt
     }
 
     public enum Periodicity : byte
@@ -28,6 +34,11 @@ namespace JalvaDor.OMS.Interface
         Hourly = 3,
         Daily = 4,
         Weekly = 5,
+        SECOND = Secondly,
+        MINUTE = Minutely,
+        HOURLY = Hourly,
+        DAILY = Daily,
+        WEEKLY = Weekly
     }
 
     public enum OmsStatus
@@ -35,7 +46,9 @@ namespace JalvaDor.OMS.Interface
         Disconnected,
         Connecting,
         Connected,
-        NotLoaded
+        NotLoaded,
+        Error = 4,
+        ConnectInProgress = Connecting
     }
 
     public enum OrderStatus
@@ -58,7 +71,12 @@ namespace JalvaDor.OMS.Interface
         Enter,
         Rejected,
         Unknown,
-        Inactive
+        Inactive,
+        InProgress = Pending,
+        AwaitingCancel = PendingCancel,
+        AwaitingAccept = Received,
+        Placed = Open,
+        Disabled = Canceled
     }
 
     public enum OrderType

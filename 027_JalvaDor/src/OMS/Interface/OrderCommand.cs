@@ -81,6 +81,20 @@ namespace JalvaDor.OMS.Interface
         }
 
         public SecurityType SecurityType { get; set; }
+
+        /// <summary>
+        /// What is to be placed: the command itself
+        /// </summary>
+        public OrderPlaceCommand PlaceInfo { get { return this; } }
+
+        /// <summary>
+        /// The result of this command once placed under the broker's order number
+        /// </summary>
+        public OrderCommandResult Placed(string orderNumber)
+        {
+            return new OrderCommandResult { OrderNumber = orderNumber, OrderStatus = OrderStatus.Placed, NewQuantity = Quantity,
+                                            NewOrderType = OrderType, NewStopPrice = StopPrice, SecurityType = SecurityType };
+        }
     }
 
     /// <summary>

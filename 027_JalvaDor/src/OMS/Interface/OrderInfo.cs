@@ -12,6 +12,7 @@ namespace JalvaDor.OMS.Interface
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Linq;
 
     using JalvaDor.OMS.Common;
 
@@ -276,7 +277,7 @@ namespace JalvaDor.OMS.Interface
         {
             get
             {
-                foreach (var expirationType in Enum.GetValues(typeof(ExpirationType)))
+                foreach (var expirationType in Enum.GetValues(typeof(ExpirationType)).Cast<ExpirationType>().Distinct())
                 {
                     yield return (ExpirationType)expirationType;
                 }

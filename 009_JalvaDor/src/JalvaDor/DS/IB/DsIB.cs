@@ -10,6 +10,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using AxTWSLib;
@@ -193,7 +194,7 @@ namespace JalvaDor.DS.IB
             {
                 idx = _parms4Ib.Count;
             }
-            _historicalRequestsId++;
+            int requestId = ++_historicalRequestsId;
             // The waiter thread blocks until the bar handler sees the finished marker or the error
             // handler sees this id. It then stamps the symbol on every bar and invokes the
             // callback on its own thread, not the caller's.
@@ -216,7 +217,7 @@ namespace JalvaDor.DS.IB
             // arrives.
             ThreadPool.QueueUserWorkItem(delegate
                                              {
-                                                 _dataFeed.reqHistoricalData(_historicalRequestsId, CreateContract(_parms4Ib[idx]),
+                                                 _dataFeed.reqHistoricalData(requestId, CreateContract(_parms4Ib[idx]),
                                                                              _parms4Ib[idx].EndDateTime,
                                                                              _parms4Ib[idx].DurationStr,
                                                                              _parms4Ib[idx].BarSizeSetting,
@@ -394,12 +395,13 @@ namespace JalvaDor.DS.IB
             return contract;
         }
         /// <summary>
-        /// A date string that fails to parse yields DateTime.MinValue rather than an exception.
+        /// Reads the workstation's dates, "yyyyMMdd" for daily bars and "yyyyMMdd  HH:mm:ss" for shorter ones; a
+        /// date string that fails to parse yields DateTime.MinValue rather than an exception.
         /// </summary>
         private static DateTime CvrtIBDate2NewDate(string d)
         {
             DateTime newDate;
-            DateTime.TryParse(d, out newDate);
+            DateTime.TryParseExact(d, new[] { "yyyyMMdd", "yyyyMMdd  HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out newDate);
             return newDate;
         }
         private void DataFeedOnHistoricalData(object sender, _DTwsEvents_historicalDataEvent args)

@@ -86,7 +86,7 @@ namespace JalvaDor.OMS.IB
                     {
                         var ibInfo = new OrderPlaceCommandIB(orderInfo);
                         CreateIBOrder(ibInfo);
-                        _orders.Add(orderInfo.PlaceInfo.OrderGuid, new OrderAndResult { O = ibInfo, R = orderInfo.Placed(id.ToString()) });
+                        _orders.Add(orderInfo.PlaceInfo.OrderUniqueId, new OrderAndResult { O = ibInfo, R = orderInfo.Placed(id.ToString()) });
                         _tws.placeOrder(id, ibInfo._contractIB, ibInfo._orderIB);
                     });
                 _tws.reqIds(1);
@@ -156,6 +156,12 @@ namespace JalvaDor.OMS.IB
 
         private void CreateIBOrder(OrderPlaceCommandIB order)
         {
+            order._contractIB = _tws.createContract();
+            order._contractIB.symbol = order.PlaceInfo.Symbol;
+            order._contractIB.secType = "STK";
+            order._contractIB.exchange = order.PlaceInfo.OrderDestination;
+            order._contractIB.currency = "USD";
+            order._orderIB = _tws.createOrder();
             if (order._orderIB == null)
                 return;
 
@@ -181,7 +187,7 @@ namespace JalvaDor.OMS.IB
                     break;
             }
             order._orderIB.rule80A = "Individual";
-            order._orderIB.timeInForce = order.PlaceInfo.ExpirationType == ExpirationType.GoodTillCancel ? "DAY" : "GTC";
+            order._orderIB.timeInForce = order.PlaceInfo.ExpirationType == ExpirationType.GoodTillCancel ? "GTC" : "DAY";
             order._orderIB.lmtPrice = (double)order.PlaceInfo.StopPrice;
             order._orderIB.clearingIntent = "IB";
             order._orderIB.outsideRth = order.PlaceInfo.ExpirationType == ExpirationType.AfterHoursClose || order.PlaceInfo.ExpirationType == ExpirationType.AfterHoursOpen ? 1 : 0;
