@@ -1,6 +1,7 @@
 // Stand-in for the old QuickFIX .NET wrapper (quickfix_net.dll): a data dictionary read from the
 // QuickFIX XML format (fields, header, trailer, messages, components, repeating groups).
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 
 namespace QuickFix
@@ -11,7 +12,7 @@ namespace QuickFix
         {
             public int delim;
             public readonly List<int> order = new List<int>();
-            public readonly HashSet<int> fields = new HashSet<int>();
+            public readonly HashSet<int> fields = new HashSet<int>(), required = new HashSet<int>();
             public readonly Dictionary<int, GroupSpec> groups = new Dictionary<int, GroupSpec>();
         }
 
@@ -45,6 +46,7 @@ namespace QuickFix
                 int tag;
                 if (!tags.TryGetValue(e.GetAttribute("name"), out tag)) continue;
                 spec.order.Add(tag); spec.fields.Add(tag);
+                if (e.GetAttribute("required") == "Y") spec.required.Add(tag);
                 if (e.Name != "group") continue;
                 var g = new GroupSpec();
                 read(e, g);
@@ -52,6 +54,14 @@ namespace QuickFix
                 g.delim = g.order[0];
                 spec.groups[tag] = g;
             }
+        }
+
+        // The first required field of the message's type that it lacks, or 0.
+        internal int missingField(Message message)
+        {
+            GroupSpec m;
+            if (!messages.TryGetValue(message.msgType(), out m)) return 0;
+            return m.required.FirstOrDefault(tag => !message.isSetField(tag));
         }
 
         // The group that the count field starts, in the header (type null) or in the message's body.

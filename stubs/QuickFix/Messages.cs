@@ -302,20 +302,20 @@ namespace QuickFix
 {
     using QuickFix;
 
-    // Calls the typed onMessage for the message's type; a type not overridden is unsupported.
+    // Calls the typed onMessage for the message's type; an application message not overridden is unsupported.
     public class MessageCracker
     {
-        public virtual void onMessage(QuickFix42.Heartbeat message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix42.TestRequest message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix42.ResendRequest message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix42.Reject message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix42.SequenceReset message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix42.Logout message, SessionID session) { throw new UnsupportedMessageType(); }
+        public virtual void onMessage(QuickFix42.Heartbeat message, SessionID session) { }
+        public virtual void onMessage(QuickFix42.TestRequest message, SessionID session) { }
+        public virtual void onMessage(QuickFix42.ResendRequest message, SessionID session) { }
+        public virtual void onMessage(QuickFix42.Reject message, SessionID session) { }
+        public virtual void onMessage(QuickFix42.SequenceReset message, SessionID session) { }
+        public virtual void onMessage(QuickFix42.Logout message, SessionID session) { }
         public virtual void onMessage(QuickFix42.IndicationofInterest message, SessionID session) { throw new UnsupportedMessageType(); }
         public virtual void onMessage(QuickFix42.Advertisement message, SessionID session) { throw new UnsupportedMessageType(); }
         public virtual void onMessage(QuickFix42.ExecutionReport message, SessionID session) { throw new UnsupportedMessageType(); }
         public virtual void onMessage(QuickFix42.OrderCancelReject message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix42.Logon message, SessionID session) { throw new UnsupportedMessageType(); }
+        public virtual void onMessage(QuickFix42.Logon message, SessionID session) { }
         public virtual void onMessage(QuickFix42.News message, SessionID session) { throw new UnsupportedMessageType(); }
         public virtual void onMessage(QuickFix42.Email message, SessionID session) { throw new UnsupportedMessageType(); }
         public virtual void onMessage(QuickFix42.NewOrderSingle message, SessionID session) { throw new UnsupportedMessageType(); }
@@ -497,12 +497,12 @@ namespace QuickFix44
 {
     using QuickFix;
 
-    // Calls the typed onMessage for the message's type; a type not overridden is unsupported.
+    // Calls the typed onMessage for the message's type; an application message not overridden is unsupported.
     public class MessageCracker
     {
-        public virtual void onMessage(QuickFix44.Heartbeat message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix44.Logout message, SessionID session) { throw new UnsupportedMessageType(); }
-        public virtual void onMessage(QuickFix44.Reject message, SessionID session) { throw new UnsupportedMessageType(); }
+        public virtual void onMessage(QuickFix44.Heartbeat message, SessionID session) { }
+        public virtual void onMessage(QuickFix44.Logout message, SessionID session) { }
+        public virtual void onMessage(QuickFix44.Reject message, SessionID session) { }
         public virtual void onMessage(QuickFix44.ExecutionReport message, SessionID session) { throw new UnsupportedMessageType(); }
         public virtual void onMessage(QuickFix44.OrderCancelReject message, SessionID session) { throw new UnsupportedMessageType(); }
         public virtual void onMessage(QuickFix44.MarketDataRequest message, SessionID session) { throw new UnsupportedMessageType(); }

@@ -32,6 +32,7 @@ namespace QuickFix
         readonly MessageStore store;
         readonly Log log;
         readonly MessageFactory factory;
+        readonly DataDictionary dictionary;
         internal readonly bool initiator;
         internal readonly int heartBtInt;
         readonly object sync = new object();
@@ -49,6 +50,12 @@ namespace QuickFix
             log = logs != null ? logs.create(id) : null;
             initiator = SessionSettings.get(settings, "ConnectionType", "initiator") == "initiator";
             heartBtInt = int.Parse(SessionSettings.get(settings, "HeartBtInt", "30"));
+            if (SessionSettings.get(settings, "UseDataDictionary", "N") == "Y")
+            {
+                string path = SessionSettings.get(settings, "DataDictionary");
+                if (!File.Exists(path)) path = Path.Combine(Path.GetDirectoryName(typeof(Session).Assembly.Location), path);
+                dictionary = new DataDictionary(path);
+            }
             lock (sessions) sessions[id] = this;
             app.onCreate(id);
         }
@@ -59,7 +66,6 @@ namespace QuickFix
             lock (sessions) return sessions.TryGetValue(id, out s) ? s : null;
         }
 
-        internal static void remove(SessionID id) { lock (sessions) sessions.Remove(id); }
         internal static List<Session> all() { lock (sessions) return sessions.Values.ToList(); }
 
         public static bool sendToTarget(Message message)
@@ -231,7 +237,7 @@ namespace QuickFix
             {
                 var plain = new Message(text);
                 m = factory.create(plain.getHeader().getField(8), plain.msgType());
-                m.setString(text, null);
+                m.setString(text, dictionary);
             }
             catch (Exception e) { onEvent("Invalid message: " + e.Message); return; }
             bool drop = false;
@@ -297,6 +303,17 @@ namespace QuickFix
         {
             if (!Message.isAdmin(type))
             {
+                int missing = dictionary == null ? 0 : dictionary.missingField(m);
+                if (missing != 0)
+                {
+                    var reject = admin(MsgType.REJECT);
+                    reject.setField(new RefSeqNum(int.Parse(m.getHeader().getField(34))));
+                    reject.setField(371, missing.ToString());
+                    reject.setField(373, "1");
+                    reject.setField(new Text("Required tag missing"));
+                    send(reject);
+                    return true;
+                }
                 try { app.fromApp(m, id); }
                 catch (Exception e) { onEvent("fromApp: " + e.Message); }
                 return true;

@@ -121,7 +121,6 @@ namespace QuickFix
             foreach (var s in sessions.Values) s.disconnect();
             foreach (var t in threads) t.Join(2000);
             threads.Clear();
-            foreach (var id in sessions.Keys) Session.remove(id);
         }
 
         protected void run(ThreadStart body)

@@ -18,7 +18,12 @@ namespace JalvaDor.OMS.Interface
         DayExt = 1,
         GTC = 2,
         GTCExt = 3,
-        Unknown = 4
+        Unknown = 4,
+        GoodTillCancel = GTC,
+        // TT only (014), with no Studio equivalent
+        AtTheClose = 5,
+        GoodTillDate = 6,
+        GoodTillTime = 7
     }
 
     public enum Periodicity : byte
@@ -35,7 +40,9 @@ namespace JalvaDor.OMS.Interface
         Disconnected,
         Connecting,
         Connected,
-        NotLoaded
+        NotLoaded,
+        Error = 4,
+        Authenticating = Connecting
     }
 
     public enum OrderStatus
@@ -58,7 +65,10 @@ namespace JalvaDor.OMS.Interface
         Enter,
         Rejected,
         Unknown,
-        Inactive
+        Inactive,
+        New = Open,
+        PendinNew = Pending,
+        Cancelled = Canceled
     }
 
     public enum OrderType
@@ -68,7 +78,10 @@ namespace JalvaDor.OMS.Interface
         StopLimit,
         StopMarket,
         Stop,
-        Unknown
+        Unknown,
+        // TT only (014), past the Studio's order types so none maps onto them
+        MarketToLimit = 8,
+        LimitStopLimit = 9
     }
 
     public enum SecurityType

@@ -47,14 +47,19 @@ namespace JalvaDor.OMS.TT
             else
             {
                 _eventStopInitiator.Set();
+                _eventStopInitiator = new ManualResetEvent(false);
             }
 
+            var stopInitiator = _eventStopInitiator;
             ThreadPool.QueueUserWorkItem(
                 state => 
                 {
+                    lock (_initiator)
+                    {
                     _initiator.start();  
-                    _eventStopInitiator.WaitOne();
+                    stopInitiator.WaitOne();
                     _initiator.stop(true);
+                    }
                 });
             
             return true;
@@ -99,7 +104,7 @@ namespace JalvaDor.OMS.TT
                                             ev.Set();
                                         });
                         });
-                ev.WaitOne();
+                ev.WaitOne(OrdersTimeout);
                 if (openOrders != null)
                     foreach (var orderInfo in openOrders)
                         yield return orderInfo;
@@ -191,6 +196,7 @@ namespace JalvaDor.OMS.TT
 
         #region Variables 
         const string SettingsFileName = "settings.ini";
+        const int OrdersTimeout = 5000;
         private QFApplication _app = null;
 
         private SocketInitiator _initiator;

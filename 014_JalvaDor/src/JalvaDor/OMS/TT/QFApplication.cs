@@ -10,6 +10,7 @@ using Message = QuickFix.Message;
 using SecurityExchange = QuickFix.SecurityExchange;
 using StringField = QuickFix.StringField;
 using Symbol = QuickFix.Symbol;
+using SecurityType = JalvaDor.OMS.Interface.SecurityType;
 
 #endregion
 
@@ -29,6 +30,7 @@ namespace JalvaDor.OMS.TT
         internal string Password { get; set; }
 
         private readonly CrossDictionary<Guid, string> _orderIdToCommandId = new CrossDictionary<Guid, string>();
+        private readonly Dictionary<Guid, OrderInfo> _orderInfos = new Dictionary<Guid, OrderInfo>();
 
         public QFApplication(OmsTT oms)
         {
@@ -125,6 +127,7 @@ namespace JalvaDor.OMS.TT
             Session.sendToTarget(message);
 
             _orderIdToCommandId.Add(orderPlaceCommand.OrderUniqueId, orderPlaceCommand.OrderUniqueId.ToString());
+            _orderInfos[orderPlaceCommand.OrderUniqueId] = new OrderInfo { Symbol = orderPlaceCommand.Symbol, TradeType = orderPlaceCommand.TradeType };
         }
 
         internal void CancelOrder(OrderCancelCommand cancelCommand)
@@ -136,6 +139,10 @@ namespace JalvaDor.OMS.TT
             message.set(new OrigClOrdID(origOrderId.ToString()));
             message.set(new ClOrdID(cancelCommand.OrderUniqueId.ToString()));
             message.set(new OrderID(cancelCommand.OrderNumber));
+            OrderInfo order = _orderInfos[origOrderId];
+            message.set(new Symbol(order.Symbol));
+            message.set(Convert.ToSide(order.TradeType));
+            message.set(new TransactTime());
 
             Session.sendToTarget(message, _senderCompId, _targetCompId);
         }
@@ -231,6 +238,7 @@ namespace JalvaDor.OMS.TT
                          Exchange = message.getSecurityExchange().getValue()
                      };
                     _openOrders.Add(orderInfo);
+                    _orderInfos[orderInfo.UniqueId] = orderInfo;
 
                     if (!_orderIdToCommandId.ContainsKey(orderInfo.UniqueId))
                     {
