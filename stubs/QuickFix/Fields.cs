@@ -143,6 +143,15 @@ namespace QuickFix
     public class LeavesQty : DoubleField { public const int FIELD = 151; public LeavesQty() : base(FIELD) { } public LeavesQty(double v) : base(FIELD, v) { } }
     public class LastShares : DoubleField { public const int FIELD = 32; public LastShares() : base(FIELD) { } public LastShares(double v) : base(FIELD, v) { } }
     public class LastPx : DoubleField { public const int FIELD = 31; public LastPx() : base(FIELD) { } public LastPx(double v) : base(FIELD, v) { } }
+    public class MaturityDate : StringField { public const int FIELD = 541; public MaturityDate() : base(FIELD) { } public MaturityDate(string v) : base(FIELD, v) { } }
+    public class CxlRejReason : IntField { public const int FIELD = 102; public CxlRejReason() : base(FIELD) { } public CxlRejReason(int v) : base(FIELD, v) { } }
+
+    // Market data
+    public class MDReqID : StringField { public const int FIELD = 262; public MDReqID() : base(FIELD) { } public MDReqID(string v) : base(FIELD, v) { } }
+    public class MDReqRejReason : CharField { public const int FIELD = 281; public MDReqRejReason() : base(FIELD) { } public MDReqRejReason(char v) : base(FIELD, v) { } }
+    public class MDEntryType : CharField { public const int FIELD = 269; public MDEntryType() : base(FIELD) { } public MDEntryType(char v) : base(FIELD, v) { } }
+    public class MDUpdateAction : CharField { public const int FIELD = 279; public MDUpdateAction() : base(FIELD) { } public MDUpdateAction(char v) : base(FIELD, v) { } }
+
     public class Side : CharField
     {
         public const int FIELD = 54; public const char BUY = '1', SELL = '2', SELL_SHORT = '5';

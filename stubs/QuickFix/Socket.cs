@@ -163,6 +163,13 @@ namespace QuickFix
         }
     }
 
+    // The same initiator; the old API also named it so (044).
+    public class ThreadedSocketInitiator : SocketInitiator
+    {
+        public ThreadedSocketInitiator(Application app, MessageStoreFactory store, SessionSettings settings, LogFactory logFactory, MessageFactory factory)
+            : base(app, store, settings, logFactory, factory) { }
+    }
+
     public class SocketAcceptor : SocketConnector
     {
         readonly List<TcpListener> listeners = new List<TcpListener>();
