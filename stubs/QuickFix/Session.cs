@@ -282,8 +282,8 @@ namespace QuickFix
             }
             if (seq > expected)
             {
-                queue[seq] = m;
                 if (type == MsgType.LOGON) return process(m, type, false);
+                queue[seq] = m;
                 if (!resendAsked)
                 {
                     resendAsked = true;
