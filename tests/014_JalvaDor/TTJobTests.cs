@@ -22,7 +22,6 @@ namespace Tests.TT
             exchange.Start();
             oms.OrderStatusChanged += (o, id, r) => results.Add(Tuple.Create(id, r));
             oms.OrderCanceled += (o, id, r) => results.Add(Tuple.Create(id, r));
-            LogIn();
         }
 
         public void Dispose()
@@ -66,6 +65,7 @@ namespace Tests.TT
         [Fact]
         public void MarketOrderIsFilled()
         {
+            LogIn();
             var id = Place(OrderType.Market, 0);
             Assert.Equal(OrderStatus.Filled, Next(id));
         }
@@ -73,6 +73,7 @@ namespace Tests.TT
         [Fact]
         public void LimitOrderIsEditedListedAndCancelled()
         {
+            LogIn();
             var id = Place(OrderType.Limit, 4500m);
             var order = oms.OrdersCollection.Single();
             Assert.Equal(id, order.UniqueId);
@@ -93,19 +94,29 @@ namespace Tests.TT
             Assert.Empty(oms.OrdersCollection);
         }
 
+        // As the Studio does: the trade engine loads the module beside it, logs in, out and in again.
         [Fact]
-        public void LogsOutAndInAgain()
+        public void TheEngineLogsInOutAndInAgain()
         {
-            oms.Logout();
-            WaitFor(() => !Session().isLoggedOn());
-            LogIn();
-            Thread.Sleep(500);
-            Assert.True(Session().isLoggedOn());
+            const string TT = "Trading Technologies (FIX)";
+            var engine = new CynoNo.Trade.Engine();
+            engine.LoadModules(Path.GetDirectoryName(typeof(OmsTT).Assembly.Location));
+            var module = engine.GetModule(TT);
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(engine.Login(null, TT, "ACC1", "secret"), engine.Error);
+                WaitFor(() => module.Status == CynoNo.Trade.Status.Connected);
+                Thread.Sleep(500);
+                Assert.True(Session().isLoggedOn());
+                engine.Logout(TT);
+                WaitFor(() => !Session().isLoggedOn());
+            }
         }
 
         [Fact]
         public void OrdersListEndsWhenTheCounterpartyIsGone()
         {
+            LogIn();
             exchange.Stop();
             WaitFor(() => oms.Status != OmsStatus.Connected);
             var list = Task.Run(() => oms.OrdersCollection.ToList());

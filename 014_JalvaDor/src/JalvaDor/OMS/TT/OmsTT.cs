@@ -56,9 +56,9 @@ namespace JalvaDor.OMS.TT
                 {
                     lock (_initiator)
                     {
-                    _initiator.start();  
-                    stopInitiator.WaitOne();
-                    _initiator.stop(true);
+                        _initiator.start();  
+                        stopInitiator.WaitOne();
+                        _initiator.stop(true);
                     }
                 });
             

@@ -54,7 +54,8 @@ namespace JalvaDor.OMS.TT
 
         public void onLogout(SessionID sessionID)
         {
-            _oms.InternalStatus = (OmsStatus.Error);
+            if (_oms.InternalStatus != OmsStatus.Disconnected)
+                _oms.InternalStatus = (OmsStatus.Error);
         }
 
         public void toAdmin(Message message, SessionID sessionID)
@@ -290,7 +291,8 @@ namespace JalvaDor.OMS.TT
 
         public override void onMessage(QuickFix42.Logout message, SessionID session)
         {
-            _oms.InternalStatus = (OmsStatus.Error);
+            if (_oms.InternalStatus != OmsStatus.Disconnected)
+                _oms.InternalStatus = (OmsStatus.Error);
         }
 
         public override void onMessage(QuickFix42.Advertisement message, SessionID session)
