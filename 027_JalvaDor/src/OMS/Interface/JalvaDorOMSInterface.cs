@@ -9,7 +9,10 @@ namespace JalvaDor.OMS.Interface
         LoginFailed = 1,
         Offline = 2,
         Terminating = 3,
-        NotAvailable = 4
+        NotAvailable = 4,
+        Enabled = Online,
+        Error = LoginFailed,
+        NoConnection = Offline
     }
 
     public enum ExpirationType
@@ -20,10 +23,12 @@ namespace JalvaDor.OMS.Interface
         GTCExt = 3,
         Unknown = 4,
         GoodTillCancel = GTC,
-        // TT only (014), with no Studio equivalent
-        AtTheClose = 5,
-        GoodTillDate = 6,
-        GoodTillTime = 7
+        AfterHoursClose = DayExt,
+        AfterHoursOpen = DayExt,
+        // TT's (014) good-till-date kinds, with no name of their own in the Studio
+        AtTheClose = Unknown,
+        GoodTillDate = Unknown,
+        GoodTillTime = Unknown
     }
 
     public enum Periodicity : byte
@@ -33,6 +38,11 @@ namespace JalvaDor.OMS.Interface
         Hourly = 3,
         Daily = 4,
         Weekly = 5,
+        SECOND = Secondly,
+        MINUTE = Minutely,
+        HOURLY = Hourly,
+        DAILY = Daily,
+        WEEKLY = Weekly
     }
 
     public enum OmsStatus
@@ -42,6 +52,7 @@ namespace JalvaDor.OMS.Interface
         Connected,
         NotLoaded,
         Error = 4,
+        ConnectInProgress = Connecting,
         Authenticating = Connecting
     }
 
@@ -66,6 +77,11 @@ namespace JalvaDor.OMS.Interface
         Rejected,
         Unknown,
         Inactive,
+        InProgress = Pending,
+        AwaitingCancel = PendingCancel,
+        AwaitingAccept = Received,
+        Placed = Open,
+        Disabled = Canceled,
         New = Open,
         PendinNew = Pending,
         Cancelled = Canceled
@@ -79,9 +95,9 @@ namespace JalvaDor.OMS.Interface
         StopMarket,
         Stop,
         Unknown,
-        // TT only (014), past the Studio's order types so none maps onto them
-        MarketToLimit = 8,
-        LimitStopLimit = 9
+        // TT's (014): market-to-limit has no name in the Studio; a stop-limit order carries a limit price too
+        MarketToLimit = Unknown,
+        LimitStopLimit = StopLimit
     }
 
     public enum SecurityType
