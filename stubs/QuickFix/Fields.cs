@@ -97,8 +97,6 @@ namespace QuickFix
 
     // Session level
     public class BeginString : StringField { public const int FIELD = 8; public BeginString() : base(FIELD) { } public BeginString(string v) : base(FIELD, v) { } }
-    public class BodyLength : IntField { public const int FIELD = 9; public BodyLength() : base(FIELD) { } public BodyLength(int v) : base(FIELD, v) { } }
-    public class CheckSum : StringField { public const int FIELD = 10; public CheckSum() : base(FIELD) { } public CheckSum(string v) : base(FIELD, v) { } }
     public class MsgType : StringField
     {
         public const int FIELD = 35;

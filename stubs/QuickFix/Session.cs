@@ -86,7 +86,7 @@ namespace QuickFix
             return s.send(message);
         }
 
-        public SessionID getSessionID() { return id; }
+        internal SessionID getSessionID() { return id; }
         public bool isLoggedOn() { return loggedOn; }
         public bool isEnabled() { return true; }
         public int getExpectedSenderNum() { return store.getNextSenderMsgSeqNum(); }
