@@ -24,7 +24,11 @@ namespace JalvaDor.OMS.Interface
         Unknown = 4,
         GoodTillCancel = GTC,
         AfterHoursClose = DayExt,
-        AfterHoursOpen = DayExt
+        AfterHoursOpen = DayExt,
+        // TT's (014) good-till-date kinds, with no name of their own in the Studio
+        AtTheClose = Unknown,
+        GoodTillDate = Unknown,
+        GoodTillTime = Unknown
     }
 
     public enum Periodicity : byte
@@ -48,7 +52,8 @@ namespace JalvaDor.OMS.Interface
         Connected,
         NotLoaded,
         Error = 4,
-        ConnectInProgress = Connecting
+        ConnectInProgress = Connecting,
+        Authenticating = Connecting
     }
 
     public enum OrderStatus
@@ -76,7 +81,10 @@ namespace JalvaDor.OMS.Interface
         AwaitingCancel = PendingCancel,
         AwaitingAccept = Received,
         Placed = Open,
-        Disabled = Canceled
+        Disabled = Canceled,
+        New = Open,
+        PendinNew = Pending,
+        Cancelled = Canceled
     }
 
     public enum OrderType
@@ -86,7 +94,10 @@ namespace JalvaDor.OMS.Interface
         StopLimit,
         StopMarket,
         Stop,
-        Unknown
+        Unknown,
+        // TT's (014): market-to-limit has no name in the Studio; a stop-limit order carries a limit price too
+        MarketToLimit = Unknown,
+        LimitStopLimit = StopLimit
     }
 
     public enum SecurityType

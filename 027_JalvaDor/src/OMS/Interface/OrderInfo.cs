@@ -255,7 +255,7 @@ namespace JalvaDor.OMS.Interface
         {
             get
             {
-                foreach (var orderType in Enum.GetValues(typeof(OrderType)))
+                foreach (var orderType in Enum.GetValues(typeof(OrderType)).Cast<OrderType>().Distinct())
                 {
                     // GetValues returns an untyped Array, so each boxed element is cast back to
                     // the enum.
