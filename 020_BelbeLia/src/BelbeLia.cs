@@ -280,12 +280,10 @@ namespace BelbeLia
         }
 
         /// <summary>
-        /// Runs the provider's finalization logic directly, then suppresses the finalizer so the
-        /// garbage collector does not run it a second time.
+        /// The provider has no finalizer of its own; suppresses the finalizer.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize(this);
         }
     }
@@ -568,6 +566,8 @@ namespace BelbeLia
         [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
         [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern MiroliaHistPVBar CreateHistPVBar();
+        public virtual extern event _IMiroliaHistEvents_OnDataEventEventHandler OnDataEvent;
+        public virtual extern event _IMiroliaHistEvents_OnErrorEventHandler OnError;
     }
 
     /// <summary>
