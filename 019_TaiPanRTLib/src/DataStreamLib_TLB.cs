@@ -154,7 +154,6 @@ namespace TaiPanRTLib
 		}
 		public void Dispose()
 		{
-			Finalize();
 			GC.SuppressFinalize(this);
 		}
 	}
@@ -341,7 +340,6 @@ namespace TaiPanRTLib
 		}
 		public void Dispose()
 		{
-			Finalize();
 			GC.SuppressFinalize(this);
 		}
 	}

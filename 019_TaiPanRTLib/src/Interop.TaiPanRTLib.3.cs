@@ -648,6 +648,7 @@ namespace TaiPanRTLib
         [DispId(6)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add64([In()] ulong AboIDs, [In()] [MarshalAs(UnmanagedType.BStr)] string Wertpapiere);
+        public virtual extern event _INewsEvents_NewsEventHandler News;
     }
     
     /// <summary>

@@ -86,6 +86,8 @@ namespace TaiPanRTLib
         public virtual extern object get_Markttiefe([In] int lSymbolnr);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x11)]
         public virtual extern void enableAsyncLoad();
+        public virtual extern event _ILimitEvents_ZielEventHandler Ziel;
+        public virtual extern event _ILimitEvents_StopEventHandler Stop;
     }
     /// <summary>
     /// Event source is _IDataStreamEvents; live prices should reach .NET handlers only for symbols
@@ -104,6 +106,21 @@ namespace TaiPanRTLib
         public virtual extern void Remove([In] int SymbolNr);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
         public virtual extern void RemoveAll();
+        public virtual extern event _IDataStreamEvents_BezahltEventHandler Bezahlt;
+        public virtual extern event _IDataStreamEvents_BriefEventHandler Brief;
+        public virtual extern event _IDataStreamEvents_GeldEventHandler Geld;
+        public virtual extern event _IDataStreamEvents_BriefMTEventHandler BriefMT;
+        public virtual extern event _IDataStreamEvents_GeldMTEventHandler GeldMT;
+        public virtual extern event _IDataStreamEvents_StatusEventHandler Status;
+        public virtual extern event _IDataStreamEvents_AktuellMeldungEventHandler AktuellMeldung;
+        public virtual extern event _IDataStreamEvents_OpenInterestEventHandler OpenInterest;
+        public virtual extern event _IDataStreamEvents_KorrekturOpenEventHandler KorrekturOpen;
+        public virtual extern event _IDataStreamEvents_KorrekturHighEventHandler KorrekturHigh;
+        public virtual extern event _IDataStreamEvents_KorrekturLowEventHandler KorrekturLow;
+        public virtual extern event _IDataStreamEvents_KorrekturVolumeEventHandler KorrekturVolume;
+        public virtual extern event _IDataStreamEvents_IndiKursEventHandler IndiKurs;
+        public virtual extern event _IDataStreamEvents_NewsEventHandler News;
+        public virtual extern event _IDataStreamEvents_ReloadEventHandler Reload;
     }
     /// <summary>
     /// Dual interface: callers can bind through the vtable or through IDispatch, so member order
