@@ -1247,9 +1247,8 @@ namespace DALVERIX
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
-			// Keeps the garbage collector from running this object's finalizer again once cleanup
-			// has been invoked explicitly on the line above.
+			// The provider has no finalizer of its own to run; keeps the garbage collector from
+			// running one.
 			GC.SuppressFinalize(this);
 		}
 

@@ -206,5 +206,25 @@ namespace DALVERIX
 
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(1610809772)]
 		public virtual extern short GetQuoteQueueCount();
+		public virtual extern event __PFGAPI_FillMessageEventHandler FillMessage;
+		public virtual extern event __PFGAPI_ReadyEventHandler Ready;
+		public virtual extern event __PFGAPI_RefreshSocketReadyEventHandler RefreshSocketReady;
+		public virtual extern event __PFGAPI_RefreshAddressRecievedEventHandler RefreshAddressRecieved;
+		public virtual extern event __PFGAPI_HistoricQuotesEventHandler HistoricQuotes;
+		public virtual extern event __PFGAPI_HistoricQuotesCompleteEventHandler HistoricQuotesComplete;
+		public virtual extern event __PFGAPI_QuotesRecievedQuoteEventHandler QuotesRecievedQuote;
+		public virtual extern event __PFGAPI_QuotesRecievedDataEventHandler QuotesRecievedData;
+		public virtual extern event __PFGAPI_QuotesConnectionStatusChangedEventHandler QuotesConnectionStatusChanged;
+		public virtual extern event __PFGAPI_RefreshConnectionStatusChangedEventHandler RefreshConnectionStatusChanged;
+		public virtual extern event __PFGAPI_ReceivedQuoteEventHandler ReceivedQuote;
+		public virtual extern event __PFGAPI_RefreshDataEventHandler RefreshData;
+		public virtual extern event __PFGAPI_LastErrorEventHandler LastError;
+		public virtual extern event __PFGAPI_ReceivedDataEventHandler ReceivedData;
+		public virtual extern event __PFGAPI_StatusMessageEventHandler StatusMessage;
+		public virtual extern event __PFGAPI_ConnectionStatusChangedEventHandler ConnectionStatusChanged;
+		public virtual extern event __PFGAPI_CancelStatusEventHandler CancelStatus;
+		public virtual extern event __PFGAPI_OrderStatusEventHandler OrderStatus;
+		public virtual extern event __PFGAPI_QuoteServerConnectedEventHandler QuoteServerConnected;
+		public virtual extern event __PFGAPI_ResetRequestReceivedEventHandler ResetRequestReceived;
 	}
 }
