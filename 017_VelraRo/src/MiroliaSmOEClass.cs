@@ -15,5 +15,11 @@ namespace VelraRo {
         public virtual extern void SetMultipleProperties([MarshalAs(UnmanagedType.BStr)] string Symbol, double Price, [MarshalAs(UnmanagedType.BStr)] string Mmid);
         [DispId(0xc9), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void TabIn();
+        public virtual extern event _DMiroliaSmOEEvents_OnAccountChangedEventHandler OnAccountChanged;
+        public virtual extern event _DMiroliaSmOEEvents_OnTemplateChangedEventHandler OnTemplateChanged;
+        public virtual extern event _DMiroliaSmOEEvents_OnSuggestedClientSizeChangedEventHandler OnSuggestedClientSizeChanged;
+        public virtual extern event _DMiroliaSmOEEvents_OnTabbingOutEventHandler OnTabbingOut;
+        public virtual extern event _DMiroliaSmOEEvents_OnOrderTypeChangedEventHandler OnOrderTypeChanged;
+        public virtual extern event _DMiroliaSmOEEvents_OnOrderSubmittedEventHandler OnOrderSubmitted;
     }
 }

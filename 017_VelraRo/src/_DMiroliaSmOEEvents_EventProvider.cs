@@ -94,7 +94,9 @@ namespace VelraRo
         /// <summary>
         /// Subscribe delegate to OnAccountChanged event.
         /// </summary>
-        public void add_OnAccountChanged(_DMiroliaSmOEEvents_OnAccountChangedEventHandler NewDelegate)
+        public event _DMiroliaSmOEEvents_OnAccountChangedEventHandler OnAccountChanged
+        {
+        add
         {
             // The lock is entered before the null check, so two threads adding at once cannot both
             // run Init and overwrite each other's connection point in the field.
@@ -120,7 +122,7 @@ namespace VelraRo
                 EventSink.m_dwCookie = Cookie;
                 // Only this one delegate field is set, which lets remove_OnAccountChanged tell
                 // this sink apart from sinks added for the other five events.
-                EventSink.m_OnAccountChangedDelegate = NewDelegate;
+                EventSink.m_OnAccountChangedDelegate = value;
 
                 // Add the new sink to our event sink collection.
                 m_aEventSinkHelpers.Add(EventSink);
@@ -136,7 +138,7 @@ namespace VelraRo
         /// <summary>
         /// Unsubscribe delegate from OnAccountChanged event.
         /// </summary>
-        public void remove_OnAccountChanged(_DMiroliaSmOEEvents_OnAccountChangedEventHandler eventDelegate)
+        remove
         {
             // Takes the same lock as the add methods, so a sink cannot be removed while another
             // thread is advising or re-initializing the connection point.
@@ -160,12 +162,12 @@ namespace VelraRo
                     for (int cnt = 0; cnt < aEventSinkHelpersCnt; cnt++)
                     {
                         // Example: with sinks [account h1, template t1, account h2] and
-                        // eventDelegate equal to h2, index 0 fails Equals, index 1 is skipped
+                        // value equal to h2, index 0 fails Equals, index 1 is skipped
                         // because its account field is null, and index 2 matches.
                         _DMiroliaSmOEEvents_SinkHelper aEventSinkHelper = (_DMiroliaSmOEEvents_SinkHelper)m_aEventSinkHelpers[cnt];
 
                         // We found a match.
-                        if ((aEventSinkHelper.m_OnAccountChangedDelegate != null) && (aEventSinkHelper.m_OnAccountChangedDelegate.Equals(eventDelegate)))
+                        if ((aEventSinkHelper.m_OnAccountChangedDelegate != null) && (aEventSinkHelper.m_OnAccountChangedDelegate.Equals(value)))
                         {
                             // Remove the sink from our collection.
                             m_aEventSinkHelpers.RemoveAt(cnt);
@@ -201,11 +203,14 @@ namespace VelraRo
                 System.Threading.Monitor.Exit(this);
             }
         }
+        }
 
         /// <summary>
         /// Subscribe delegate to OnTemplateChanged event.
         /// </summary>
-        public void add_OnTemplateChanged(_DMiroliaSmOEEvents_OnTemplateChangedEventHandler NewDelegate)
+        public event _DMiroliaSmOEEvents_OnTemplateChangedEventHandler OnTemplateChanged
+        {
+        add
         {
             // Same sequence as add_OnAccountChanged: initialize the shared connection point if
             // needed, advise a new sink, record its cookie and delegate, then list it.
@@ -226,7 +231,7 @@ namespace VelraRo
                 EventSink.m_dwCookie = Cookie;
                 // Only the template field is set, so the null checks in the other remove methods
                 // skip this sink.
-                EventSink.m_OnTemplateChangedDelegate = NewDelegate;
+                EventSink.m_OnTemplateChangedDelegate = value;
 
                 // Add the new sink to our event sink collection.
                 m_aEventSinkHelpers.Add(EventSink);
@@ -240,7 +245,7 @@ namespace VelraRo
         /// <summary>
         /// Unsubscribe delegate from OnTemplateChanged event.
         /// </summary>
-        public void remove_OnTemplateChanged(_DMiroliaSmOEEvents_OnTemplateChangedEventHandler eventDelegate)
+        remove
         {
             try
             {
@@ -249,7 +254,7 @@ namespace VelraRo
 
                 if (m_aEventSinkHelpers != null)
                 {
-                    // Example: list [account a1, template t1] and eventDelegate t1. The count is
+                    // Example: list [account a1, template t1] and value t1. The count is
                     // 2; index 0 is skipped because its template field is null; index 1 matches
                     // and is removed. The connection point stays because the count was 2, leaving
                     // a1 advised.
@@ -262,7 +267,7 @@ namespace VelraRo
                         _DMiroliaSmOEEvents_SinkHelper aEventSinkHelper = (_DMiroliaSmOEEvents_SinkHelper)m_aEventSinkHelpers[cnt];
 
                         // We found a match.
-                        if ((aEventSinkHelper.m_OnTemplateChangedDelegate != null) && (aEventSinkHelper.m_OnTemplateChangedDelegate.Equals(eventDelegate)))
+                        if ((aEventSinkHelper.m_OnTemplateChangedDelegate != null) && (aEventSinkHelper.m_OnTemplateChangedDelegate.Equals(value)))
                         {
                             // Remove the sink from our collection.
                             m_aEventSinkHelpers.RemoveAt(cnt);
@@ -290,11 +295,14 @@ namespace VelraRo
                 System.Threading.Monitor.Exit(this);
             }
         }
+        }
 
         /// <summary>
         /// Subscribe delegate to OnSuggestedClientSizeChanged event.
         /// </summary>
-        public void add_OnSuggestedClientSizeChanged(_DMiroliaSmOEEvents_OnSuggestedClientSizeChangedEventHandler NewDelegate)
+        public event _DMiroliaSmOEEvents_OnSuggestedClientSizeChangedEventHandler OnSuggestedClientSizeChanged
+        {
+        add
         {
             try
             {
@@ -316,7 +324,7 @@ namespace VelraRo
                 EventSink.m_dwCookie = Cookie;
                 // The suggested-size field is the one remove_OnSuggestedClientSizeChanged compares
                 // against.
-                EventSink.m_OnSuggestedClientSizeChangedDelegate = NewDelegate;
+                EventSink.m_OnSuggestedClientSizeChangedDelegate = value;
 
                 // Add the new sink to our event sink collection.
                 m_aEventSinkHelpers.Add(EventSink);
@@ -330,7 +338,7 @@ namespace VelraRo
         /// <summary>
         /// Unsubscribe delegate from OnSuggestedClientSizeChanged event.
         /// </summary>
-        public void remove_OnSuggestedClientSizeChanged(_DMiroliaSmOEEvents_OnSuggestedClientSizeChangedEventHandler eventDelegate)
+        remove
         {
             try
             {
@@ -352,7 +360,7 @@ namespace VelraRo
                         _DMiroliaSmOEEvents_SinkHelper aEventSinkHelper = (_DMiroliaSmOEEvents_SinkHelper)m_aEventSinkHelpers[cnt];
 
                         // We found a match.
-                        if ((aEventSinkHelper.m_OnSuggestedClientSizeChangedDelegate != null) && (aEventSinkHelper.m_OnSuggestedClientSizeChangedDelegate.Equals(eventDelegate)))
+                        if ((aEventSinkHelper.m_OnSuggestedClientSizeChangedDelegate != null) && (aEventSinkHelper.m_OnSuggestedClientSizeChangedDelegate.Equals(value)))
                         {
                             // Remove the sink from our collection.
                             m_aEventSinkHelpers.RemoveAt(cnt);
@@ -380,11 +388,14 @@ namespace VelraRo
                 System.Threading.Monitor.Exit(this);
             }
         }
+        }
 
         /// <summary>
         /// Subscribe delegate to OnTabbingOut event.
         /// </summary>
-        public void add_OnTabbingOut(_DMiroliaSmOEEvents_OnTabbingOutEventHandler NewDelegate)
+        public event _DMiroliaSmOEEvents_OnTabbingOutEventHandler OnTabbingOut
+        {
+        add
         {
             try
             {
@@ -403,7 +414,7 @@ namespace VelraRo
                 EventSink.m_dwCookie = Cookie;
                 // The tabbing-out field is set after Advise and cookie storage, all inside the
                 // lock, so no remove call can see this sink half-filled.
-                EventSink.m_OnTabbingOutDelegate = NewDelegate;
+                EventSink.m_OnTabbingOutDelegate = value;
 
                 // Add the new sink to our event sink collection.
                 m_aEventSinkHelpers.Add(EventSink);
@@ -417,7 +428,7 @@ namespace VelraRo
         /// <summary>
         /// Unsubscribe delegate from OnTabbingOut event.
         /// </summary>
-        public void remove_OnTabbingOut(_DMiroliaSmOEEvents_OnTabbingOutEventHandler eventDelegate)
+        remove
         {
             try
             {
@@ -437,7 +448,7 @@ namespace VelraRo
                         _DMiroliaSmOEEvents_SinkHelper aEventSinkHelper = (_DMiroliaSmOEEvents_SinkHelper)m_aEventSinkHelpers[cnt];
 
                         // We found a match.
-                        if ((aEventSinkHelper.m_OnTabbingOutDelegate != null) && (aEventSinkHelper.m_OnTabbingOutDelegate.Equals(eventDelegate)))
+                        if ((aEventSinkHelper.m_OnTabbingOutDelegate != null) && (aEventSinkHelper.m_OnTabbingOutDelegate.Equals(value)))
                         {
                             // Remove the sink from our collection.
                             m_aEventSinkHelpers.RemoveAt(cnt);
@@ -466,11 +477,14 @@ namespace VelraRo
                 System.Threading.Monitor.Exit(this);
             }
         }
+        }
 
         /// <summary>
         /// Subscribe delegate to OnOrderTypeChanged event.
         /// </summary>
-        public void add_OnOrderTypeChanged(_DMiroliaSmOEEvents_OnOrderTypeChangedEventHandler NewDelegate)
+        public event _DMiroliaSmOEEvents_OnOrderTypeChangedEventHandler OnOrderTypeChanged
+        {
+        add
         {
             try
             {
@@ -491,7 +505,7 @@ namespace VelraRo
                 EventSink.m_dwCookie = Cookie;
                 // Stores the caller's delegate unchanged; Equals in remove_OnOrderTypeChanged is
                 // later applied to this same reference.
-                EventSink.m_OnOrderTypeChangedDelegate = NewDelegate;
+                EventSink.m_OnOrderTypeChangedDelegate = value;
 
                 // Add the new sink to our event sink collection.
                 m_aEventSinkHelpers.Add(EventSink);
@@ -505,7 +519,7 @@ namespace VelraRo
         /// <summary>
         /// Unsubscribe delegate from OnOrderTypeChanged event.
         /// </summary>
-        public void remove_OnOrderTypeChanged(_DMiroliaSmOEEvents_OnOrderTypeChangedEventHandler eventDelegate)
+        remove
         {
             try
             {
@@ -525,7 +539,7 @@ namespace VelraRo
                         _DMiroliaSmOEEvents_SinkHelper aEventSinkHelper = (_DMiroliaSmOEEvents_SinkHelper)m_aEventSinkHelpers[cnt];
 
                         // We found a match.
-                        if ((aEventSinkHelper.m_OnOrderTypeChangedDelegate != null) && (aEventSinkHelper.m_OnOrderTypeChangedDelegate.Equals(eventDelegate)))
+                        if ((aEventSinkHelper.m_OnOrderTypeChangedDelegate != null) && (aEventSinkHelper.m_OnOrderTypeChangedDelegate.Equals(value)))
                         {
                             // Remove the sink from our collection.
                             m_aEventSinkHelpers.RemoveAt(cnt);
@@ -544,7 +558,7 @@ namespace VelraRo
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
-                            // Example: with [order type o1, order type o2] and eventDelegate o2,
+                            // Example: with [order type o1, order type o2] and value o2,
                             // index 0 fails Equals, index 1 matches, the count was 2, and o1 stays
                             // advised after the break.
                             break;
@@ -557,11 +571,14 @@ namespace VelraRo
                 System.Threading.Monitor.Exit(this);
             }
         }
+        }
 
         /// <summary>
         /// Subscribe delegate to OnOrderSubmitted event.
         /// </summary>
-        public void add_OnOrderSubmitted(_DMiroliaSmOEEvents_OnOrderSubmittedEventHandler NewDelegate)
+        public event _DMiroliaSmOEEvents_OnOrderSubmittedEventHandler OnOrderSubmitted
+        {
+        add
         {
             try
             {
@@ -582,7 +599,7 @@ namespace VelraRo
                 EventSink.m_dwCookie = Cookie;
                 // The order-submitted field is the last of the six per-event fields; each add
                 // method sets exactly one of them.
-                EventSink.m_OnOrderSubmittedDelegate = NewDelegate;
+                EventSink.m_OnOrderSubmittedDelegate = value;
 
                 // Add the new sink to our event sink collection.
                 m_aEventSinkHelpers.Add(EventSink);
@@ -596,7 +613,7 @@ namespace VelraRo
         /// <summary>
         /// Unsubscribe delegate from OnOrderSubmitted event.
         /// </summary>
-        public void remove_OnOrderSubmitted(_DMiroliaSmOEEvents_OnOrderSubmittedEventHandler eventDelegate)
+        remove
         {
             try
             {
@@ -616,7 +633,7 @@ namespace VelraRo
                         _DMiroliaSmOEEvents_SinkHelper aEventSinkHelper = (_DMiroliaSmOEEvents_SinkHelper)m_aEventSinkHelpers[cnt];
 
                         // We found a match.
-                        if ((aEventSinkHelper.m_OnOrderSubmittedDelegate != null) && (aEventSinkHelper.m_OnOrderSubmittedDelegate.Equals(eventDelegate)))
+                        if ((aEventSinkHelper.m_OnOrderSubmittedDelegate != null) && (aEventSinkHelper.m_OnOrderSubmittedDelegate.Equals(value)))
                         {
                             // Remove the sink from our collection.
                             m_aEventSinkHelpers.RemoveAt(cnt);
@@ -647,6 +664,7 @@ namespace VelraRo
                 // calls.
                 System.Threading.Monitor.Exit(this);
             }
+        }
         }
 
         #endregion Implementation of _DMiroliaSmOEEvents_Event
