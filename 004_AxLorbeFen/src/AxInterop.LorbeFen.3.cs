@@ -249,6 +249,16 @@ namespace AxLorbeFen
 		/// <summary>
 		/// Attach interface.
 		/// </summary>
+		/// <summary>
+		/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+		/// the control given, and the multicaster returned takes the control's events.
+		/// </summary>
+		public AxMiroliaChartEventMulticaster AttachControl(LorbeFen._DMiroliaChart control)
+		{
+			this.ocx = control;
+			return this.eventMulticaster = new AxMiroliaChartEventMulticaster(this);
+		}
+
 		protected override void AttachInterfaces()
 		{
 			try

@@ -206,6 +206,16 @@ namespace AxLorbeFen
 			{
 			}
 		}
+		/// <summary>
+		/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+		/// the control given, and the multicaster returned takes the control's events.
+		/// </summary>
+		public AxMiroliaQQEventMulticaster AttachControl(LorbeFen._DMiroliaQQ control)
+		{
+			this.ocx = control;
+			return this.eventMulticaster = new AxMiroliaQQEventMulticaster(this);
+		}
+
 		protected override void AttachInterfaces()
 		{
 			try
@@ -422,6 +432,16 @@ namespace AxLorbeFen
 			{
 			}
 		}
+		/// <summary>
+		/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+		/// the control given, and the multicaster returned takes the control's events.
+		/// </summary>
+		public AxMiroliaBalancesEventMulticaster AttachControl(LorbeFen._DMiroliaBalances control)
+		{
+			this.ocx = control;
+			return this.eventMulticaster = new AxMiroliaBalancesEventMulticaster(this);
+		}
+
 		protected override void AttachInterfaces()
 		{
 			try
@@ -783,6 +803,16 @@ namespace AxLorbeFen
 			{
 			}
 		}
+		/// <summary>
+		/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+		/// the control given, and the multicaster returned takes the control's events.
+		/// </summary>
+		public AxMiroliaFXEventMulticaster AttachControl(LorbeFen._DMiroliaFX control)
+		{
+			this.ocx = control;
+			return this.eventMulticaster = new AxMiroliaFXEventMulticaster(this);
+		}
+
 		protected override void AttachInterfaces()
 		{
 			try
