@@ -247,9 +247,6 @@ namespace AxLorbeFen
 		}
 
 		/// <summary>
-		/// Attach interface.
-		/// </summary>
-		/// <summary>
 		/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
 		/// the control given, and the multicaster returned takes the control's events.
 		/// </summary>
@@ -259,6 +256,9 @@ namespace AxLorbeFen
 			return this.eventMulticaster = new AxMiroliaChartEventMulticaster(this);
 		}
 
+		/// <summary>
+		/// Attach interface.
+		/// </summary>
 		protected override void AttachInterfaces()
 		{
 			try
