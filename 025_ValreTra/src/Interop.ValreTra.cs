@@ -105,6 +105,36 @@ namespace ValreTra
     public class MiroliaWatchClass : _DMiroliaWatch, MiroliaWatch, _DMiroliaWatchEvents_Event
     {
 
+        [DispId(-518)]
+        public virtual extern string Caption { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(0x6f)]
+        public virtual extern bool CaptionBarVisible { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(0x70)]
+        public virtual extern string CaptionFormat { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(100)]
+        public virtual extern object Account { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(0x65)]
+        public virtual extern string AccountSemiDelimited { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(0x68)]
+        public virtual extern int OETemplate { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(120)]
+        public virtual extern string Watchlist { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(0x66)]
+        public virtual extern string Symbol { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(0x7b)]
+        public virtual extern object EmbeddedOE { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        [DispId(0x90)]
+        public virtual extern int OEOrderType { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(202)]
         public virtual extern void AddSymbol([MarshalAs(UnmanagedType.BStr)] string Symbol);
@@ -131,6 +161,15 @@ namespace ValreTra
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DMiroliaAlerts
     {
+        [DispId(-518)]
+        string Caption { get; set; }
+
+        [DispId(0x6f)]
+        bool CaptionBarVisible { get; set; }
+
+        [DispId(0x70)]
+        string CaptionFormat { get; set; }
+
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(211)]
         [return: MarshalAs(UnmanagedType.BStr)]
@@ -143,6 +182,24 @@ namespace ValreTra
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DMiroliaBasket
     {
+        [DispId(-518)]
+        string Caption { get; set; }
+
+        [DispId(1)]
+        string Title { get; set; }
+
+        [DispId(0x6f)]
+        bool CaptionBarVisible { get; set; }
+
+        [DispId(0x70)]
+        string CaptionFormat { get; set; }
+
+        [DispId(100)]
+        object Account { get; set; }
+
+        [DispId(0x65)]
+        string AccountSemiDelimited { get; set; }
+
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(2)]
         void Rename([MarshalAs(UnmanagedType.BStr)] string NewName);
@@ -260,6 +317,27 @@ namespace ValreTra
     [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden)]
     public interface _DMiroliaOpenOrdersCtrl
     {
+        [DispId(-518)]
+        string Caption { get; set; }
+
+        [DispId(111)]
+        bool CaptionBarVisible { get; set; }
+
+        [DispId(112)]
+        string CaptionFormat { get; set; }
+
+        [DispId(100)]
+        object Account { get; set; }
+
+        [DispId(101)]
+        string AccountSemiDelimited { get; set; }
+
+        [DispId(102)]
+        string Symbol { get; set; }
+
+        [DispId(117)]
+        string OrderNumber { get; set; }
+
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(211)]
         [return: MarshalAs(UnmanagedType.BStr)]
