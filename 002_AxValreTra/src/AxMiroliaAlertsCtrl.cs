@@ -113,6 +113,16 @@ namespace AxValreTra
             }
         }
 
+        /// <summary>
+        /// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+        /// the control given, and the multicaster returned takes the control's events.
+        /// </summary>
+        public AxMiroliaAlertsCtrlEventMulticaster AttachControl(ValreTra._DMiroliaAlerts control)
+        {
+            this.ocx = control;
+            return this.eventMulticaster = new AxMiroliaAlertsCtrlEventMulticaster(this);
+        }
+
         protected override void AttachInterfaces()
         {
             try

@@ -458,6 +458,16 @@ public class AxMiroliaL2 : System.Windows.Forms.AxHost
 		}
 	}
 	
+	/// <summary>
+	/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+	/// the control given, and the multicaster returned takes the control's events.
+	/// </summary>
+	public AxMiroliaL2EventMulticaster AttachControl(ValreTra._DMiroliaL2 control)
+	{
+		this.ocx = control;
+		return this.eventMulticaster = new AxMiroliaL2EventMulticaster(this);
+	}
+
 	protected override void AttachInterfaces()
 	{
 		// Get a reference to our ActiveX control

@@ -285,6 +285,16 @@ public class AxMiroliaOpenOrdersCtrl : System.Windows.Forms.AxHost
 		}
 	}
 	
+	/// <summary>
+	/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+	/// the control given, and the multicaster returned takes the control's events.
+	/// </summary>
+	public AxMiroliaOpenOrdersCtrlEventMulticaster AttachControl(ValreTra._DMiroliaOpenOrdersCtrl control)
+	{
+		this.ocx = control;
+		return this.eventMulticaster = new AxMiroliaOpenOrdersCtrlEventMulticaster(this);
+	}
+
 	protected override void AttachInterfaces()
 	{
 		// Get a reference to our ActiveX control

@@ -317,6 +317,16 @@ namespace AxValreTra
             }
         }
 
+        /// <summary>
+        /// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+        /// the control given, and the multicaster returned takes the control's events.
+        /// </summary>
+        public AxMiroliaOptChainEventMulticaster AttachControl(ValreTra._DMiroliaOptChain control)
+        {
+            this.ocx = control;
+            return this.eventMulticaster = new AxMiroliaOptChainEventMulticaster(this);
+        }
+
         protected override void AttachInterfaces()
         {
             try

@@ -242,6 +242,16 @@ namespace AxValreTra
             this.ocx.AddSymbol(symbol);
         }
 
+        /// <summary>
+        /// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+        /// the control given, and the multicaster returned takes the control's events.
+        /// </summary>
+        public AxMiroliaWatchEventMulticaster AttachControl(ValreTra._DMiroliaWatch control)
+        {
+            this.ocx = control;
+            return this.eventMulticaster = new AxMiroliaWatchEventMulticaster(this);
+        }
+
         protected override void AttachInterfaces()
         {
             try
