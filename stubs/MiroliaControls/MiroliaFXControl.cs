@@ -1,0 +1,72 @@
+/*
+ * Stand-in for the FX board ActiveX control behind AxLorbeFen.AxMiroliaFX (not the vendor's
+ * control): named boards of currency pairs in memory; the control's events go to the sinks advised.
+ */
+using System.Collections.Generic;
+using LorbeFen;
+
+namespace MiroliaControls
+{
+    public class MiroliaFXControl : _DMiroliaFX
+    {
+        private readonly List<_DMiroliaFXEvents> sinks = new List<_DMiroliaFXEvents>();
+        private readonly NamedLists lists = new NamedLists();
+        private string symbol = "";
+        private object account;
+        private int template;
+
+        /// <summary>The control's connection point: the sink receives its events.</summary>
+        public void Advise(_DMiroliaFXEvents sink) { sinks.Add(sink); }
+
+        public string DefaultFXBoard { get { return lists.Default; } }
+        public string AccountSemiDelimited { get; set; } = "";
+        public string Caption { get; set; } = "FX";
+        public bool CaptionBarVisible { get; set; } = true;
+        public string CaptionFormat { get; set; } = "";
+        public object EmbeddedOE { get; set; }
+        public int OEOrderType { get; set; }
+
+        public object Account
+        {
+            get { return account; }
+            set { account = value; sinks.ForEach(s => s.OnAccountChanged(value)); }
+        }
+
+        public int OETemplate
+        {
+            get { return template; }
+            set { template = value; sinks.ForEach(s => s.OnOETemplateChanged(value)); }
+        }
+
+        public string FXBoard
+        {
+            get { return lists.Current; }
+            set
+            {
+                lists.Select(value);
+                sinks.ForEach(s => s.OnFXBoardChanged(value));
+            }
+        }
+
+        public string Symbol
+        {
+            get { return symbol; }
+            set { symbol = value; sinks.ForEach(s => s.OnManualSymbolFocusChanged(value)); }
+        }
+
+        public void AddSymbol(string symbol) { lists.Add(symbol); }
+
+        public void RemoveSymbol(string symbol) { lists.Items.Remove(symbol); }
+
+        public void SetDefaultFXBoard() { lists.Default = lists.Current; }
+
+        public void RenameFXBoard(string newName)
+        {
+            lists.Rename(newName);
+            sinks.ForEach(s => s.OnFXBoardChanged(newName));
+        }
+
+        /// <summary>The board's pairs, separated by semicolons.</summary>
+        public string GetLoadedSymbols() { return string.Join(";", lists.Items); }
+    }
+}
