@@ -2,29 +2,18 @@
  * Stand-in for the FX board ActiveX control behind AxLorbeFen.AxMiroliaFX (not the vendor's
  * control): named boards of currency pairs in memory; the control's events go to the sinks advised.
  */
-using System.Collections.Generic;
 using LorbeFen;
 
 namespace MiroliaControls
 {
-    public class MiroliaFXControl : _DMiroliaFX
+    public class MiroliaFXControl : ControlBase<_DMiroliaFXEvents>, _DMiroliaFX
     {
-        private readonly List<_DMiroliaFXEvents> sinks = new List<_DMiroliaFXEvents>();
         private readonly NamedLists lists = new NamedLists();
         private string symbol = "";
         private object account;
         private int template;
 
-        /// <summary>The control's connection point: the sink receives its events.</summary>
-        public void Advise(_DMiroliaFXEvents sink) { sinks.Add(sink); }
-
         public string DefaultFXBoard { get { return lists.Default; } }
-        public string AccountSemiDelimited { get; set; } = "";
-        public string Caption { get; set; } = "FX";
-        public bool CaptionBarVisible { get; set; } = true;
-        public string CaptionFormat { get; set; } = "";
-        public object EmbeddedOE { get; set; }
-        public int OEOrderType { get; set; }
 
         public object Account
         {

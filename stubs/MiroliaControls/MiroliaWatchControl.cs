@@ -2,29 +2,18 @@
  * Stand-in for the watch list ActiveX control behind AxValreTra.AxMiroliaWatch (not the vendor's
  * control): named watch lists of symbols in memory; the control's events go to the sinks advised.
  */
-using System.Collections.Generic;
 using ValreTra;
 
 namespace MiroliaControls
 {
-    public class MiroliaWatchControl : _DMiroliaWatch
+    public class MiroliaWatchControl : ControlBase<_DMiroliaWatchEvents>, _DMiroliaWatch
     {
-        private readonly List<_DMiroliaWatchEvents> sinks = new List<_DMiroliaWatchEvents>();
         private readonly NamedLists lists = new NamedLists();
         private string symbol = "";
         private object account;
         private int template;
 
-        /// <summary>The control's connection point: the sink receives its events.</summary>
-        public void Advise(_DMiroliaWatchEvents sink) { sinks.Add(sink); }
-
         public string DefaultWatchlist { get { return lists.Default; } }
-        public string Caption { get; set; } = "Watch List";
-        public bool CaptionBarVisible { get; set; } = true;
-        public string CaptionFormat { get; set; } = "";
-        public string AccountSemiDelimited { get; set; } = "";
-        public object EmbeddedOE { get; set; }
-        public int OEOrderType { get; set; }
 
         public object Account
         {
