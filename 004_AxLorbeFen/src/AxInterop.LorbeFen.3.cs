@@ -247,6 +247,16 @@ namespace AxLorbeFen
 		}
 
 		/// <summary>
+		/// Seam for a stand-in control where no COM activation can be had: the wrapper forwards to
+		/// the control given, and the multicaster returned takes the control's events.
+		/// </summary>
+		public AxMiroliaChartEventMulticaster AttachControl(LorbeFen._DMiroliaChart control)
+		{
+			this.ocx = control;
+			return this.eventMulticaster = new AxMiroliaChartEventMulticaster(this);
+		}
+
+		/// <summary>
 		/// Attach interface.
 		/// </summary>
 		protected override void AttachInterfaces()
