@@ -1,0 +1,35 @@
+// What the XAML markup compiler generates from AnnotationWindow.xaml (it does not run on this SDK): the base
+// class, the x:Name fields and InitializeComponent building the tree the markup declares.
+using System.Windows;
+using System.Windows.Controls;
+
+namespace AnnotationControls
+{
+    public partial class AnnotationWindow : Window
+    {
+        internal AnnotationWindow WindowRoot;
+        internal ComboBox ToolComboBox;
+        internal WPFCommonControls.ColorPicker ColorPicker;
+        internal Slider ZoomSlider;
+        internal Canvas AnnotationCanvas;
+        private bool _contentLoaded;
+
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+                return;
+            _contentLoaded = true;
+            WindowRoot = this;
+            Name = "WindowRoot";
+            var tools = new StackPanel { Orientation = Orientation.Horizontal };
+            DockPanel.SetDock(tools, Dock.Top);
+            tools.Children.Add(ToolComboBox = new ComboBox { Name = "ToolComboBox" });
+            tools.Children.Add(ColorPicker = new WPFCommonControls.ColorPicker { Name = "ColorPicker" });
+            tools.Children.Add(ZoomSlider = new Slider { Name = "ZoomSlider" });
+            var dock = new DockPanel();
+            dock.Children.Add(tools);
+            dock.Children.Add(AnnotationCanvas = new Canvas { Name = "AnnotationCanvas" });
+            Content = dock;
+        }
+    }
+}
