@@ -14,6 +14,20 @@ namespace ImageAnnotation
     public class AnnotationControl : Canvas
     {
         internal AnnotationController controller;
+
+        public AnnotationControl()
+        {
+            var self = new FSharpRef<AnnotationControl>(this);
+            controller = AnnotationCanvas.initialize(this);
+            drawObjectCreatedEvent = new FSharpEvent<ObjectCreatedEventArgs>();
+            InitState = 1;
+            CommonExtensions.AddToObservable(controller.selectionChangedEvent, new Bindings.EventBindings.SelectionChangedHandler { @this = self });
+            CommonExtensions.AddToObservable(controller.secondaryColorChangedEvent, new Bindings.EventBindings.SecondaryColorHandler { @this = self });
+            CommonExtensions.AddToObservable(controller.calloutFontSizeChangedEvent, new Bindings.EventBindings.CalloutFontSizeHandler { @this = self });
+            CommonExtensions.AddToObservable(controller.calloutFontFamilyChangedEvent, new Bindings.EventBindings.CalloutFontFamilyHandler { @this = self });
+            AddHandler(DrawObjectEvent.ObjectCreatedEvent, new ObjectCreatedEventHandler(new Bindings.EventBindings.ObjectCreatedHandler { @this = this }.Invoke));
+            AddHandler(DrawObjectEvent.AnnotationCountChangedEvent, new RoutedEventHandler(new Bindings.EventBindings.StateChangedHandler { @this = this, this0 = self }.Invoke));
+        }
         
         internal FSharpEvent<ObjectCreatedEventArgs> drawObjectCreatedEvent;
         

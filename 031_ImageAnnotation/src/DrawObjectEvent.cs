@@ -7,26 +7,26 @@ namespace ImageAnnotation
     [Serializable]
     public class DrawObjectEvent: System.Windows.DependencyObject
     {
-        internal static System.Windows.RoutedEvent _operationCompleted
-          = System.Windows.EventManager.RegisterRoutedEvent("OperationCompleted", System.Windows.RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DrawObjectEvent));
+        internal static int initStage;
 
-        internal static System.Windows.RoutedEvent _selectCalloutFontFamily
-         = System.Windows.EventManager.RegisterRoutedEvent("SelectCalloutFontFamily", System.Windows.RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DrawObjectEvent));
+        static DrawObjectEvent()
+        {
+            Bindings.RoutedEventRegistry.RegistrationCount = 0;
+        }
 
-        internal static System.Windows.RoutedEvent _selectCalloutFontSize
-           = System.Windows.EventManager.RegisterRoutedEvent("SelectCalloutFontSize", System.Windows.RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DrawObjectEvent));
+        internal static System.Windows.RoutedEvent _operationCompleted;
 
-        internal static System.Windows.RoutedEvent _selectSecondaryColor
-          = System.Windows.EventManager.RegisterRoutedEvent("SelectSecondaryColor", System.Windows.RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DrawObjectEvent));
+        internal static System.Windows.RoutedEvent _selectCalloutFontFamily;
 
-        internal static System.Windows.RoutedEvent _applyCrop
-          = System.Windows.EventManager.RegisterRoutedEvent("ApplyCrop", System.Windows.RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DrawObjectEvent));
+        internal static System.Windows.RoutedEvent _selectCalloutFontSize;
 
-        internal static System.Windows.RoutedEvent _objectCreated
-          = System.Windows.EventManager.RegisterRoutedEvent("ObjectCreated", System.Windows.RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DrawObjectEvent));
+        internal static System.Windows.RoutedEvent _selectSecondaryColor;
 
-        internal static System.Windows.RoutedEvent _annotationCountChanged
-          = System.Windows.EventManager.RegisterRoutedEvent("AnnotationCountChanged", System.Windows.RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DrawObjectEvent));
+        internal static System.Windows.RoutedEvent _applyCrop;
+
+        internal static System.Windows.RoutedEvent _objectCreated;
+
+        internal static System.Windows.RoutedEvent _annotationCountChanged;
 
         public static System.Windows.RoutedEvent OperationCompletedEvent
         {

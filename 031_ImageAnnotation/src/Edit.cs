@@ -48,6 +48,56 @@ namespace ImageAnnotation {
         SeqModule.Filter<IDrawObject>(VisibleAnnotationFilter.Instance, ((Panel)state.canvasValue).Children.Cast<IDrawObject>()));
     }
 
+    static AnnotationState with(AnnotationState s, ToolMode tool, FontFamily family, double size, FSharpList<DrawOperation> undo, FSharpList<DrawOperation> redo) {
+      return new AnnotationState(s.canvasValue, s.scaleValue, s.enableResizeValue, s.resizerValue, s.colorValue, s.secondaryColorValue,
+        family, size, tool, s.selectedObjectValue, undo, redo);
+    }
+
+    /// Takes back the last operation; it goes to the redo list.
+    public static AnnotationState undo(AnnotationState state) {
+      if (state.undoValue.IsEmpty)
+        return state;
+      var op = state.undoValue.Head;
+      var s = op.undoAction.Invoke(Selection.deselect(state));
+      return with(s, s.toolModeValue, s.calloutFontFamilyValue, s.calloutFontSizeValue, state.undoValue.Tail, FSharpList<DrawOperation>.Cons(op, state.redoValue));
+    }
+
+    /// Does again the last operation taken back; it goes back to the undo list.
+    public static AnnotationState redo(AnnotationState state) {
+      if (state.redoValue.IsEmpty)
+        return state;
+      var op = state.redoValue.Head;
+      var s = op.redoAction.Invoke(Selection.deselect(state));
+      return with(s, s.toolModeValue, s.calloutFontFamilyValue, s.calloutFontSizeValue, FSharpList<DrawOperation>.Cons(op, state.undoValue), state.redoValue.Tail);
+    }
+
+    public static AnnotationState changeTool(ToolMode mode, AnnotationState state) {
+      var s = Selection.deselect(state);
+      return with(s, mode, s.calloutFontFamilyValue, s.calloutFontSizeValue, s.undoValue, s.redoValue);
+    }
+
+    public static AnnotationState changeFontSize(double size, AnnotationState state) {
+      return with(state, state.toolModeValue, state.calloutFontFamilyValue, size, state.undoValue, state.redoValue);
+    }
+
+    public static AnnotationState changeFontFamily(FontFamily family, AnnotationState state) {
+      return with(state, state.toolModeValue, family, state.calloutFontSizeValue, state.undoValue, state.redoValue);
+    }
+
+    /// A new background image shown at the scale: the annotations, the selection and the undo and redo lists go.
+    public static AnnotationState resetImage(ImageSource src, double scale, AnnotationState state) {
+      var canvas = state.canvasValue;
+      canvas.Children.Clear();
+      var image = new ImageAnnotation.Elements.ImageElement { Source = src, Width = src.Width * scale, Height = src.Height * scale };
+      Canvas.SetLeft(image, 0.0);
+      Canvas.SetTop(image, 0.0);
+      canvas.Children.Add(image);
+      canvas.Width = image.Width;
+      canvas.Height = image.Height;
+      return new AnnotationState(canvas, scale, state.enableResizeValue, state.resizerValue, state.colorValue, state.secondaryColorValue,
+        state.calloutFontFamilyValue, state.calloutFontSizeValue, state.toolModeValue, null, FSharpList<DrawOperation>.Empty, FSharpList<DrawOperation>.Empty);
+    }
+
     internal sealed class UndoStep : FSharpFunc<AnnotationState, AnnotationState> {
       public FSharpFunc<Unit, Unit> undo;
 

@@ -29,13 +29,13 @@ namespace ImageAnnotation
                         var op = new DrawOperation(
                                     FSharpFunc<AnnotationState, AnnotationState>.FromConverter(erstate => 
                                     { 
-                                        drawElement.IsVisible = false;
+                                        ((IDrawObject)drawElement).IsVisible = false;
                                         return Selection.deselectObject(drawElement, erstate);
                                     }),
                                     FSharpFunc<AnnotationState, AnnotationState>.FromConverter(
                                         arg => 
                                         {
-                                            drawElement.IsVisible = true;
+                                            ((IDrawObject)drawElement).IsVisible = true;
                                             return arg;
                                         }));
                         var selected = Selection.selectObject(drawElement, state);

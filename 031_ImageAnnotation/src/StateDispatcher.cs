@@ -7,6 +7,9 @@ namespace ImageAnnotation
 
     public static partial class StateDispatcher
     {
+        internal const double DefaultFontSize = 20.0;
+        internal static readonly System.Windows.Media.FontFamily DefaultFontFamily = new System.Windows.Media.FontFamily("Segoe UI");
+
         [Serializable]
         internal abstract class OperationState
         {
@@ -97,6 +100,18 @@ namespace ImageAnnotation
         {
             internal OperationState current;
 
+            public OperationDispatcher(System.Windows.Controls.Canvas canvas)
+            {
+                current = OperationState.NewIdle(new AnnotationState(canvas, 1.0, false, null, System.Windows.Media.Colors.Red, System.Windows.Media.Colors.White,
+                    DefaultFontFamily, DefaultFontSize, ToolMode.Arrow, null, Microsoft.FSharp.Collections.FSharpList<DrawOperation>.Empty, Microsoft.FSharp.Collections.FSharpList<DrawOperation>.Empty));
+            }
+
+            /// Queues a step that changes the state, after the operations queued before it.
+            public void Dispatch(FSharpFunc<AnnotationState, AnnotationState> fn)
+            {
+                FSharpAsync.StartImmediate(AsyncDispatch(new FunctionWrapper(fn)), null);
+            }
+
             public FSharpAsync<Unit> AsyncDispatch(FSharpFunc<AnnotationState, FSharpAsync<AnnotationState>> fn)
             {
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new PendingStarter(this, fn));
@@ -179,6 +194,7 @@ namespace ImageAnnotation
             public OperationDispatcher dispatcher;
 
             public TaskCompletionSource<AnnotationState> currentTaskSource;
+            internal PendingCompletionHandler(OperationDispatcher dispatcher, TaskCompletionSource<AnnotationState> currentTaskSource) { this.dispatcher = dispatcher; this.currentTaskSource = currentTaskSource; }
 
             public override FSharpAsync<Unit> Invoke(AnnotationState state)
             {
@@ -221,6 +237,7 @@ namespace ImageAnnotation
             public FSharpFunc<AnnotationState, FSharpAsync<AnnotationState>> fn;
 
             public TaskCompletionSource<AnnotationState> currentTaskSource;
+            internal ApplyThenHandler(OperationDispatcher dispatcher, FSharpFunc<AnnotationState, FSharpAsync<AnnotationState>> fn, TaskCompletionSource<AnnotationState> currentTaskSource) { this.dispatcher = dispatcher; this.fn = fn; this.currentTaskSource = currentTaskSource; }
 
             public override FSharpAsync<Unit> Invoke(AnnotationState state)
             {
@@ -255,6 +272,7 @@ namespace ImageAnnotation
             public OperationDispatcher dispatcher;
 
             public FSharpFunc<AnnotationState, FSharpAsync<AnnotationState>> fn;
+            internal PendingStarter(OperationDispatcher dispatcher, FSharpFunc<AnnotationState, FSharpAsync<AnnotationState>> fn) { this.dispatcher = dispatcher; this.fn = fn; }
 
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
@@ -286,6 +304,11 @@ namespace ImageAnnotation
             internal FunctionWrapper(FSharpFunc<AnnotationState, AnnotationState> fn)
             {
                 this.fn = fn;
+            }
+
+            public override FSharpAsync<AnnotationState> Invoke(AnnotationState state)
+            {
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Return<AnnotationState>(fn.Invoke(state));
             }
         }
     }

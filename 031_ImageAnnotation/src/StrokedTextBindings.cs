@@ -188,6 +188,7 @@ namespace ImageAnnotation
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 public StrokedTextElement @this;
+                internal TextUpdateSpecializer(StrokedTextElement @this) { this.@this = @this; }
                 [DebuggerNonUserCode]
                 public override object Specialize<TState>()
                 {
@@ -201,6 +202,7 @@ namespace ImageAnnotation
                 public StrokedTextElement @this;
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 public TextUpdateSpecializer specializer;
+                internal TextUpdateHandler(StrokedTextElement @this, TextUpdateSpecializer specializer) { this.@this = @this; this.specializer = specializer; }
                 public override TState Invoke(string text, TState state) {
                     TextUpdateSpecializer owner = this.specializer;
                     StrokedTextElement element = owner.@this;

@@ -38,6 +38,28 @@ namespace ImageAnnotation
       return new RelayCommand<T>(new Action<T>(new ExecuteAdapter<T>(execute).Invoke), new Predicate<T>(new CanExecuteAdapter<T>(canExecute).Invoke));
     }
 
+    /// The element's place and size on the canvas.
+    public static Rect getCanvasRect(FrameworkElement element)
+    {
+      double left = Canvas.GetLeft(element), top = Canvas.GetTop(element);
+      return new Rect(double.IsNaN(left) ? 0.0 : left, double.IsNaN(top) ? 0.0 : top, element.Width, element.Height);
+    }
+
+    /// The canvas drawn into a bitmap at the image's own size (the canvas shows it at the scale).
+    public static System.Windows.Media.Imaging.BitmapSource renderCanvas(double scale, Canvas canvas)
+    {
+      double width = canvas.ActualWidth, height = canvas.ActualHeight;
+      var visual = new DrawingVisual();
+      using (var dc = visual.RenderOpen())
+      {
+        dc.PushTransform(new ScaleTransform(1.0 / scale, 1.0 / scale));
+        dc.DrawRectangle(new VisualBrush(canvas), null, new Rect(0.0, 0.0, width, height));
+      }
+      var bitmap = new System.Windows.Media.Imaging.RenderTargetBitmap((int)Math.Round(width / scale), (int)Math.Round(height / scale), 96.0, 96.0, PixelFormats.Pbgra32);
+      bitmap.Render(visual);
+      return bitmap;
+    }
+
     public static DrawOperation createOp(FSharpFunc<Unit, Unit> undo, FSharpFunc<Unit, Unit> redo)
     {
       return new DrawOperation(new UndoStep(undo), new RedoStep(redo));

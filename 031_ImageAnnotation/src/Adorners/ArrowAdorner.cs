@@ -49,13 +49,22 @@ namespace ImageAnnotation.Adorners
             this.adornedElement = adornedElement;
         }
 
+        public ArrowAdorner(DragThumb.IDragPoint tail, DragThumb.IDragPoint head, UIElement adornedElement, IDrawObject drawObj) : base(adornedElement)
+        {
+            this.tail = tail;
+            this.head = head;
+            this.adornedElement = adornedElement;
+            var creator = new ArrowAdornerHandlers.ThumbCreator { @this = this, drawObj = drawObj, this0 = new FSharpRef<ArrowAdorner>(this) };
+            _thumbs = ListModule.Map(creator, FSharpList<DragThumb.IDragPoint>.Cons(tail, FSharpList<DragThumb.IDragPoint>.Cons(head, FSharpList<DragThumb.IDragPoint>.Empty)));
+        }
+
         protected override Size ArrangeOverride(System.Windows.Size finalSize)
         {
             var zoom = ZoomTracker.GetZoom(adornedElement);
             ListModule.Iterate(new ArrowAdornerHandlers.ThumbArranger(zoom), _thumbs);
             return finalSize;
         }
-        void updateCursor(Thumb thumb)
+        internal void updateCursor(Thumb thumb)
         {
             var dx = head.X - tail.X;
             var dy = head.Y - tail.Y;

@@ -28,6 +28,21 @@ namespace ImageAnnotation.Adorners
             this.element = element;
         }
 
+        public ResizeAdorner(FrameworkElement element, IDrawObject drawObj) : base(element)
+        {
+            this.element = element;
+            this.drawObj = drawObj;
+            _minimumSize = 10.0;
+            _topLeft = createThumb(new HandleGeometry.TopLeftDragPoint { @this = this }, Cursors.SizeNWSE);
+            _topRight = createThumb(new HandleGeometry.TopRightDragPoint { @this = this }, Cursors.SizeNESW);
+            _bottomLeft = createThumb(new HandleGeometry.BottomLeftDragPoint { @this = this }, Cursors.SizeNESW);
+            _bottomRight = createThumb(new HandleGeometry.BottomRightDragPoint { @this = this }, Cursors.SizeNWSE);
+            _topMiddle = createThumb(new HandleGeometry.TopMiddleDragPoint { @this = this }, Cursors.SizeNS);
+            _bottomMiddle = createThumb(new HandleGeometry.BottomMiddleDragPoint { @this = this }, Cursors.SizeNS);
+            _leftMiddle = createThumb(new HandleGeometry.LeftMiddleDragPoint { @this = this }, Cursors.SizeWE);
+            _rightMiddle = createThumb(new HandleGeometry.RightMiddleDragPoint { @this = this }, Cursors.SizeWE);
+        }
+
         protected override Size ArrangeOverride(System.Windows.Size finalSize)
         {
             var zoom = ZoomTracker.GetZoom(element);
@@ -42,14 +57,14 @@ namespace ImageAnnotation.Adorners
             _rightMiddle.Arrange(HandleGeometry.GetCenteredRect(thumbSize, element.ActualWidth, element.ActualHeight / 2.0));
             return finalSize;
         }
-        void setLeft(double v)
+        internal void setLeft(double v)
         {
             var left = Math.Min(Canvas.GetLeft(element) + element.ActualWidth - _minimumSize, v);
             var increase = left - Canvas.GetLeft(element);
             Canvas.SetLeft(element, left);
             element.Width = Math.Max(element.ActualWidth - increase, _minimumSize);
         }
-        void setTop(double v)
+        internal void setTop(double v)
         {
             var top = Math.Min(Canvas.GetTop(element) + element.ActualHeight - _minimumSize, v);
             var increase = top - Canvas.GetTop(element);

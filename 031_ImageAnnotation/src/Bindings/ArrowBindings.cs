@@ -107,6 +107,7 @@ namespace ImageAnnotation.Bindings
         internal sealed class ArrowColorSetter : FSharpFunc<Color, Unit>
         {
             public ImageAnnotation.Elements.ArrowElement @this;
+            internal ArrowColorSetter(ImageAnnotation.Elements.ArrowElement @this) { this.@this = @this; }
 
             public override Unit Invoke(Color c)
             {

@@ -36,6 +36,8 @@ namespace ImageAnnotation
   {
     internal FSharpOption<ToolMode> toolModeId;
     internal Color color;
+
+    public AnnotationCanvasSelectionChangedEventArgs(Color color, FSharpOption<ToolMode> toolModeId) { this.color = color; this.toolModeId = toolModeId; }
   }
 
   public delegate void AnnotationCanvasSelectionChangedEventHandler(object sender, AnnotationCanvasSelectionChangedEventArgs e);
@@ -43,6 +45,8 @@ namespace ImageAnnotation
   public class ApplyCropEventArgs : RoutedEventArgs
   {
     internal Rect rect;
+
+    public ApplyCropEventArgs(Rect rect) : base(DrawObjectEvent.ApplyCropEvent) { this.rect = rect; }
   }
 
   public delegate void ApplyCropEventHandler(object sender, ApplyCropEventArgs e);
@@ -64,6 +68,8 @@ namespace ImageAnnotation
   public class ObjectCreatedEventArgs : RoutedEventArgs
   {
     internal ToolMode tool;
+
+    public ObjectCreatedEventArgs(ToolMode tool) { this.tool = tool; }
   }
 
   public delegate void ObjectCreatedEventHandler(object sender, ObjectCreatedEventArgs e);
@@ -71,6 +77,8 @@ namespace ImageAnnotation
   public class OperationCompletedEventArgs : RoutedEventArgs
   {
     internal DrawOperation operation;
+
+    public OperationCompletedEventArgs(DrawOperation operation) : base(DrawObjectEvent.OperationCompletedEvent) { this.operation = operation; }
   }
 
   public delegate void OperationCompletedEventHandler(object sender, OperationCompletedEventArgs e);

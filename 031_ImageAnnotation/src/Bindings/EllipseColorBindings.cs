@@ -11,6 +11,7 @@ namespace ImageAnnotation.Bindings
         internal sealed class EllipseColorSetter : FSharpFunc<Color, Unit>
         {
             public ImageAnnotation.Elements.EllipseElement @this;
+            internal EllipseColorSetter(ImageAnnotation.Elements.EllipseElement @this) { this.@this = @this; }
 
             public override Unit Invoke(Color c)
             {

@@ -69,6 +69,7 @@ namespace ImageAnnotation.Bindings
     internal sealed partial class AnnotationCountUpdater : FSharpFunc<ImageAnnotation.AnnotationState, Unit>
     {
       public FSharpRef<ImageAnnotation.AnnotationControl> @this;
+      internal AnnotationCountUpdater(FSharpRef<ImageAnnotation.AnnotationControl> @this) { this.@this = @this; }
       public override Unit Invoke(ImageAnnotation.AnnotationState s)
       {
         LanguagePrimitives.IntrinsicFunctions.CheckThis<ImageAnnotation.AnnotationControl>(this.@this.contents).AnnotationCount = ImageAnnotation.Edit.annotationCount(s);
@@ -83,7 +84,7 @@ namespace ImageAnnotation.Bindings
       public FSharpRef<ImageAnnotation.AnnotationControl> this0;
       internal void Invoke(object _arg3, RoutedEventArgs _arg2)
       {
-        this.@this.controller.oz.Invoke(new AnnotationCountUpdater(this.this0));
+        this.@this.controller.checkFunc.Invoke(new AnnotationCountUpdater(this.this0));
       }
     }
     [System.Serializable]
@@ -125,6 +126,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class ToolModeSetter : FSharpFunc<ImageAnnotation.ToolMode, Unit>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal ToolModeSetter(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override Unit Invoke(ImageAnnotation.ToolMode m)
       {
         this.@this.ToolMode = m;
@@ -135,6 +137,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class UndoAction : FSharpFunc<Unit, Unit>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal UndoAction(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override Unit Invoke(Unit unitVar)
       {
         this.@this.Undo();
@@ -145,6 +148,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class CanUndoFunc : FSharpFunc<Unit, bool>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal CanUndoFunc(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override bool Invoke(Unit unitVar)
       {
         return this.@this.CanUndo();
@@ -154,6 +158,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class RedoAction : FSharpFunc<Unit, Unit>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal RedoAction(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override Unit Invoke(Unit unitVar)
       {
         this.@this.Redo();
@@ -164,6 +169,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class CanRedoFunc : FSharpFunc<Unit, bool>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal CanRedoFunc(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override bool Invoke(Unit unitVar)
       {
         return this.@this.CanRedo();
@@ -173,6 +179,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class DeleteSelectionAction : FSharpFunc<Unit, Unit>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal DeleteSelectionAction(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override Unit Invoke(Unit unitVar)
       {
         this.@this.DeleteSelection();
@@ -183,6 +190,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class CanDeleteSelectionFunc : FSharpFunc<Unit, bool>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal CanDeleteSelectionFunc(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override bool Invoke(Unit unitVar)
       {
         return this.@this.CanDeleteSelection();
@@ -192,6 +200,7 @@ namespace ImageAnnotation.Bindings
     internal sealed class ResizeCanvasAction : FSharpFunc<Size, Unit>
     {
       public ImageAnnotation.AnnotationControl @this;
+      internal ResizeCanvasAction(ImageAnnotation.AnnotationControl @this) { this.@this = @this; }
       public override Unit Invoke(Size arg00)
       {
         this.@this.ResizeCanvas(arg00);

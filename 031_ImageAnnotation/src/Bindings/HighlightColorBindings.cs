@@ -12,6 +12,7 @@ namespace ImageAnnotation.Bindings
         internal sealed class HighlightColorSetter : FSharpFunc<Color, Unit>
         {
             public ImageAnnotation.Elements.HighlightElement @this;
+            internal HighlightColorSetter(ImageAnnotation.Elements.HighlightElement @this) { this.@this = @this; }
 
             public override Unit Invoke(Color c)
             {

@@ -11,6 +11,7 @@ namespace ImageAnnotation.Bindings
         internal sealed class RectangleColorSetter : FSharpFunc<Color, Unit>
         {
             public ImageAnnotation.Elements.RectangleElement @this;
+            internal RectangleColorSetter(ImageAnnotation.Elements.RectangleElement @this) { this.@this = @this; }
 
             public override Unit Invoke(Color c)
             {

@@ -113,6 +113,7 @@ namespace ImageAnnotation.Bindings
         internal sealed class PaintColorSetter : FSharpFunc<Color, Unit>
         {
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal PaintColorSetter(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(Color c)
             {
                 this.@this.setPaintColor(c);
@@ -193,6 +194,7 @@ namespace ImageAnnotation.Bindings
             public string text;
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal TextUpdater(string text, ImageAnnotation.Elements.TextBlockElement @this) { this.text = text; this.@this = @this; }
             public override Unit Invoke(Unit unitVar1)
             {
                 this.@this._controls.Text = text;
@@ -270,6 +272,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal CommitOnEditExit(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(EventArgs args)
             {
                 if (!this.@this._controls.IsEditMode)
@@ -286,6 +289,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal TextColorSelector(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(Color color)
             {
                 this.@this.commitTextChanges();
@@ -300,6 +304,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal FontSizeSelector(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(double size)
             {
                 this.@this.commitTextChanges();
@@ -314,6 +319,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal FontFamilySelector(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(FontFamily fam)
             {
                 this.@this.commitTextChanges();
@@ -632,6 +638,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal FitHeightToContent(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(EventArgs args)
             {
                 if (((System.Windows.FrameworkElement)LanguagePrimitives.IntrinsicFunctions.CheckThis<ImageAnnotation.Elements.TextBlockElement>(this.@this.@this.contents)).MinHeight < ((System.Windows.FrameworkElement)LanguagePrimitives.IntrinsicFunctions.CheckThis<ImageAnnotation.Elements.TextBlockElement>(this.@this.@this.contents)).ActualHeight)
@@ -711,6 +718,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal ExitEditModeOnDeactivate(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(EventArgs args)
             {
                 this.@this._controls.IsEditMode = false;
@@ -785,6 +793,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal ExitEditModeOnResize(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(SizeChangedEventArgs args)
             {
                 this.@this._controls.IsEditMode = false;
@@ -859,6 +868,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal ExitEditModeOnMove(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(EventArgs args)
             {
                 this.@this._controls.IsEditMode = false;
@@ -871,6 +881,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal WindowEventWiring(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(System.Windows.Window window)
             {
                 CommonExtensions.AddToObservable<EventArgs>((IObservable<EventArgs>)RuntimeHelpers.CreateEvent<EventHandler, EventArgs>(new DeactivatedAdder(window), new DeactivatedRemover(window), WindowEventHandlerFactory.Instance), new ExitEditModeOnDeactivate(this.@this));
@@ -948,6 +959,7 @@ namespace ImageAnnotation.Bindings
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
             public ScrollViewer sv;
+            internal ExitEditModeOnScroll(ImageAnnotation.Elements.TextBlockElement @this, ScrollViewer sv) { this.@this = @this; this.sv = sv; }
             public override Unit Invoke(ScrollChangedEventArgs args)
             {
                 if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<object>(((RoutedEventArgs)args).OriginalSource, sv))
@@ -964,6 +976,7 @@ namespace ImageAnnotation.Bindings
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ImageAnnotation.Elements.TextBlockElement @this;
+            internal ScrollViewerEventWiring(ImageAnnotation.Elements.TextBlockElement @this) { this.@this = @this; }
             public override Unit Invoke(ScrollViewer sv)
             {
                 CommonExtensions.AddToObservable<ScrollChangedEventArgs>((IObservable<ScrollChangedEventArgs>)RuntimeHelpers.CreateEvent<ScrollChangedEventHandler, ScrollChangedEventArgs>(new ScrollChangedAdder(sv), new ScrollChangedRemover(sv), ScrollChangedHandlerFactory.Instance), new ExitEditModeOnScroll(this.@this, sv));

@@ -12,12 +12,27 @@ namespace ImageAnnotation.Elements
     {
         internal FSharpRef<ArrowElement> @this;
 
+        internal static int staticInitState;
         internal static DependencyProperty X1Property;
         internal static DependencyProperty Y1Property;
         internal static DependencyProperty X2Property;
         internal static DependencyProperty Y2Property;
         internal Lazy<ArrowAdorner> _dragAdorner;
         internal System.Windows.Media.Color secondaryColor;
+
+        public ArrowElement()
+        {
+            this.@this = new FSharpRef<ArrowElement>(this);
+            var adornerFactory = new ImageAnnotation.Bindings.ArrowBindings.ArrowAdornerFactory
+            {
+                @this = this,
+                _tailDragPoint = new ImageAnnotation.Bindings.ArrowBindings.ArrowTailDragPoint { arrow = this },
+                _headDragPoint = new ImageAnnotation.Bindings.ArrowBindings.ArrowHeadDragPoint { arrow = this }
+            };
+            this._dragAdorner = new Lazy<ArrowAdorner>(() => adornerFactory.Invoke(null));
+            this.StrokeThickness = 3.0;
+            this.updatePaintColor(Colors.Red);
+        }
 
         public double X1
         {

@@ -14,6 +14,13 @@ namespace ImageAnnotation.Elements
         internal FSharpRef<BorderElement> @this;
         internal Lazy<ResizeAdorner> _adorner;
 
+        protected BorderElement()
+        {
+            this.@this = new FSharpRef<BorderElement>(this);
+            var adornerFactory = new ImageAnnotation.Bindings.BorderAdornerBindings.ResizeAdornerFactory { @this = this };
+            this._adorner = new Lazy<ResizeAdorner>(() => adornerFactory.Invoke(null));
+        }
+
         void IDrawObject.OperationStarted()
         {
         }

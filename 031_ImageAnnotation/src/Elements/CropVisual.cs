@@ -14,6 +14,13 @@ namespace ImageAnnotation.Elements
         internal Color storedSecondaryColor;
         internal int initializationState;
 
+        public CropVisual()
+        {
+            BorderBrush = Brushes.Black;
+            BorderThickness = new Thickness(1.0);
+            initializationState = 1;
+        }
+
         bool IDrawObject.IsVisible
         {
             get

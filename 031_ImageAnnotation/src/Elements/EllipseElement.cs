@@ -13,6 +13,13 @@ namespace ImageAnnotation.Elements
     {
         internal System.Windows.Shapes.Ellipse _ellipse;
 
+        public EllipseElement()
+        {
+            this._ellipse = new System.Windows.Shapes.Ellipse { StrokeThickness = 3.0 };
+            this.Child = this._ellipse;
+            this.updatePaintColor(Colors.Red);
+        }
+
         public override System.Windows.Media.Color PaintColor
         {
             get

@@ -13,6 +13,12 @@ namespace ImageAnnotation.Elements
         internal FSharpRef<HighlightElement> @this;
         internal System.Windows.Media.Color _color;
 
+        public HighlightElement()
+        {
+            this.@this = new FSharpRef<HighlightElement>(this);
+            this.updateColor(Colors.Yellow);
+        }
+
         public override System.Windows.Media.Color PaintColor
         {
             get

@@ -13,6 +13,12 @@ namespace ImageAnnotation.Elements
         internal System.Windows.Controls.Image _image;
         internal System.Windows.Media.Color paintColor;
 
+        public ImageElement()
+        {
+            this._image = new System.Windows.Controls.Image { Stretch = Stretch.Fill };
+            this.Child = this._image;
+        }
+
         public ImageSource Source
         {
             get

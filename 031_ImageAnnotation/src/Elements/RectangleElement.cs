@@ -11,6 +11,13 @@ namespace ImageAnnotation.Elements
     {
         internal FSharpRef<RectangleElement> @this;
 
+        public RectangleElement()
+        {
+            this.@this = new FSharpRef<RectangleElement>(this);
+            this.BorderThickness = new Thickness(3.0);
+            this.setPaintColor(Colors.Red);
+        }
+
         public override System.Windows.Media.Color PaintColor
         {
             get

@@ -17,6 +17,16 @@ namespace ImageAnnotation.Elements
 
 		internal int initializationState;
 
+		public ResizeCanvasVisual()
+		{
+			var self = new Microsoft.FSharp.Core.FSharpRef<ResizeCanvasVisual>(this);
+			_rect = new System.Lazy<ImageAnnotation.Adorners.SelectionAdorner>(() => new Bindings.ResizeCanvasBindings.SelectionAdornerFactory { @this = self }.Invoke(null));
+			var handles = new System.Lazy<ImageAnnotation.Adorners.ResizeAdorner>(() => new Bindings.ResizeCanvasBindings.ResizeAdornerFactory { @this = self }.Invoke(null));
+			initializationState = 1;
+			var showHandles = new Bindings.ResizeCanvasBindings.ShowHandlesOnLoad(handles);
+			Loaded += (sender, args) => showHandles.Invoke(args);
+		}
+
 		// specifies the visibility of the visual
 		bool IDrawObject.IsVisible
 		{

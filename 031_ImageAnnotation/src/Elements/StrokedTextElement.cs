@@ -21,6 +21,22 @@ namespace ImageAnnotation.Elements
         internal Color storedSecondaryColor;
         internal int initializationState;
 
+        public StrokedTextElement()
+        {
+            @this = new FSharpRef<StrokedTextElement>(this);
+            _control = new StrokedText();
+            Child = _control;
+            var adornerFactory = new StrokedTextBindings.StrokedTextAdornerFactory { @this = this };
+            _dragAdorner = new Lazy<ResizeAdorner>(() => adornerFactory.Invoke(null));
+            _currentText = "";
+            initializationState = 1;
+            var commit = new StrokedTextBindings.TextCommitHandler { @this = this };
+            var edit = new StrokedTextBindings.DoubleClickEditHandler { @this = this };
+            _control.InputTextBox.LostFocus += (sender, args) => commit.Invoke(args);
+            _control.RenderedText.MouseLeftButtonDown += (sender, args) => edit.Invoke(args);
+            setInputActive(true);
+        }
+
         bool IDrawObject.IsVisible
         {
             get

@@ -22,6 +22,19 @@ namespace ImageAnnotation.Elements
         internal bool _isEditMode;
         internal int initializationState;
 
+        public TextBlockElement()
+        {
+            @this = new FSharpRef<TextBlockElement>(this);
+            _controls = new TextControls();
+            Child = _controls;
+            var adornerFactory = new TextBlockEventBindings.ResizeAdornerFactory { @this = this };
+            _adorner = new Lazy<ResizeAdorner>(() => adornerFactory.Invoke(null));
+            _committedText = "";
+            initializationState = 1;
+            var onLoaded = new TextBlockEventBindings.OnLoadedForwarder { @this = this };
+            Loaded += (sender, args) => onLoaded.Invoke(args);
+        }
+
         public FontFamily TextFontFamily
         {
             get
