@@ -524,4 +524,90 @@ namespace Tws {
             this.size = size;
         }
     }
+
+    /// <summary>
+    /// One status report of an order. status and whyHeld are empty, never null.
+    /// </summary>
+    public class orderStatusEventArgs : EventArgs {
+        public readonly int orderId;
+        public readonly string status;
+        public readonly int filled;
+        public readonly int remaining;
+        public readonly double avgFillPrice;
+        public readonly int permId;
+        public readonly int parentId;
+        public readonly double lastFillPrice;
+        public readonly int clientId;
+        public readonly string whyHeld;
+
+        public orderStatusEventArgs(int orderId, string status, int filled, int remaining, double avgFillPrice, int permId, int parentId, double lastFillPrice, int clientId, string whyHeld) {
+            this.orderId = orderId;
+            this.status = status ?? String.Empty;
+            this.filled = filled;
+            this.remaining = remaining;
+            this.avgFillPrice = avgFillPrice;
+            this.permId = permId;
+            this.parentId = parentId;
+            this.lastFillPrice = lastFillPrice;
+            this.clientId = clientId;
+            this.whyHeld = whyHeld ?? String.Empty;
+        }
+    }
+
+    /// <summary>
+    /// One bar of a history request. The bars of a request end with one whose date starts with
+    /// "finished". date is kept as text exactly as received, or as an empty string.
+    /// </summary>
+    public class historicalDataEventArgs : EventArgs {
+        public readonly int reqId;
+        public readonly string date;
+        public readonly double open;
+        public readonly double high;
+        public readonly double low;
+        public readonly double close;
+        public readonly int volume;
+        public readonly int count;
+        public readonly double WAP;
+        public readonly bool hasGaps;
+
+        public historicalDataEventArgs(int reqId, string date, double open, double high, double low, double close, int volume, int count, double WAP, bool hasGaps) {
+            this.reqId = reqId;
+            this.date = date ?? String.Empty;
+            this.open = open;
+            this.high = high;
+            this.low = low;
+            this.close = close;
+            this.volume = volume;
+            this.count = count;
+            this.WAP = WAP;
+            this.hasGaps = hasGaps;
+        }
+    }
+
+    /// <summary>
+    /// One real-time bar; time is kept as the number given, not converted.
+    /// </summary>
+    public class realtimeBarEventArgs : EventArgs {
+        public readonly int reqId;
+        public readonly long time;
+        public readonly double open;
+        public readonly double high;
+        public readonly double low;
+        public readonly double close;
+        public readonly long volume;
+        public readonly double wap;
+        public readonly int count;
+
+        public realtimeBarEventArgs(int reqId, long time, double open, double high, double low, double close, long volume, double wap, int count) {
+            this.reqId = reqId;
+            this.time = time;
+            this.open = open;
+            this.high = high;
+            this.low = low;
+            this.close = close;
+            this.volume = volume;
+            this.wap = wap;
+            this.count = count;
+        }
+    }
 }
