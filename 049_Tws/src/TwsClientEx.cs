@@ -17,7 +17,7 @@ namespace Tws
         /// </summary>
         abstract class EventInvoker
         {
-            public abstract void Invoke();
+            public abstract void Invoke(object sender);
         }
 
         class EventInvokerImpl<T> : EventInvoker
@@ -32,7 +32,7 @@ namespace Tws
                 _args = args;
             }
 
-            public override void Invoke()
+            public override void Invoke(object sender)
             {
                 if (_event == null)
                     return;
@@ -42,7 +42,7 @@ namespace Tws
                 // still receives it.
                 foreach (EventHandler<T> d in _event.GetInvocationList())
                 {
-                    d(this, _args);
+                    d(sender, _args);
                 }
             }
         }
@@ -189,7 +189,7 @@ namespace Tws
                 try
                 {
                     EventInvoker invoker = invocationList[i];
-                    invoker.Invoke();
+                    invoker.Invoke(this);
                 }
                 catch (Exception e)
                 {

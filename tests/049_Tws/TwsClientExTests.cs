@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.TwsSocket
 {
     // 049's wrapper as a program joins it: a TwsClientEx on a form, connected to the loopback broker stand-in; each
-    // callback of the client's reader thread must come out as the wrapper's event on the form's thread.
+    // callback of the client's reader thread must come out as the wrapper's event, sent by it, on the form's thread.
     [Collection("Studio")]
     public class TwsClientExTests
     {
@@ -27,9 +27,9 @@ namespace Tests.TwsSocket
                     IntPtr handle = form.Handle;     // a form that is up, as the wrapper's synchroniser
                     var seen = new List<Tuple<string, EventArgs>>();
                     Thread ui = Thread.CurrentThread;
-                    EventHandler<T> on<T>(string name) where T : EventArgs
-                        => (s, e) => seen.Add(Tuple.Create(Thread.CurrentThread == ui ? name : name + " off the form's thread", (EventArgs)e));
                     TwsClientEx client = new TwsClientEx(form);
+                    EventHandler<T> on<T>(string name) where T : EventArgs => (s, e) => seen.Add(Tuple.Create(
+                        name + (Thread.CurrentThread == ui ? "" : " off the form's thread") + (s == client ? "" : " from another sender"), (EventArgs)e));
                     client.nextValidId += on<nextValidIdEventArgs>("nextValidId");
                     client.orderStatus += on<orderStatusEventArgs>("orderStatus");
                     client.historicalData += on<historicalDataEventArgs>("historicalData");
