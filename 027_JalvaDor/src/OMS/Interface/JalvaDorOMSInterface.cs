@@ -25,6 +25,8 @@ namespace JalvaDor.OMS.Interface
         GoodTillCancel = GTC,
         AfterHoursClose = DayExt,
         AfterHoursOpen = DayExt,
+        ExtendedDay = DayExt,
+        GoodTillCancelExt = GTCExt,
         // TT's (014) good-till-date kinds, with no name of their own in the Studio
         AtTheClose = Unknown,
         GoodTillDate = Unknown,
@@ -84,7 +86,12 @@ namespace JalvaDor.OMS.Interface
         Disabled = Canceled,
         New = Open,
         PendinNew = Pending,
-        Cancelled = Canceled
+        Cancelled = Canceled,
+        // MB Trading's (023) and TD Ameritrade's (005)
+        Accepted = Open,
+        CleanlyCanceled = Executed,
+        DoneForDay = Suspended,
+        Review = ReviewRelease
     }
 
     public enum OrderType

@@ -94,6 +94,27 @@ namespace JalvaDor.OMS.MBTrading
             get { return "MB Trading"; }
         }
 
+        // args: the host id and host version of Fusion's logon parameters.
+        public override bool Login(string username, string password, params object[] args)
+        {
+            _hostId = Convert.ToInt32(args[0]);
+            _hostVersion = Convert.ToString(args[1]);
+            _evLoadAccount = new ManualResetEvent(false);
+            Status = OmsStatus.Connecting;
+            _miroliaComMgr = new MiroliaComMgr();
+            _miroliaOrderClient = _miroliaComMgr.OrderClient;
+            _miroliaComMgr.OnLogonSucceed += MiroliaComMgrOnLogonSucceed;
+            _miroliaOrderClient.OnLogonSucceed += MiroliaOrderClientOnOnLogonSucceed;
+            _miroliaOrderClient.OnAccountLoaded += MiroliaOrderClientOnOnAccountLoaded;
+            _miroliaOrderClient.OnHistoryAdded += MiroliaOrderClientOnHistoryAdded;
+            _miroliaOrderClient.OnCancelPlaced += MiroliaOrderClientOnCancelPlaced;
+            _miroliaOrderClient.OnCancelRejected += MiroliaOrderClientOnCancelRejected;
+            if (_miroliaComMgr.DoLogin(_hostId, username, password, _hostVersion) && _evLoadAccount.WaitOne(30000))
+                return true;
+            Status = OmsStatus.Disconnected;
+            return false;
+        }
+
         private void MiroliaOrderClientOnOnAccountLoaded(MiroliaAccount account)
         {
             _evLoadAccount.Set();
@@ -178,20 +199,24 @@ namespace JalvaDor.OMS.MBTrading
 
             var cDT = new DateTime();
 
-            bool submitted = _miroliaOrderClient.Submit(
-                TradeTypeToInt(orderInfo.TradeType), 
-                (int) orderInfo.Quantity, orderInfo.Symbol, (double) orderInfo.StopPrice,
-                (double) orderInfo.ActivationPrice, ExpirationTypeToInt(orderInfo.ExpirationType),
-                Constants.VALUE_AGENCY, OrderTypeToInt(orderInfo.OrderType), Constants.VALUE_NORMAL,
-                (int) orderInfo.DisplayQuantity, _miroliaAcct, Markets[0], String.Empty, 0,0,cDT,cDT,0,0,
-                0,0,-1, ref localToken);
-
-            if (submitted)
+            // the server may add the order's history, which looks for its token, before Submit returns
+            lock (_clientTokens)
             {
-                _clientTokens[localToken] = new OrderCommand { 
-                    CommandGuid = orderInfo.OrderUniqueId,
-                    CommandType = OrderCommandType.Submit};
-                return;
+                bool submitted = _miroliaOrderClient.Submit(
+                    TradeTypeToInt(orderInfo.TradeType), 
+                    (int) orderInfo.Quantity, orderInfo.Symbol, (double) orderInfo.StopPrice,
+                    (double) orderInfo.ActivationPrice, ExpirationTypeToInt(orderInfo.ExpirationType),
+                    Constants.VALUE_AGENCY, OrderTypeToInt(orderInfo.OrderType), Constants.VALUE_NORMAL,
+                    (int) orderInfo.DisplayQuantity, _miroliaAcct, Markets[0], String.Empty, 0,0,cDT,cDT,0,0,
+                    0,String.Empty,0,0,-1,String.Empty,false, ref localToken);
+
+                if (submitted)
+                {
+                    _clientTokens[localToken] = new OrderCommand { 
+                        CommandGuid = orderInfo.OrderUniqueId,
+                        CommandType = OrderCommandType.Submit};
+                    return;
+                }
             }
 
             InvokeOrderSubmited(this, orderInfo.OrderUniqueId, new OrderCommandResult
@@ -211,7 +236,7 @@ namespace JalvaDor.OMS.MBTrading
                 OrderTypeToInt(orderEditCommand.OrderType),
                 ExpirationTypeToInt(orderEditCommand.ExpirationType),
                 (double)orderEditCommand.StopPrice, (double)orderEditCommand.ActivationPrice,
-                0,0,ref localToken);
+                0,0,0,0,false,ref localToken);
 
             if (replaced)
             {
