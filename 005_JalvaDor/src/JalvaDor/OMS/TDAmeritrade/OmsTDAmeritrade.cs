@@ -79,6 +79,7 @@ namespace JalvaDor.OMS.TDAmeritrade
         public override void Logout()
         {
             DisposeManagedResources();
+            _broker.TD_loginStatus = false;
             Status = OmsStatus.Disconnected;
         }
 
