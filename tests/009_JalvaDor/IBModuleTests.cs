@@ -34,12 +34,6 @@ namespace Tests.JalvaDor
         static readonly string Dir = Path.GetDirectoryName(typeof(IBModuleTests).Assembly.Location);
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        // The UI thread starts as the test assembly loads, maybe on another test's thread: these tests wait for it.
-        static IBModuleTests()
-        {
-            SpinWait.SpinUntil(() => typeof(UiThread).GetField("marshal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) != null, 20000);
-        }
-
         // Daily bars of a symbol up to today, the last close being the price the workstation holds.
         internal static void WriteBars(string symbol, int days, double lastClose)
         {

@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests.Storage
 {
+    [Collection("Studio")]     // the recent files are the Studio's too, in the one registry
     public class StorageTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "storage-" + Guid.NewGuid().ToString("N"));

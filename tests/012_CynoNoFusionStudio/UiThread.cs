@@ -18,6 +18,7 @@ namespace Tests.Studio
     public static class UiThread
     {
         static Control marshal;
+        static readonly ManualResetEvent ready = new ManualResetEvent(false);
         static readonly List<string> boxes = new List<string>();
         public static DialogResult Answer;      // the answer given to a box; None closes it
         public static List<string> Shown { get { return boxes; } }
@@ -25,7 +26,6 @@ namespace Tests.Studio
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Start()
         {
-            ManualResetEvent ready = new ManualResetEvent(false);
             Thread ui = new Thread(() =>
             {
                 marshal = new Control();
@@ -49,6 +49,7 @@ namespace Tests.Studio
 
         public static List<string> Run(Action test)
         {
+            ready.WaitOne();    // Mono may run a test of another class while the thread is still starting
             Exception error = null;
             List<string> shown = null;
             marshal.Invoke((MethodInvoker)delegate
