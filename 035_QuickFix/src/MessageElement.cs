@@ -9,7 +9,7 @@ namespace QuickFix
 {
     public class MessageElement
     {
-        public enum MessageCategory { NULL, ADMIN, APPLICATION }
+        public enum MessageCategory { NULL, ADMIN, APPLICATION, Admin = ADMIN, Application = APPLICATION, APP = APPLICATION }
 
         #region Member Variables
 

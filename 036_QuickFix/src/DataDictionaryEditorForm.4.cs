@@ -70,7 +70,6 @@ namespace QuickFix
                     break;
 
                 case 0:
-                case MessagePart.NONE:
                     DisableAllDictMenus();
                     break;
 

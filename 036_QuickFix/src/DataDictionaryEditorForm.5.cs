@@ -765,7 +765,7 @@ namespace QuickFix
                         string number = this[field.Name];
                         var type = string.Empty;
 
-                        type = GetTagType(field.Name);
+                        type = get_GetTagType(field.Name);
 
                         System.Windows.Forms.ListViewItem li = lvFields.Items.Add(field.Name);
                         li.SubItems.Add(number);

@@ -718,7 +718,7 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
         if (field == null)
         {
             oldField = null;
-            newField = new FieldElement(fields, "0", name, FieldElement.FieldDataType.DT_None);
+            newField = new FieldElement(fields, "0", name, FieldElement.FieldDataType.DT_STRING);
         }
         else
         {

@@ -16,13 +16,15 @@ namespace QuickFix
 			DETAIL = 1,
 			DEBUG = 2,
 			WARNING = 3,
-			ERR = 4
+			ERR = 4,
+			Debug = DEBUG, debug = DEBUG, Internal = DETAIL, Event = DETAIL, error = ERR, information = INFO, FIX = INFO, Incoming = INFO
 		}
 		public enum LogLevel
 		{
 			Normal = 0,
 			Detailed = 1,
-			Debug = 2
+			Debug = 2,
+			Full = Debug
 		}
 		public enum MessageBeepType
 		{

@@ -41,6 +41,7 @@ namespace QuickFix
         private LogEvents logEvents;
 
         private SessionID s = null;
+        public SessionID SessionID { get { return s; } }
         private SessionSettings settings = null;
         private FileStoreFactory filestore = null;
         private LogFactoryBase logFactory = null;

@@ -3605,7 +3605,7 @@ namespace QuickFix
 								Table t = (Table)o;
 								if(t.Name.Equals("AllMessages"))
 								{
-									bool nextBatch = t.NextBatch;
+									object nextBatch = t.NextBatch;
 									t.DequeueBatch();
 								}
 								else
