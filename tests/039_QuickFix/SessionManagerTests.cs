@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using QuickFix;
+using Tests.Studio;
+using Xunit;
+
+namespace Tests.XLFiX
+{
+    // The FIX Session Manager (039) as the add-in drives it (opened behind the add-in's licence check): a configuration
+    // with one initiator session against the TT acceptor stand-in on loopback, started, a spreadsheet row sent.
+    [Collection("Studio")]
+    public class SessionManagerTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "xlfix-" + Guid.NewGuid().ToString("N"));
+        readonly string dictionary = Path.Combine(Path.GetDirectoryName(typeof(Message).Assembly.Location), "FIX42.xml");
+        readonly TTAcceptor.Exchange exchange;
+
+        public SessionManagerTests()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "store"));
+            File.WriteAllText(Path.Combine(dir, "book.xls"), "");
+            File.WriteAllText(Path.Combine(dir, "acceptor.ini"), "[DEFAULT]\nConnectionType=acceptor\nSocketAcceptPort=10617\nHeartBtInt=30\n" +
+                "FileStorePath=" + Path.Combine(dir, "acceptor") + "\nUseDataDictionary=Y\nDataDictionary=" + dictionary +
+                "\n\n[SESSION]\nBeginString=FIX.4.2\nSenderCompID=TTDEV\nTargetCompID=XLFIX\n");
+            exchange = new TTAcceptor.Exchange(Path.Combine(dir, "acceptor.ini"));
+            exchange.Start();
+        }
+
+        public void Dispose()
+        {
+            exchange.Stop();
+        }
+
+        static string Parameters(params string[] nameValues)
+        {
+            return string.Concat(Enumerable.Range(0, nameValues.Length / 2).Select(i => "<parameter name=\"" + nameValues[2 * i] + "\" value=\"" + nameValues[2 * i + 1] + "\"/>"));
+        }
+
+        [Fact]
+        public void SessionLogsOnSendsARowAndTablesTheReplies()
+        {
+            string config = Path.Combine(dir, "config.xml");
+            File.WriteAllText(config, "<configuration><general>" + Parameters("BeginString", "FIX.4.2", "FileStore", Path.Combine(dir, "store"),
+                "DataDictionary", dictionary, "Workbook", Path.Combine(dir, "book.xls"), "LoggingLevel", "Detailed") +
+                "</general><sessions><session name=\"FIX.4.2-XLFIX-TTDEV\">" + Parameters("BeginString", "FIX.4.2", "SenderCompID", "XLFIX",
+                "TargetCompID", "TTDEV", "ConnectionType", "initiator", "SocketConnectHost", "127.0.0.1", "SocketAcceptPort", "10617") +
+                "</session></sessions><monitors/></configuration>");
+            var received = new BlockingCollection<string>();
+            SessionManagerForm form = null;
+            UiThread.Run(() =>
+            {
+                form = new SessionManagerForm();
+                form.MessageRcvd += (s, e) => received.Add(e.Message.getHeader().getField(35));
+                form.OpenConfigFile(config);
+                form.Start();
+            });
+            string type;
+            Assert.True(received.TryTake(out type, 10000));
+            Assert.Equal("A", type);
+
+            var rows = Array.CreateInstance(typeof(object), new[] { 2, 11 }, new[] { 1, 1 });
+            string[] header = { "BeginString", "MsgType", "SenderCompID", "TargetCompID", "ClOrdID", "HandlInst", "Symbol", "Side", "OrderQty", "OrdType", "TransactTime" };
+            string[] row = { "FIX.4.2", "D", "XLFIX", "TTDEV", "C1", "1", "ES", "1", "2", "1", "20261218-14:00:00" };
+            for (int i = 0; i < header.Length; i++) { rows.SetValue(header[i], 1, i + 1); rows.SetValue(row[i], 2, i + 1); }
+            form.SendMessages(rows, false);
+            Assert.True(received.TryTake(out type, 10000));
+            Assert.Equal("8", type);    // the order acknowledged (then filled)
+
+            Table all = form.MessageTables.GetTable("AllMessages");
+            UiThread.WaitFor(() => all.RowCount + all.QueueCount >= 4);     // logons, the order and its acknowledgement
+            UiThread.Run(() => form.Stop());
+            while (received.TryTake(out type, 10000) && type != "5") { }
+            Assert.Equal("5", type);    // logged out
+            string log = File.ReadAllText(Path.Combine(dir, "store", "log", "XLFiX.log"));
+            Assert.Contains("35=D\u000149=XLFIX", log);
+            UiThread.Run(() => form.Close());
+        }
+    }
+}
