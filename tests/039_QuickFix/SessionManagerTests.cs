@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests.XLFiX
 {
     // The FIX Session Manager (039) as the add-in drives it (opened behind the add-in's licence check): a configuration
-    // with one initiator session against the TT acceptor stand-in on loopback, started, a spreadsheet row sent.
+    // with one initiator session against the TT acceptor stand-in on loopback, started, a spreadsheet row sent; a monitor.
     [Collection("Studio")]
     public class SessionManagerTests : IDisposable
     {
@@ -32,6 +32,7 @@ namespace Tests.XLFiX
         public void Dispose()
         {
             exchange.Stop();
+            try { Directory.Delete(dir, true); } catch { }
         }
 
         static string Parameters(params string[] nameValues)
@@ -77,6 +78,29 @@ namespace Tests.XLFiX
             string log = File.ReadAllText(Path.Combine(dir, "store", "log", "XLFiX.log"));
             Assert.Contains("35=D\u000149=XLFIX", log);
             UiThread.Run(() => form.Close());
+        }
+
+        [Fact]
+        public void MonitorTailsAFixLogIntoAnHtmlArchive()
+        {
+            string fixLog = Path.Combine(dir, "fix.log"), archive = Path.Combine(dir, "archive"), config = Path.Combine(dir, "monitor.xml");
+            Directory.CreateDirectory(archive);
+            var logon = new QuickFix42.Logon();
+            logon.getHeader().setField(49, "ME");
+            logon.getHeader().setField(56, "THEM");
+            logon.getHeader().setField(34, "1");
+            logon.getHeader().setField(52, "20261218-14:00:00");
+            logon.setField(108, "30");
+            File.WriteAllText(fixLog, "some line\n[20261218-14:00:00.000]" + logon.ToString() + "\n");
+            File.WriteAllText(config, "<configuration><general>" + Parameters("BeginString", "FIX.4.2", "FileStore", Path.Combine(dir, "store"),
+                "DataDictionary", dictionary, "Workbook", Path.Combine(dir, "book.xls")) + "</general><sessions/><monitors><session name=\"FIX.4.2-ME-THEM\">" +
+                Parameters("BeginString", "FIX.4.2", "SenderCompID", "ME", "TargetCompID", "THEM", "MonitorFileName", fixLog, "Archive", archive) +
+                "</session></monitors></configuration>");
+            SessionManagerForm form = null;
+            UiThread.Run(() => { form = new SessionManagerForm(config); form.Start(); });
+            UiThread.WaitFor(() => Directory.GetFiles(archive, "*.htm*", SearchOption.AllDirectories).Any(f => File.ReadAllText(f).Contains("THEM")));
+            UiThread.Run(() => { form.Stop(); form.Close(); });
+            Assert.Contains(Directory.GetFiles(archive, "*.htm*", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("THEM"));
         }
     }
 }
