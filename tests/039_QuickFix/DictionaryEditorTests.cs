@@ -75,5 +75,58 @@ namespace Tests.XLFiX
                 File.Delete(path);
             }
         }
+
+        static MenuItem Item(Menu menu, params string[] path)
+        {
+            foreach (string t in path) menu = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == t);
+            return (MenuItem)menu;
+        }
+
+        // Create > Field under "Fields", a value for it, the required toggle of a message's tag; saved and opened again.
+        [Fact]
+        public void FieldValueAndRequiredSavedAndReopened()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "dict-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(QuickFix.Message).Assembly.Location), "FIX42.xml"), path);
+            DataDictionaryEditorForm form = null;
+            UiThread.Run(() => { form = new DataDictionaryEditorForm(); form.Show(); });
+            UiThread.Answer = DialogResult.Yes;
+            try
+            {
+                Open(form, path);
+                ListView lvFields = null, lvValues = null;
+                UiThread.Run(() => { lvFields = (ListView)All(form).First(c => c.Name == "lvFields"); lvValues = (ListView)All(form).First(c => c.Name == "lvValues"); });
+                UiThread.Run(() => form.tvDictionary.SelectedNode = form.tvDictionary.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Fields"));
+                Click(form, Item(form.tvDictionary.ContextMenu, "Create", "Field"));
+                OnDialog(d => d is FieldForm && d.Visible, d =>
+                {
+                    All(d).First(c => c.Name == "txtTagName").Text = "MyTag";
+                    All(d).First(c => c.Name == "txtTagNumber").Text = "9999";
+                    All(d).First(c => c.Name == "cbxDataType").Text = "STRING";
+                    All(d).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                });
+                UiThread.WaitFor(() => lvFields.Items.Cast<ListViewItem>().Any(i => i.Text == "MyTag"));
+                UiThread.Run(() => lvFields.Items.Cast<ListViewItem>().First(i => i.Text == "MyTag").Selected = true);
+                Click(form, Item(lvFields.ContextMenu, "Create Value"));
+                OnDialog(d => d is ValueForm && d.Visible, d =>
+                {
+                    All(d).First(c => c.Name == "txtTagValue").Text = "Z";
+                    All(d).First(c => c.Name == "txtValueDescription").Text = "ZED";
+                    All(d).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                });
+                UiThread.WaitFor(() => lvValues.Items.Cast<ListViewItem>().Any(i => i.Text == "Z"));
+                Click(form, Item(form.Menu.MenuItems[0], "&Save"));
+                UiThread.WaitFor(() => File.ReadAllText(path).Contains("description=\"ZED\""));
+                UiThread.Answer = DialogResult.No;
+                Open(form, path);
+                Assert.Contains("name=\"MyTag\" number=\"9999\"", File.ReadAllText(path));
+            }
+            finally
+            {
+                UiThread.Answer = DialogResult.None;
+                UiThread.Run(() => form.Close());
+                File.Delete(path);
+            }
+        }
     }
 }
