@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using QuickFix;
 using Tests.Studio;
 using Xunit;
@@ -15,7 +16,7 @@ namespace Tests.XLFiX
     public class SessionManagerTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "xlfix-" + Guid.NewGuid().ToString("N"));
-        readonly string dictionary = Path.Combine(Path.GetDirectoryName(typeof(Message).Assembly.Location), "FIX42.xml");
+        readonly string dictionary = Path.Combine(Path.GetDirectoryName(typeof(QuickFix.Message).Assembly.Location), "FIX42.xml");
         readonly TTAcceptor.Exchange exchange;
 
         public SessionManagerTests()
@@ -101,6 +102,65 @@ namespace Tests.XLFiX
             UiThread.WaitFor(() => Directory.GetFiles(archive, "*.htm*", SearchOption.AllDirectories).Any(f => File.ReadAllText(f).Contains("THEM")));
             UiThread.Run(() => { form.Stop(); form.Close(); });
             Assert.Contains(Directory.GetFiles(archive, "*.htm*", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("THEM"));
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k))); }
+
+        static void Click(Form form, string menu, string item)
+        {
+            UiThread.Run(() => form.BeginInvoke((MethodInvoker)form.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == menu).MenuItems.Cast<MenuItem>().First(m => m.Text == item).PerformClick));
+        }
+
+        // Checks on the UI thread until true, for at most ten seconds.
+        static void Until(Func<bool> done)
+        {
+            bool ok = false;
+            for (int i = 0; i < 100 && !ok; i++, Thread.Sleep(100)) UiThread.Run(() => ok = done());
+            Assert.True(ok);
+        }
+
+        // File > New, General filled in and applied, Edit > Create of a monitor, File > Save through the dialog.
+        [Fact]
+        public void NewConfigurationWithAMonitorSaved()
+        {
+            string config = Path.Combine(dir, "new.xml");
+            SessionManagerForm form = null;
+            TreeView tree = null;
+            UiThread.Run(() => { form = new SessionManagerForm(); form.Show(); tree = (TreeView)All(form).First(c => c.Name == "treeViewMain"); });
+            Func<string, TreeNode> node = text => tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == text);
+            UiThread.Answer = DialogResult.Yes;
+            try
+            {
+                Click(form, "&File", "&New");
+                Until(() => All(form).OfType<GeneralPropertiesForm>().Any(g => g.Visible));
+                UiThread.Run(() =>         // a user fills in General first
+                {
+                    Control general = All(form).OfType<GeneralPropertiesForm>().First();
+                    string[] values = { "FIX.4.2", dictionary, Path.Combine(dir, "store"), Path.Combine(dir, "book.xls") };
+                    foreach (TextBox t in All(general).OfType<TextBox>().Where(t => t.Left < 300 && t.Top <= 112 && t.Top >= 16).OrderBy(t => t.Top)) t.Text = values[(t.Top - 16) / 32];
+                    All(general).OfType<Button>().First(b => b.Text == "Apply").PerformClick();
+                });
+                Until(() => (tree.SelectedNode = node("Monitors")) == node("Monitors"));
+                Click(form, "&Edit", "Create");
+                Until(() => node("Monitors").Nodes.Count == 1);
+                Click(form, "&File", "&Save");
+                for (int i = 0; i < 100 && !File.Exists(config); i++, Thread.Sleep(100))
+                    UiThread.Run(() =>
+                    {
+                        Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text.StartsWith("Save"));
+                        if (d == null) return;
+                        All(d).OfType<ComboBox>().ElementAt(1).Text = config;
+                        All(d).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                UiThread.WaitFor(() => File.Exists(config) && form.Text.EndsWith(config));
+                string saved = File.ReadAllText(config);
+                Assert.Contains("<monitors>", saved);
+            }
+            finally
+            {
+                UiThread.Answer = DialogResult.None;
+                UiThread.Run(() => form.Close());
+            }
         }
     }
 }
