@@ -115,7 +115,7 @@ namespace QuickFix
         private string GetPathFromSelectTreeNode(TreeNode node, string pthName)
         {
             string nodePath = node.FullPath;
-            string pathName = rootTreeNode.Text + System.IO.Path.DirectorySeparatorChar + pthName;
+            string pathName = rootTreeNode.Text + tvDictionary.PathSeparator + pthName;
 
             if (Strings.InStr(nodePath, pathName, CompareMethod.Binary) == 1)
             {
@@ -137,7 +137,7 @@ namespace QuickFix
             {
                 return null;
             }
-            int pos = Strings.InStr(path, System.IO.Path.DirectorySeparatorChar.ToString(), CompareMethod.Binary);
+            int pos = Strings.InStr(path, tvDictionary.PathSeparator.ToString(), CompareMethod.Binary);
             if (pos > 0)
             {
                 return Strings.Trim(path.Substring(0, pos - 1));
@@ -248,7 +248,7 @@ namespace QuickFix
             nodeArray.Add(part);
             while (!(path.Equals("")))
             {
-                int pos = Strings.InStr(path, System.IO.Path.DirectorySeparatorChar.ToString(), CompareMethod.Binary);
+                int pos = Strings.InStr(path, tvDictionary.PathSeparator.ToString(), CompareMethod.Binary);
                 if (pos > 0)
                 {
                     string pth = Strings.Trim(path.Substring(0, pos - 1));
