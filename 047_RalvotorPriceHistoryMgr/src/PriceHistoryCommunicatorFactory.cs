@@ -15,6 +15,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using fxcore2;
+using Ralvotor.QuotesMgr;
 
 namespace Ralvotor.PriceHistoryMgr
 {
