@@ -16,6 +16,7 @@
 #include <dirent.h>
 #include <errno.h>
 #include <limits.h>
+#include <locale.h>
 #include <math.h>
 #include <pthread.h>
 #include <stdarg.h>
@@ -47,6 +48,7 @@ typedef void (*cb_next)(void *task, double date, double bo, double bh, double bl
 typedef void (*cb_done)(void *task, double lastMinute, double lastMinuteVolume);
 
 static char proxy[1024];
+static locale_t c_locale;   /* the files' numbers have a decimal point whatever the process's locale */
 
 /* ---- errors ---- */
 static qm_error *err(int code, const char *fmt, ...)
@@ -201,9 +203,12 @@ static int cached(qm_t *m, const char *instr, int y) { char p[PATH_MAX]; year_pa
 
 static int parse_bar(const char *l, double b[10])
 {
-    int y, mo, d, h, mi;
-    if (sscanf(l, "%d-%d-%d %d:%d,%lf,%lf,%lf,%lf,%lf,%lf,%lf,%lf,%lf", &y, &mo, &d, &h, &mi, b + 1, b + 2, b + 3, b + 4,
-               b + 5, b + 6, b + 7, b + 8, b + 9) != 14) return 0;
+    int y, mo, d, h, mi, n;
+    locale_t old = uselocale(c_locale);
+    n = sscanf(l, "%d-%d-%d %d:%d,%lf,%lf,%lf,%lf,%lf,%lf,%lf,%lf,%lf", &y, &mo, &d, &h, &mi, b + 1, b + 2, b + 3, b + 4,
+               b + 5, b + 6, b + 7, b + 8, b + 9);
+    uselocale(old);
+    if (n != 14) return 0;
     b[0] = ole(days(y, mo, d) * DAY + (h * 60 + mi) * 60);
     return 1;
 }
@@ -405,6 +410,7 @@ static void *worker(void *p)
 {
     qm_t *m = p;
     qm_task *t;
+    uselocale(c_locale);
     pthread_mutex_lock(&m->mu);
     for (;;) {
         while (!m->head && !m->stop) pthread_cond_wait(&m->cv, &m->mu);
@@ -428,6 +434,7 @@ API void *QuotesManagerFactory_createManager(const char *host, int port, const c
     qm_t *m;
     pthread_t th;
     if (!host || !*host || !dataPath || !*dataPath) return fail(outError, err(QM_BAD_ARGUMENT, "The host and the data path are required"));
+    if (!c_locale) c_locale = newlocale(LC_ALL_MASK, "C", (locale_t) 0);
     mkdirs(dataPath);
     if (access(dataPath, W_OK)) return fail(outError, err(QM_OTHER, "Cannot write into the data folder %s", dataPath));
     m = calloc(1, sizeof *m);
