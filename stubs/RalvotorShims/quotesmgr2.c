@@ -338,7 +338,7 @@ static qm_error *remove_year(qm_t *m, const char *instr, int year)
 static void receive(qm_t *m, qm_task *t)
 {
     char p[PATH_MAX], l[512];
-    int unit, len, y0, y1, y, miss[MAXY], nmiss, n = 0, cap = 0, i, lo, hi;
+    int unit, len, y0 = 1, y1 = 0, y, miss[MAXY], nmiss, n = 0, cap = 0, i, lo, hi;
     long long cur = LLONG_MIN, s, st, en, le;
     double b[10], (*c)[12] = NULL;
     qm_error *e = NULL;
@@ -347,7 +347,7 @@ static void receive(qm_t *m, qm_task *t)
     else if (needed(m, t->instr, t->start, t->end, &y0, &y1, miss, &nmiss, NULL, &e) == S_REQUIRED)
         e = err(QM_NOT_FOUND, "The quotes of %s are not prepared", t->instr);
     if (e) { ((cb_err) t->cb.f[1])(t, e); QuotesManagerError_release(e); return; }
-    for (y = t->count > 0 ? 1900 : y0; y <= y1; y++) {
+    for (y = t->count > 0 && y1 ? 1900 : y0; y <= y1; y++) {
         year_path(p, m, t->instr, y);
         if (!(f = fopen(p, "r"))) continue;
         while (fgets(l, sizeof l, f)) {
@@ -463,7 +463,7 @@ API int QuotesManager_isQuotesCatalogUpdated(qm_t *m, const char *instr, const c
 {
     int years[MAXY];
     long sizes[MAXY];
-    return !strcmp(tf, "m1") && catalog(m, instr, years, sizes) >= 0;
+    return tf && !strcmp(tf, "m1") && catalog(m, instr, years, sizes) >= 0;
 }
 static double cache_end(qm_t *m, const char *instr, int latest)
 {
