@@ -1,6 +1,7 @@
 #region Using declarations
 using System;
 using System.Collections;
+using System.IO;
 using VeltaLia.Adapter;
 using VeltaLia.Cbi;
 using VeltaLia.Data;
@@ -47,6 +48,9 @@ namespace VeltaLia.PrinoVex
 		/// <param name="connection"></param>
 		internal Adapter(Connection connection)
 		{
+			this.connection = connection;
+			fixFolder = Path.Combine("PrinoVex", connection.Options.Name);
+			api = new FixApi(this);
 		}
 
 		#endregion
@@ -58,6 +62,9 @@ namespace VeltaLia.PrinoVex
 		/// <param name="order">VeltaLia.Cbi.Order instance to cancel</param>
 		public void Cancel(Order order)
 		{
+			string error = api.Cancel(order);
+			if (error != null)
+				OnOrderStatus(order, ErrorCode.UnableToCancelOrder, error, order.OrderId, order.LimitPrice, order.StopPrice, order.Quantity, order.AvgFillPrice, order.Filled, OrderState.Working, DateTime.Now);
 		}
 
 		/// <summary>
@@ -66,6 +73,9 @@ namespace VeltaLia.PrinoVex
 		/// <param name="order">VeltaLia.Cbi.Order instance to change</param>
 		public void Change(Order order)
 		{
+			string error = api.CancelReplace(order);
+			if (error != null)
+				OnOrderStatus(order, ErrorCode.UnableToChangeOrder, error, order.OrderId, order.LimitPrice, order.StopPrice, order.Quantity, order.AvgFillPrice, order.Filled, OrderState.Working, DateTime.Now);
 		}
 
 		/// <summary>
@@ -73,6 +83,9 @@ namespace VeltaLia.PrinoVex
 		/// </summary>
 		public void Connect()
 		{
+			string error = api.Connect((PrinoVexOptions)connection.Options);
+			if (error != null)
+				OnConnectionStatusChanged(ConnectionStatus.Disconnected, ConnectionStatus.Disconnected, ErrorCode.LogOnFailed, error);
 		}
 
 		/// <summary>
@@ -80,6 +93,7 @@ namespace VeltaLia.PrinoVex
 		/// </summary>
 		public void Disconnect()
 		{
+			api.Disconnect(null);
 		}
 
 		/// <summary>
@@ -88,6 +102,7 @@ namespace VeltaLia.PrinoVex
 		/// <param name="instrumentTemplate">VeltaLia.Cbi.Instrument instance to retrieve symbol information for</param>
 		public void InstrumentLookup(Instrument instrumentTemplate)
 		{
+			api.SymbolLookup(instrumentTemplate.MasterInstrument.Name, instrumentTemplate.Exchange, instrumentTemplate.MasterInstrument.InstrumentType, instrumentTemplate.Expiry);
 		}
 
 		/// <summary>
@@ -95,6 +110,7 @@ namespace VeltaLia.PrinoVex
 		/// </summary>
 		internal void OnConnectionStatusChanged(ConnectionStatus status, ConnectionStatus priceStatus, ErrorCode err, string errMsg)
 		{
+			connection.ProcessConnectionStatus(status, priceStatus, err, errMsg);
 		}
 
 		/// <summary>
@@ -111,6 +127,16 @@ namespace VeltaLia.PrinoVex
 		/// <param name="time">Time of execution</param>
 		internal void OnExecutionUpdate(Account account, Instrument instrument, string executionId, Exchange exchange, MarketPosition marketPosition, string orderId, int quantity, double price, DateTime time)
 		{
+			lock (account2Executions)
+			{
+				ArrayList executions = (ArrayList)account2Executions[account];
+				if (executions == null)
+					account2Executions[account] = executions = new ArrayList();
+				if (executions.Contains(executionId))
+					return;
+				executions.Add(executionId);
+			}
+			connection.ProcessExecution(account, instrument, executionId, exchange, marketPosition, orderId, quantity, price, time);
 		}
 
 		/// <summary>
@@ -123,6 +149,7 @@ namespace VeltaLia.PrinoVex
 		/// <param name="time">Time of the update</param>
 		internal void OnMarketData(Instrument instrument, MarketDataType marketDataType, double price, int volume, DateTime time)
 		{
+			connection.ProcessMarketData(instrument, marketDataType, price, volume, time);
 		}
 
 		/// <summary>
@@ -137,6 +164,7 @@ namespace VeltaLia.PrinoVex
 		/// <param name="time">Time of the update</param>
 		internal void OnMarketDepth(Instrument instrument, MarketDataType marketDataType, int position, Operation operation, double price, int volume, DateTime time)
 		{
+			connection.ProcessMarketDepth(instrument, marketDataType, position, operation, price, volume, time);
 		}
 
 		/// <summary>
@@ -144,6 +172,7 @@ namespace VeltaLia.PrinoVex
 		/// </summary>
 		internal void OnOrderStatus(Order order, ErrorCode errorCode, string nativeError, string orderId, double limitPrice, double stopPrice, int quantity, double avgFillPrice, int filled, OrderState orderState, DateTime time)
 		{
+			connection.ProcessOrderStatus(order, errorCode, nativeError, orderId, limitPrice, stopPrice, quantity, avgFillPrice, filled, orderState, time);
 		}
 
 		/// <summary>
@@ -157,6 +186,7 @@ namespace VeltaLia.PrinoVex
 		/// <param name="avgPrice">The updated average price</param>
 		internal void OnPositionUpdate(Account account, Instrument instrument, MarketPosition marketPosition, int quantity, Currency currency, double avgPrice)
 		{
+			connection.ProcessPosition(account, instrument, marketPosition, quantity, currency, avgPrice);
 		}
 
 		/// <summary>
@@ -174,6 +204,9 @@ namespace VeltaLia.PrinoVex
 		/// <param name="newOrder">VeltaLia.Cbi.Order instance representing the new mapping</param>
 		public void Remap(Order oldOrder, Order newOrder)
 		{
+			newOrder.OrderId = oldOrder.OrderId;
+			foreach (DictionaryEntry value in oldOrder.Values)
+				newOrder.Values[value.Key] = value.Value;
 		}
 
 		/// <summary>
@@ -182,6 +215,9 @@ namespace VeltaLia.PrinoVex
 		/// <param name="order">VeltaLia.Cbi.Order instance to submit</param>
 		public void Submit(Order order)
 		{
+			string error = api.Submit(order);
+			if (error != null)
+				OnOrderStatus(order, ErrorCode.UnableToSubmitOrder, error, "", order.LimitPrice, order.StopPrice, order.Quantity, 0, 0, OrderState.Rejected, DateTime.Now);
 		}
 
 		/// <summary>
@@ -190,6 +226,8 @@ namespace VeltaLia.PrinoVex
 		/// <param name="marketData">VeltaLia.Data.MarketData instance representing the requested market data</param>
 		public void Subscribe(MarketData marketData)
 		{
+			if (!api.SubscribeMarketData(marketData.Instrument))
+				connection.ProcessMessage("Unable to subscribe to market data of " + marketData.Instrument.FullName);
 		}
 
 		/// <summary>
@@ -198,6 +236,7 @@ namespace VeltaLia.PrinoVex
 		/// <param name="marketData">VeltaLia.Data.MarketData instance representing the market data which is no longer needed</param>
 		public void Unsubscribe(MarketData marketData)
 		{
+			api.UnsubscribeMarketData(marketData.Instrument);
 		}
 
 		/// <summary>
@@ -206,6 +245,8 @@ namespace VeltaLia.PrinoVex
 		/// <param name="marketDepth">VeltaLia.Data.MarketDepth instance representing the requested market depth</param>
 		public void Subscribe(MarketDepth marketDepth)
 		{
+			if (!api.SubscribeMarketDepth(marketDepth.Instrument))
+				connection.ProcessMessage("Unable to subscribe to market depth of " + marketDepth.Instrument.FullName);
 		}
 
 		/// <summary>
@@ -214,6 +255,7 @@ namespace VeltaLia.PrinoVex
 		/// <param name="marketDepth">VeltaLia.Data.MarketDepth instance representing the market depth which is no longer needed</param>
 		public void Unsubscribe(MarketDepth marketDepth)
 		{
+			api.UnsubscribeMarketDepth(marketDepth.Instrument);
 		}
 
 		#endregion

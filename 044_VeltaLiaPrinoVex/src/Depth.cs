@@ -25,6 +25,11 @@ namespace VeltaLia.PrinoVex
 
 		public MarketDepthRow(double price, int volume, bool deleted, bool isAsk, string id)
 		{
+			this.price = price;
+			this.volume = volume;
+			this.deleted = deleted;
+			this.isAsk = isAsk;
+			this.id = id;
 		}
 
 		#endregion
@@ -57,7 +62,9 @@ namespace VeltaLia.PrinoVex
 
 		public int CompareTo(object obj)
 		{
-			return 0;
+			// Asks best (lowest) first, bids best (highest) first
+			MarketDepthRow other = (MarketDepthRow)obj;
+			return isAsk ? price.CompareTo(other.price) : other.price.CompareTo(price);
 		}
 
 		#endregion
@@ -80,6 +87,10 @@ namespace VeltaLia.PrinoVex
 
 		public MarketDataStub(Instrument instrument, MDReqID requestId)
 		{
+			this.instrument = instrument;
+			this.requestId = requestId;
+			askLadder = new List<MarketDepthRow>();
+			bidLadder = new List<MarketDepthRow>();
 		}
 
 		#endregion

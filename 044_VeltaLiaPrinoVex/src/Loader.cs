@@ -22,7 +22,7 @@ namespace VeltaLia.PrinoVex
 		/// <returns></returns>
 		public IAdapter Create(Connection connection)
 		{
-			return null;
+			return new Adapter(connection);
 		}
 
 		#endregion

@@ -188,4 +188,36 @@ namespace QuickFix
         public const int FIELD = 20; public const char NEW = '0', CANCEL = '1', CORRECT = '2', STATUS = '3';
         public ExecTransType() : base(FIELD) { } public ExecTransType(char v) : base(FIELD, v) { }
     }
+
+    // FIX 4.4 (044): security definitions and lists, market data entries, mass status, positions, collateral, logon
+    public class SecurityDesc : StringField { public const int FIELD = 107; public SecurityDesc() : base(FIELD) { } public SecurityDesc(string v) : base(FIELD, v) { } }
+    public class SecurityReqID : StringField { public const int FIELD = 320; public SecurityReqID() : base(FIELD) { } public SecurityReqID(string v) : base(FIELD, v) { } }
+    public class SecurityRequestType : IntField { public const int FIELD = 321; public SecurityRequestType() : base(FIELD) { } public SecurityRequestType(int v) : base(FIELD, v) { } }
+    public class SecurityResponseType : IntField { public const int FIELD = 323; public SecurityResponseType() : base(FIELD) { } public SecurityResponseType(int v) : base(FIELD, v) { } }
+    public class SecurityListRequestType : IntField { public const int FIELD = 559; public SecurityListRequestType() : base(FIELD) { } public SecurityListRequestType(int v) : base(FIELD, v) { } }
+    public class SubscriptionRequestType : CharField { public const int FIELD = 263; public SubscriptionRequestType() : base(FIELD) { } public SubscriptionRequestType(char v) : base(FIELD, v) { } }
+    public class MarketDepth : IntField { public const int FIELD = 264; public MarketDepth() : base(FIELD) { } public MarketDepth(int v) : base(FIELD, v) { } }
+    public class MDUpdateType : IntField { public const int FIELD = 265; public MDUpdateType() : base(FIELD) { } public MDUpdateType(int v) : base(FIELD, v) { } }
+    public class MDEntryPx : DoubleField { public const int FIELD = 270; public MDEntryPx() : base(FIELD) { } public MDEntryPx(double v) : base(FIELD, v) { } }
+    public class MDEntrySize : DoubleField { public const int FIELD = 271; public MDEntrySize() : base(FIELD) { } public MDEntrySize(double v) : base(FIELD, v) { } }
+    public class MDEntryID : StringField { public const int FIELD = 278; public MDEntryID() : base(FIELD) { } public MDEntryID(string v) : base(FIELD, v) { } }
+    public class StrikePrice : DoubleField { public const int FIELD = 202; public StrikePrice() : base(FIELD) { } public StrikePrice(double v) : base(FIELD, v) { } }
+    public class PutOrCall : IntField { public const int FIELD = 201; public PutOrCall() : base(FIELD) { } public PutOrCall(int v) : base(FIELD, v) { } }
+    public class MassStatusReqID : StringField { public const int FIELD = 584; public MassStatusReqID() : base(FIELD) { } public MassStatusReqID(string v) : base(FIELD, v) { } }
+    public class MassStatusReqType : IntField { public const int FIELD = 585; public MassStatusReqType() : base(FIELD) { } public MassStatusReqType(int v) : base(FIELD, v) { } }
+    public class TotNumReports : IntField { public const int FIELD = 911; public TotNumReports() : base(FIELD) { } public TotNumReports(int v) : base(FIELD, v) { } }
+    public class LastRptRequested : BooleanField { public const int FIELD = 912; public LastRptRequested() : base(FIELD) { } public LastRptRequested(bool v) : base(FIELD, v) { } }
+    public class PosReqID : StringField { public const int FIELD = 710; public PosReqID() : base(FIELD) { } public PosReqID(string v) : base(FIELD, v) { } }
+    public class PosReqType : IntField { public const int FIELD = 724; public PosReqType() : base(FIELD) { } public PosReqType(int v) : base(FIELD, v) { } }
+    public class TotalNumPosReports : IntField { public const int FIELD = 727; public TotalNumPosReports() : base(FIELD) { } public TotalNumPosReports(int v) : base(FIELD, v) { } }
+    public class LongQty : DoubleField { public const int FIELD = 704; public LongQty() : base(FIELD) { } public LongQty(double v) : base(FIELD, v) { } }
+    public class ShortQty : DoubleField { public const int FIELD = 705; public ShortQty() : base(FIELD) { } public ShortQty(double v) : base(FIELD, v) { } }
+    public class SettlPrice : DoubleField { public const int FIELD = 730; public SettlPrice() : base(FIELD) { } public SettlPrice(double v) : base(FIELD, v) { } }
+    public class CollInquiryID : StringField { public const int FIELD = 909; public CollInquiryID() : base(FIELD) { } public CollInquiryID(string v) : base(FIELD, v) { } }
+    public class CashOutstanding : DoubleField { public const int FIELD = 901; public CashOutstanding() : base(FIELD) { } public CashOutstanding(double v) : base(FIELD, v) { } }
+    public class CxlRejResponseTo : CharField { public const int FIELD = 434; public CxlRejResponseTo() : base(FIELD) { } public CxlRejResponseTo(char v) : base(FIELD, v) { } }
+    public class Username : StringField { public const int FIELD = 553; public Username() : base(FIELD) { } public Username(string v) : base(FIELD, v) { } }
+    public class Password : StringField { public const int FIELD = 554; public Password() : base(FIELD) { } public Password(string v) : base(FIELD, v) { } }
+    public class ClearingBusinessDate : StringField { public const int FIELD = 715; public ClearingBusinessDate() : base(FIELD) { } public ClearingBusinessDate(string v) : base(FIELD, v) { } }
+    public class AccountType : IntField { public const int FIELD = 581; public AccountType() : base(FIELD) { } public AccountType(int v) : base(FIELD, v) { } }
 }

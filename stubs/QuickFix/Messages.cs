@@ -491,6 +491,51 @@ namespace QuickFix44
         public const string MsgType = "BG";
         public CollateralInquiryAck() : base(MsgType) { }
     }
+    public class Logon : Message
+    {
+        public const string MsgType = "A";
+        public Logon() : base(MsgType) { }
+    }
+    public class NewOrderSingle : Message
+    {
+        public const string MsgType = "D";
+        public NewOrderSingle() : base(MsgType) { }
+    }
+    public class OrderCancelRequest : Message
+    {
+        public const string MsgType = "F";
+        public OrderCancelRequest() : base(MsgType) { }
+    }
+    public class OrderCancelReplaceRequest : Message
+    {
+        public const string MsgType = "G";
+        public OrderCancelReplaceRequest() : base(MsgType) { }
+    }
+    public class SecurityDefinitionRequest : Message
+    {
+        public const string MsgType = "c";
+        public SecurityDefinitionRequest() : base(MsgType) { }
+    }
+    public class SecurityListRequest : Message
+    {
+        public const string MsgType = "x";
+        public SecurityListRequest() : base(MsgType) { }
+    }
+    public class OrderMassStatusRequest : Message
+    {
+        public const string MsgType = "AF";
+        public OrderMassStatusRequest() : base(MsgType) { }
+    }
+    public class RequestForPositions : Message
+    {
+        public const string MsgType = "AN";
+        public RequestForPositions() : base(MsgType) { }
+    }
+    public class CollateralInquiry : Message
+    {
+        public const string MsgType = "BB";
+        public CollateralInquiry() : base(MsgType) { }
+    }
 }
 
 namespace QuickFix44
