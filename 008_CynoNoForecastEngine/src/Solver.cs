@@ -737,7 +737,6 @@ public class Solver
         {
             DataColumn column = new DataColumn(name , type);
             column.Caption = name;
-            column.ReadOnly = true;
             data.Columns.Add(column);
             return true;
         }

@@ -5,6 +5,7 @@ using VeltaLia.Data;
 public enum FileFormat
 {
 	Text,
+	VeltaLia = Text,
 	Excel,
 	TradeStation
 }

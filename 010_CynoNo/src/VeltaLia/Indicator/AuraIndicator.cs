@@ -105,7 +105,7 @@ namespace VeltaLia.Indicator
 					AuraForecasts(ref Values[0], Algorithm);
 					if (roundTo != 0)
 					{
-						for (int i = 0; i < Values.Length; i++)
+						for (int i = 0; i <= CurrentBar; i++)
 						{
 							Value[i] = Round(Value[i], roundTo);
 						}
@@ -242,7 +242,7 @@ namespace VeltaLia.Indicator
 						AuraForecasts(ref Values[0], Algorithm);
 						if (roundTo != 0)
 						{
-							for (int i = 0; i < Values.Length; i++)
+							for (int i = 0; i <= CurrentBar; i++)
 							{
 								Value[i] = Round(Value[i], roundTo);
 							}
@@ -259,7 +259,7 @@ namespace VeltaLia.Indicator
 					AuraForecasts(ref Values[0], Algorithm);
 					if (roundTo != 0)
 					{
-						for (int i = 0; i < Values.Length; i++)
+						for (int i = 0; i <= CurrentBar; i++)
 						{
 							Value[i] = Round(Value[i], roundTo);
 						}

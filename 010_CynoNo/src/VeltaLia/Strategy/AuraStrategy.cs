@@ -153,7 +153,7 @@ namespace VeltaLia.Strategy
 			IDataSeries ds = AuraIndicatorCache(Algorithm, Period, RoundTo);
 			int[] advise = CynoNo.Ninja.Strategy.Advise(Settings, Close, ds, iPrevAdvise);
 
-			iPrevAdvise = advise[0];
+			if (advise[0] != 0) iPrevAdvise = advise[0];
 
 			AuraTrade(advise);
 		}
