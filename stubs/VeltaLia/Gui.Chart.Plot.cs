@@ -1,5 +1,5 @@
-// Stand-in for the host's chart plots (VeltaLia.Gui.Chart): a plot's colour, style and name; each plot a script adds
-// gets a series of values (IndicatorBase.Values).
+// Stand-in for the host's chart plots (VeltaLia.Gui.Chart): each plot a script adds gets a series of values
+// (IndicatorBase.Values); nothing is drawn here.
 namespace VeltaLia.Gui.Chart
 {
     using System.Drawing;
@@ -8,15 +8,11 @@ namespace VeltaLia.Gui.Chart
     {
         public Plot(Color color, PlotStyle plotStyle, string name)
         {
-            Pen = new Pen(color);
-            PlotStyle = plotStyle;
             Name = name;
         }
 
-        public Pen Pen { get; private set; }
-        public PlotStyle PlotStyle { get; private set; }
         public string Name { get; private set; }
     }
 
-    public enum PlotStyle { Line, Bar, Dot, Hash, Square, Cross, Block, Triangle }
+    public enum PlotStyle { Line }
 }

@@ -12,10 +12,9 @@ namespace VeltaLia.Indicator
     using VeltaLia.Data;
     using VeltaLia.Gui.Chart;
 
-    public abstract class IndicatorBase : IDisposable
+    public abstract class IndicatorBase
     {
         readonly List<IndicatorBase> indicators = new List<IndicatorBase>();
-        readonly List<Plot> plots = new List<Plot>();
         DataSeries[] values = new DataSeries[0];
 
         protected IndicatorBase()
@@ -54,7 +53,6 @@ namespace VeltaLia.Indicator
         public int BarsRequired { get; set; }
         public PriceType PriceType { get; set; }
 
-        public Plot[] Plots { get { return plots.ToArray(); } }
         public DataSeries[] Values { get { return values; } }
         public DataSeries Value { get { return values[0]; } }
 
@@ -64,9 +62,8 @@ namespace VeltaLia.Indicator
 
         public void Add(Plot plot)
         {
-            plots.Add(plot);
-            Array.Resize(ref values, plots.Count);
-            values[plots.Count - 1] = new DataSeries(this);
+            Array.Resize(ref values, values.Length + 1);
+            values[values.Length - 1] = new DataSeries(this);
         }
 
         // the host's output window and log

@@ -1,9 +1,9 @@
 // Stand-in for the host's strategy base (VeltaLia.Strategy): a script that trades its instrument. Market orders
-// (EnterLong, EnterShort, ExitLong, ExitShort, DefaultQuantity each) fill at once at the bar's close, Slippage against
-// the trader; one position at a time: an entry while in that position is ignored, an entry the other way closes the
+// (EnterLong, EnterShort, ExitLong, ExitShort, one unit each) fill at once at the bar's close, Slippage against the
+// trader; one position at a time: an entry while in that position is ignored, an entry the other way closes the
 // position first. Each closed position is a Trade in Performance (AllTrades; RealtimeTrades if closed on a real-time
-// bar) with Commission per order when IncludeCommission. SetStopLoss closes a position when the bar's price reaches
-// the stop: value in percent of the entry price (Percent), or the price itself (Price); 0 sets no stop.
+// bar) with Commission per order when IncludeCommission. SetStopLoss puts the stop that percent of the entry price
+// against the position, which a bar closing beyond it closes there; 0 sets no stop.
 namespace VeltaLia.Strategy
 {
     using System;
@@ -11,17 +11,15 @@ namespace VeltaLia.Strategy
     using VeltaLia.Cbi;
     using VeltaLia.Indicator;
 
-    public enum CalculationMode { Percent, Price }
+    public enum CalculationMode { Percent }
 
     public abstract class StrategyBase : IndicatorBase
     {
-        CalculationMode stopMode;
         double stopValue;
         DateTime entryTime;
 
         protected StrategyBase()
         {
-            DefaultQuantity = 1;
             Position = new Position();
             Performance = new Performance();
         }
@@ -30,13 +28,11 @@ namespace VeltaLia.Strategy
         public double Commission { get; set; }
         public double Slippage { get; set; }
         public int AccountSize { get; set; }
-        public int DefaultQuantity { get; set; }
         public Position Position { get; private set; }
         public Performance Performance { get; private set; }
 
         protected void SetStopLoss(string fromEntrySignal, CalculationMode mode, double value, bool simulated)
         {
-            stopMode = mode;
             stopValue = value;
         }
 
@@ -48,7 +44,7 @@ namespace VeltaLia.Strategy
         protected override void Update(int bar)
         {
             int side = Position.MarketPosition == MarketPosition.Long ? 1 : -1;
-            double stop = stopMode == CalculationMode.Percent ? Position.AvgPrice * (1 - side * stopValue / 100) : stopValue;
+            double stop = Position.AvgPrice * (1 - side * stopValue / 100);
             if (Position.MarketPosition != MarketPosition.Flat && stopValue > 0 && side * (Bars.Closes[bar] - stop) <= 0)
                 Exit(Position.MarketPosition, stop, Bars.Times[bar]);
             base.Update(bar);
@@ -60,7 +56,6 @@ namespace VeltaLia.Strategy
                 return;
             Exit(Position.MarketPosition, Close[0], Time[0]);
             Position.MarketPosition = side;
-            Position.Quantity = DefaultQuantity;
             Position.AvgPrice = Close[0] + (side == MarketPosition.Long ? Slippage : -Slippage);
             entryTime = Time[0];
         }
@@ -71,7 +66,6 @@ namespace VeltaLia.Strategy
                 return;
             Trade trade = new Trade();
             trade.MarketPosition = side;
-            trade.Quantity = Position.Quantity;
             trade.EntryTime = entryTime;
             trade.EntryPrice = Position.AvgPrice;
             trade.ExitTime = time;
@@ -81,21 +75,18 @@ namespace VeltaLia.Strategy
             if (!Historical)
                 Performance.RealtimeTrades.Add(trade);
             Position.MarketPosition = MarketPosition.Flat;
-            Position.Quantity = 0;
         }
     }
 
     public class Position
     {
         public MarketPosition MarketPosition { get; internal set; }
-        public int Quantity { get; internal set; }
         public double AvgPrice { get; internal set; }
     }
 
     public class Trade
     {
         public MarketPosition MarketPosition { get; internal set; }
-        public int Quantity { get; internal set; }
         public DateTime EntryTime { get; internal set; }
         public double EntryPrice { get; internal set; }
         public DateTime ExitTime { get; internal set; }
