@@ -57,7 +57,8 @@ namespace DrasaRio
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // From the same strings Equals compares, so equal entities find each other as keys.
+            return ((exchange ?? "") + "\0" + (symbol ?? "")).GetHashCode();
         }
 
         public override bool Equals(object obj)
