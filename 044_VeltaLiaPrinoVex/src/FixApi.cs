@@ -796,7 +796,7 @@ namespace VeltaLia.PrinoVex
 		}
 
 		/// <summary>
-		/// Writes a XML based FIX settings file
+		/// Writes the FIX settings file (the engine's ini format)
 		/// </summary>
 		/// <param name="options">Settings to transform into a FIX XML settings file</param>
 		private void CreateSettingsFile(PrinoVexOptions options)
