@@ -866,7 +866,7 @@ namespace CynoNo.Fusion.Studio
 				int iDay = dtExpiry.Day;
 
 				bool sent = module.PlaceOrder(
-					Guid.Empty,
+					Guid.NewGuid(),
 					"",
 					symbol,
 					quantity,	// min quantity

@@ -341,6 +341,7 @@ namespace CynoNo.Fusion.Studio
             
             // find old items
             List<string> allItems = new List<string>(simNames);
+            allItems.Add("[None]");
             allItems.AddRange(Global.SFCore.Algorithms.StrategyNames());
             foreach (object item in repComboStrategy.Items)
             {

@@ -37,7 +37,7 @@ namespace Tests.Studio
         }
 
         // Behind the logon, the source of the tables open, the chart of the table opened with the Chart button.
-        static void OnChart(string table, Action<FormMain, FormChart> test, bool minutes = false)
+        internal static void OnChart(string table, Action<FormMain, FormChart> test, bool minutes = false)
         {
             WriteTable(table, minutes ? 400 : 150, minutes ? 1 / 1440.0 : 1);
             StudioStartTests.OnUiThread(main =>
@@ -66,7 +66,7 @@ namespace Tests.Studio
         }
 
         // Does what the user does in the next dialog of the type when it shows.
-        static void WhenShown<T>(Action<T> user) where T : Form
+        internal static void WhenShown<T>(Action<T> user) where T : Form
         {
             Timer timer = new Timer { Interval = 50, Enabled = true };
             timer.Tick += delegate

@@ -11,6 +11,7 @@ using Xunit;
 namespace Tests.TT
 {
     // The TT module (014) against the TT acceptor stand-in on loopback (settings.ini beside the module).
+    [Collection("Studio")]     // the acceptor's port, which the Studio's trading tests use too
     public class TTJobTests : IDisposable
     {
         readonly TTAcceptor.Exchange exchange = new TTAcceptor.Exchange(Path.Combine(Path.GetDirectoryName(typeof(OmsTT).Assembly.Location), "ttacceptor.ini"));
