@@ -122,13 +122,13 @@ namespace Tests.Studio
         }
 
         // The Trade ribbon with the order book open: a saved broker of each module connected (the status bar full), a
-        // limit buy, a stop sell and a market short sent, the open buy listed in the order book and cancelled there, and
-        // the broker disconnected (the status bar empty).
+        // limit buy (with its maturity where the broker trades futures), a stop sell and a market short sent, the open buy listed in the order book and cancelled there, the
+        // rest by Cancel All, and the broker disconnected (the status bar empty).
         [Theory]
-        [InlineData("MB Trading", "studio", "Stop", "MSFT", "9", "1.0")]
-        [InlineData("TD Ameritrade", "studio", "StopLimit", "MSFT", "SRC1")]
-        [InlineData("Trading Technologies (FIX)", "ACC1", "StopLimit", "ES")]
-        public void TheTradeRibbonTradesThroughEachBrokerAndTheOrderBookCancels(string provider, string login, string stop, string symbol, params string[] param)
+        [InlineData("MB Trading", "studio", "Stop", "MSFT", "0/0", "9", "1.0")]
+        [InlineData("TD Ameritrade", "studio", "StopLimit", "MSFT", "0/0", "SRC1")]
+        [InlineData("Trading Technologies (FIX)", "ACC1", "StopLimit", "ES", "3/2027")]
+        public void TheTradeRibbonTradesThroughEachBrokerAndTheOrderBookCancels(string provider, string login, string stop, string symbol, string maturity, params string[] param)
         {
             TTAcceptor.Exchange exchange = new TTAcceptor.Exchange(Path.Combine(Dir, "ttacceptor.ini"));
             if (provider.StartsWith("Trading Tech")) exchange.Start();
@@ -164,7 +164,7 @@ namespace Tests.Studio
                     Func<DataRow> buy = () => orders.Rows.Cast<DataRow>().FirstOrDefault(r => (string)r["Order"] == "Limit" && (long)r["Quantity"] == 10);
                     Refill(book, () => buy() != null && orders.Rows.Count >= 2);
                     Assert.Equal("Open", buy()["Status"]);
-                    Assert.Equal("25.5", buy()["Stop"]);
+                    Assert.Equal(new[] { "25.5", maturity }, new[] { buy()["Stop"], buy()["Maturity"] });
 
                     Field<DevExpress.XtraGrid.Views.Grid.GridView>(book, "gridViewTable").FocusedRowHandle = orders.Rows.IndexOf(buy());
                     string number = (string)buy()["N"];
@@ -173,6 +173,9 @@ namespace Tests.Studio
                     Refill(book, () => orders.Rows.Find(number) == null || (string)orders.Rows.Find(number)["Status"] != "Open");
                     DataRow cancelled = orders.Rows.Find(number);
                     Assert.True(cancelled == null || (string)cancelled["Status"] == "Canceled", number);
+                    Click(main, "barButtonExitAll");     // Cancel All: the stop sell too
+                    Refill(book, () => orders.Rows.Cast<DataRow>().All(r => (string)r["Status"] != "Open"));
+                    Assert.DoesNotContain("Open", orders.Rows.Cast<DataRow>().Select(r => r["Status"]));
 
                     Click(main, "barButtonBrokerDisconnect");
                     Assert.Equal(new object[] { 0, CynoNo.Trade.Status.Disconnected }, new object[] {
