@@ -527,7 +527,7 @@ namespace CynoNo.Fusion.Studio
         private void mainRibbon_SelectedPageChanged(object sender, EventArgs e)
         {
             if (mainRibbon.SelectedPage == ribbonPageTrade && repComboBroker.Items.Count == 0)
-                RefreshConnections();
+                UpdateRibbonTrade();
         }
 
         private void barButtonExpert_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

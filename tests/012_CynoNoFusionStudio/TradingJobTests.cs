@@ -185,21 +185,29 @@ namespace Tests.Studio
             finally { if (provider.StartsWith("Trading Tech")) exchange.Stop(); }
         }
     
-        // Automatic trading from an intraday chart: Expert Trade turns it on for the chart, which sends its market
-        // orders through the connected broker.
+        // Trading from an intraday chart: its Trade Broker page, selected, shows a saved broker's order fields, and a
+        // buy goes out; Expert Trade turns automatic trading on for the chart, which sends its market orders itself.
         [Fact]
-        public void AnIntradayChartTradesAutomaticallyThroughTheConnectedBroker()
+        public void AnIntradayChartTradesFromItsTradePageAndAutomatically()
         {
             ChartJobTests.OnChart("TRDM", (main, chart) => BehindTheLogon(main, () =>
             {
                 using (FormBroker form = new FormBroker { CreateNew = true })
                     Fill(form, "MB Trading", "Studio chart", "studio", "secret", "9", "1.0");
+                Field<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "mainRibbon").SelectedPage = Field<DevExpress.XtraBars.Ribbon.RibbonPage>(main, "ribbonPageTrade");
+                Assert.Equal("Limit", Field<BarEditItem>(main, "barEditOrderType").EditValue);     // the first saved broker's
                 Set(main, "barComboBroker", "Studio chart");
                 Handler(main, "barEditBroker_HiddenEditor", null, null);
                 Click(main, "barButtonBrokerConnect");
+                Set(main, "barEditOrderSymbol", "TRDM");
+                Set(main, "barEditOrderVolume", "7");
+                Set(main, "barEditOrderLimit", "90");
+                Click(main, "barButtonOrderBuy");
+                CynoNo.Trade.Module module = Global.SFCore.Trading.GetModule("MB Trading");
+                Assert.Contains(module.Orders, o => o.Quantity == 7);
+
                 Click(main, "barCheckAutoTrade");
                 Assert.True(chart.AutoTrade);
-                CynoNo.Trade.Module module = Global.SFCore.Trading.GetModule("MB Trading");
                 Assert.True((bool)Handler(chart, "SendOrder", CynoNo.Trade.TradeType.Buy, "TRDM", 1L), module.Error);
                 Assert.True((bool)Handler(chart, "SendOrder", CynoNo.Trade.TradeType.Sell, "TRDM", 1L), module.Error);
                 Click(main, "barButtonBrokerDisconnect");
