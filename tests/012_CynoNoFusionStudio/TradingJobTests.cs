@@ -58,6 +58,7 @@ namespace Tests.Studio
 
         static string[] Brokers(FormMain main) { return Field<RepositoryItemComboBox>(main, "repComboBroker").Items.Cast<object>().Select(i => i.ToString()).ToArray(); }
 
+        // Behind the logon, the broker modules loaded; the brokers named are removed afterwards.
         static void BehindTheLogon(FormMain main, Action test, params string[] brokers)
         {
             Global.bLicensed = true;    // what a successful logon sets
