@@ -341,6 +341,7 @@ namespace CynoNo.Fusion.Studio
             
             // find old items
             List<string> allItems = new List<string>(simNames);
+            allItems.Add("[None]");
             allItems.AddRange(Global.SFCore.Algorithms.StrategyNames());
             foreach (object item in repComboStrategy.Items)
             {
@@ -526,7 +527,7 @@ namespace CynoNo.Fusion.Studio
         private void mainRibbon_SelectedPageChanged(object sender, EventArgs e)
         {
             if (mainRibbon.SelectedPage == ribbonPageTrade && repComboBroker.Items.Count == 0)
-                RefreshConnections();
+                UpdateRibbonTrade();
         }
 
         private void barButtonExpert_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
