@@ -397,6 +397,7 @@ namespace CynoNo.Fusion.Studio {
       try {
         bCancelled = DlThread.Downloader.Cancelled;
       } catch {}
+      DlThread = null;
 
       if (bCancelled) {
         Debug.Log("Download cancelled!");

@@ -142,6 +142,9 @@ namespace CynoNo.Fusion.Studio
             catch (System.Exception ex) {
                 CynoNo.Util.Debug.Log(ex);
             }
+
+            // The log the user asked to send (System log, Send)
+            if (Global.bSendLogs) Global.SendLog();
         }
 
         #endregion

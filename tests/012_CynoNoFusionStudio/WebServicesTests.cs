@@ -55,7 +55,7 @@ namespace Tests.Studio
         static void Set(object form, string edit, string text) { Field<Control>(form, edit).Text = text; }
 
         // An account made on the account page as a new user fills it in; its logon session is current.
-        static FormUser CreateAccount(string login)
+        internal static FormUser CreateAccount(string login)
         {
             FormUser form = new FormUser();
             form.ShowUserCreate();
