@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Threading;
 
 namespace CynoNo.Fusion.Studio
 {
@@ -51,11 +52,13 @@ namespace CynoNo.Fusion.Studio
 
     /// <summary>
     /// Runs a download of DownloadUrl on the thread that calls Download, then hands the bytes to
-    /// CompleteCallback.
+    /// CompleteCallback. The callbacks run on the thread that made it (the form's, whose controls they
+    /// touch), through its synchronization context.
     /// </summary>
     public class DownloadThread
     {
         public string DownloadUrl;
+        readonly SynchronizationContext owner = SynchronizationContext.Current;
 
         public event DownloadCompleteHandler CompleteCallback;
         public event DownloadProgressHandler ProgressCallback;
@@ -68,11 +71,19 @@ namespace CynoNo.Fusion.Studio
             Downloader.ProgressCallback += delegate(int bytesSoFar, int totalBytes)
             {
                 if (ProgressCallback != null)
-                    ProgressCallback(bytesSoFar, totalBytes);
+                    OnOwner(() => ProgressCallback(bytesSoFar, totalBytes));
             };
             byte[] data = Downloader.Download(DownloadUrl);
             if (CompleteCallback != null)
-                CompleteCallback(data);
+                OnOwner(() => CompleteCallback(data));
+        }
+
+        void OnOwner(Action callback)
+        {
+            if (owner == null)
+                callback();
+            else
+                owner.Send(delegate { callback(); }, null);
         }
     }
 }

@@ -99,6 +99,7 @@ namespace Tests.Studio
             File.Delete(Path.Combine(Global.DownloadPath, "StudioUpdate.zip"));
             List<string> boxes = new List<string>();
             UiThread.Answer = DialogResult.No;      // not installed now
+            Control.CheckForIllegalCrossThreadCalls = true;     // the progress and the answers are the window's, on its thread
             try
             {
                 StudioStartTests.OnUiThread(main =>
@@ -112,7 +113,7 @@ namespace Tests.Studio
                     boxes.AddRange(UiThread.Shown);
                 });
             }
-            finally { UiThread.Answer = DialogResult.None; }
+            finally { UiThread.Answer = DialogResult.None; Control.CheckForIllegalCrossThreadCalls = false; }
             Assert.Equal(new[] { "Update application", "Error", "Update application", "Error" }, boxes);
             Assert.Equal(update, File.ReadAllBytes(Path.Combine(Global.DownloadPath, "StudioUpdate.zip")));
         }
