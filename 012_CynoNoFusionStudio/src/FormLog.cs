@@ -387,7 +387,7 @@ namespace CynoNo.Fusion.Studio {
 
     private void DownloadProgressCallback(int bytesSoFar, int totalBytes) {
       if (totalBytes > 0) {
-        progressDownload.Position = bytesSoFar * 100 / totalBytes;
+        progressDownload.Position = (int)((long)bytesSoFar * 100 / totalBytes);
       }
     }
 

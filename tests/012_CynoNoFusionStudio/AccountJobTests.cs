@@ -111,6 +111,9 @@ namespace Tests.Studio
                         UiThread.WaitFor(() => UiThread.Shown.Count == n);
                     }
                     boxes.AddRange(UiThread.Shown);
+                    // an update past 21 MB: 22 of 25 MB read
+                    log.GetType().GetMethod("DownloadProgressCallback", Private).Invoke(log, new object[] { 22000000, 25000000 });
+                    Assert.Equal(88, Field<ProgressBarControl>(log, "progressDownload").Position);
                 });
             }
             finally { UiThread.Answer = DialogResult.None; Control.CheckForIllegalCrossThreadCalls = false; }
