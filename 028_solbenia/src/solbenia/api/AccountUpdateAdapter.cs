@@ -7,7 +7,6 @@
  * text in parentheses, and it is built on every call whether debug output is enabled or not.
  */
 using System;
-using ikvm.lang;
 
 namespace solbenia.api
 {

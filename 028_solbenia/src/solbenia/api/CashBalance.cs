@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using common.util.storable;
 using java.io;
 using ikvm.@internal;
-using ikvm.lang;
 
 namespace solbenia.api
 {

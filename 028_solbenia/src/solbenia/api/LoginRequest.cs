@@ -11,7 +11,6 @@ using System;
 using System.Runtime.Serialization;
 using com.velvator.enum11;
 using common.util.storable;
-using ikvm.lang;
 
 namespace solbenia.api
 {

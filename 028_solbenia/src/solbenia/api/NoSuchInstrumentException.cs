@@ -5,6 +5,9 @@ namespace solbenia.api {
 
     [Serializable]
     public class NoSuchInstrumentException : java.lang.RuntimeException {
+        public NoSuchInstrumentException(string symbol) : base("no such instrument: " + symbol) {
+        }
+
         [HideFromJava]
         protected NoSuchInstrumentException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) {
         }

@@ -12,7 +12,7 @@ using IKVM.Attributes;
 namespace solbenia.api
 {
 	[Serializable]
-	public class OrderException : common.util.storable.StorableException
+	public class OrderException : solbenia.api.StorableException
 	{
 		/// <summary>
 		/// The rejection reason. It is null after the parameterless or the .NET serialization

@@ -7,7 +7,6 @@
  * form, while rejection and cancellation receive only the numeric order id.
  */
 using System;
-using ikvm.lang;
 
 namespace solbenia.api
 {

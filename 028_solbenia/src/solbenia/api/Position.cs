@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using solbenia.api.impl;
 using ikvm.@internal;
-using ikvm.lang;
 using common.util.storable;
 using java.io;
 

@@ -7,7 +7,6 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.Serialization;
 using System.Security;
 using IKVM.Attributes;
-using ikvm.lang;
 using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 

@@ -10,7 +10,6 @@
 using System;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.Serialization;
-using ikvm.lang;
 using common.util.storable;
 using com.velvator.enum11;
 using IKVM.Attributes;

@@ -2,8 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using IKVM.Runtime;
-using java = global::java;
-using com = global::com;
 
 namespace common.util.rif
 {
@@ -59,7 +57,7 @@ namespace common.util.rif
         }
 
         [LineNumberTable(new byte[] { 8, 109, 103, 159, 7, 140, 127, 11, 230, 61, 232, 69 }), MethodImpl(MethodImplOptions.NoInlining)]
-        internal virtual void distributeBeforeInvocation(InvocationTarget target, Request request, java.lang.reflect.Method method)
+        internal virtual void distributeBeforeInvocation(InvocationTarget target, Request request, Method method)
         {
             InvocationListener[] listeners;
             lock (this.mutex)
@@ -82,7 +80,7 @@ namespace common.util.rif
         }
 
         [LineNumberTable(new byte[] { 21, 109, 103, 159, 7, 140, 127, 15, 230, 61, 232, 69 }), MethodImpl(MethodImplOptions.NoInlining)]
-        internal virtual void distributeAfterInvocation(InvocationTarget target, Request request, java.lang.reflect.Method method, Response response, System.Exception throws_Renamed)
+        internal virtual void distributeAfterInvocation(InvocationTarget target, Request request, Method method, Response response, System.Exception throws_Renamed)
         {
             InvocationListener[] listeners;
             lock (this.mutex)

@@ -153,7 +153,7 @@ namespace common.util.rif
 			// If this lookup throws, no listener is notified, because distribution starts only on
 			// the next line.
 			java.lang.reflect.Method targetMethod = getTargetMethod(target, request, method);
-			provider.distributeBeforeInvocation(target, request, targetMethod);
+			provider.distributeBeforeInvocation(target, request, method);
 			// Both start null, so when reflection itself fails the after-listeners see a null
 			// response together with the exception.
 			Response response = null;
@@ -189,7 +189,7 @@ namespace common.util.rif
 			}
 			finally
 			{
-				provider.distributeAfterInvocation(target, request, targetMethod, response, throwable);
+				provider.distributeAfterInvocation(target, request, method, response, throwable);
 			}
 			return response;
 		}

@@ -449,7 +449,7 @@ namespace solbenia.api.impl {
             base() {
     }
 
-    public StateUpdates(global::solbenia.api.Account[] accounts, global::solbenia.api.CashBalance[] balances, global::solbenia.api.Position[] positions, global::solbenia.api.Position[] closedPositions, global::solbenia.api.Quote[] quotes, global::solbenia.api.impl.Order[] newlyIssuedOrders, global::solbenia.api.impl.Order[] ordersWithChangedParams, global::solbenia.api.impl.Order[] filledOrders, global::solbenia.api.impl.Order[] ordersBecamePending, global::solbenia.api.impl.Order[] reworkedOrders, long[] rejectedOrders, long[] cancelledOrders) :
+    public StateUpdates(global::solbenia.api.Account[] accounts, global::solbenia.api.CashBalance[] balances, global::solbenia.api.Position[] positions, global::solbenia.api.Position[] closedPositions, global::solbenia.api.Quote[] quotes, global::solbenia.api.Order[] newlyIssuedOrders, global::solbenia.api.Order[] ordersWithChangedParams, global::solbenia.api.Order[] filledOrders, global::solbenia.api.Order[] ordersBecamePending, global::solbenia.api.Order[] reworkedOrders, long[] rejectedOrders, long[] cancelledOrders) :
             base() {
       this._accounts = accounts;
       this._balances = balances;

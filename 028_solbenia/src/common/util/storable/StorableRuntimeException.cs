@@ -1,5 +1,4 @@
 using System;
-using java = global::java;
 using System.Runtime.CompilerServices;
 using IKVM.Runtime;
 using IKVM.Attributes;

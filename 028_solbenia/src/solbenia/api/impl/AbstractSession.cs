@@ -173,6 +173,11 @@ namespace solbenia.api.impl
 			}
 		}
 		
+		// The static-initialisation trigger SyncSession calls.
+		public static void nw()
+		{
+		}
+
 		// The only way to build a session; everything it needs is derived from the one Requester.
 		protected internal AbstractSession(common.util.rif.Requester a)
 			: base()

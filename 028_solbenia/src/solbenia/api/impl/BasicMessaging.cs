@@ -30,7 +30,7 @@ namespace solbenia.api.impl
             try
             {
                 Request request = rfactory.createRequest(ServerAPI.LIST_MESSAGES, new object[] { new java.lang.Integer(type) });
-                ResponseReceiver transreceiver = new ResponseReceiver(this);
+                BlockingResponseHandler transreceiver = new BlockingResponseHandler(this);
                 requestor.makeRequest(request, transreceiver);
                 // The response is read from the receiver only after makeRequest has been given
                 // that receiver, so these two steps must stay in this order.
@@ -74,7 +74,7 @@ namespace solbenia.api.impl
             try
             {
                 Request request = rfactory.createRequest(ServerAPI.LIST_NEWS, new object[0]);
-                ResponseReceiver transreceiver = new ResponseReceiver(this);
+                BlockingResponseHandler transreceiver = new BlockingResponseHandler(this);
                 requestor.makeRequest(request, transreceiver);
                 Response response = transreceiver.getResponse();
                 int responseType = response.getResponseType();

@@ -71,7 +71,7 @@ namespace solbenia.api.impl
 			try
 			{
 				Request request = rfactory.createRequest(ServerAPI.LIST_QUOTES, NO_ARGS);
-				bn listener = new bn(this);
+				BlockingResponseHandler listener = new BlockingResponseHandler(this);
 				requestor.makeRequest(request, listener);
 				Response response = listener.getResponse();
 				int responseType = response.getResponseType();
@@ -122,7 +122,7 @@ namespace solbenia.api.impl
 				// objects, and the id array is sent as is.
 				Request request = rfactory.createRequest(ServerAPI.LIST_LAST_TICKS, new System.Object[]{instrument_ids, new java.lang.Integer(max_count)});
 				
-				bn listener = new bn(this);
+				BlockingResponseHandler listener = new BlockingResponseHandler(this);
 				requestor.makeRequest(request, listener);
 				Response response = listener.getResponse();
 				int responseType = response.getResponseType();
@@ -180,7 +180,7 @@ namespace solbenia.api.impl
 				// The arguments go out in this order: instrument, type code, from, to, count, each
 				// boxed in a Java wrapper.
 				Request request = rfactory.createRequest(ServerAPI.LIST_CANDLE_HISTORY, new System.Object[]{new java.lang.Integer(instrument_id), new java.lang.Integer(candle_type.code()), new java.lang.Long(from), new java.lang.Long(to), new java.lang.Integer(candle_count)});
-				bn listener = new bn(this);
+				BlockingResponseHandler listener = new BlockingResponseHandler(this);
 				requestor.makeRequest(request, listener);
 				Response response = listener.getResponse();
 				int responseType = response.getResponseType();

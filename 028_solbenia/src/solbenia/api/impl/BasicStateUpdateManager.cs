@@ -9,7 +9,7 @@
 using IKVM.Attributes;
 using ikvm.@internal;
 using Quote = solbenia.api.Quote;
-using StateUpdates = solbenia.api.StateUpdates;
+using StateUpdates = solbenia.api.impl.StateUpdates;
 using Requester = common.util.rif.Requester;
 using Request=common.util.rif.Request;
 using Response=common.util.rif.Response;
@@ -56,7 +56,7 @@ namespace solbenia.api.impl
 			{
 				// GET_STATE_UPDATES takes no arguments, so the shared NO_ARGS array is passed.
 				Request request = rfactory.createRequest(ServerAPI.GET_STATE_UPDATES, NO_ARGS);
-				bn listener = new bn(this);
+				BlockingResponseHandler listener = new BlockingResponseHandler(this);
 				requestor.makeRequest(request, listener);
 				Response response = listener.getResponse();
 				int responseType = response.getResponseType();

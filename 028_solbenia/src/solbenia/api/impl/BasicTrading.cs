@@ -85,7 +85,7 @@ namespace solbenia.api.impl
 				                                                            		new java.lang.Double(contingent2_price),
 				                                                            		new java.lang.Boolean(counter_trade)
 				                                                            	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				// The handler object is passed to makeRequest, and the reply is read back from it
 				// after the call returns.
 				requestor.makeRequest(req, handler);
@@ -142,7 +142,7 @@ namespace solbenia.api.impl
 				                                                             		contingent2,
 				                                                             		new java.lang.Boolean(counter_trade)
 				                                                             	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())
@@ -258,7 +258,7 @@ namespace solbenia.api.impl
 				                                                                		new Integer(instrument_code),
 				                                                                		new Integer(quantity)
 				                                                                	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())
@@ -331,7 +331,7 @@ namespace solbenia.api.impl
 				                                                             	{
 				                                                             		new Long(order_code)
 				                                                             	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				// Placing default ahead of case 0 does not change which branch runs, because a C#
@@ -382,7 +382,7 @@ namespace solbenia.api.impl
 				                                                             		new java.lang.Double(limit_price),
 				                                                             		new Long(expiry_date_time)
 				                                                             	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())
@@ -431,7 +431,7 @@ namespace solbenia.api.impl
 				                                                                       		new Integer(offset),
 				                                                                       		new Integer(fetch_limit)
 				                                                                       	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())

@@ -2,7 +2,7 @@
  * Serves a trading client's reference and account queries by sending typed requests to the server
  * and unwrapping the replies. Each server call builds a Request from a ServerAPI code and an
  * argument array of Java boxed values through the inherited rfactory. It then either sends the
- * request itself with a fresh bn handler and checks the response type code, or passes the request
+ * request itself with a fresh BlockingResponseHandler handler and checks the response type code, or passes the request
  * to an inherited processRequest overload. Currency lists and instrument lookups by id or symbol
  * are answered locally from Enumerable and InstrumentCache with no server round trip. Account
  * update listeners are only forwarded to the provider given at construction, and the only other
@@ -12,7 +12,6 @@ using com.velvator.enum11;
 using com.talviren.util;
 using common.util.rif;
 using solbenia.api.impl;
-using solbenia.api.impl.io;
 using java.io;
 using java.lang;
 using org.apache.log4j;
@@ -89,7 +88,7 @@ namespace solbenia.api.impl
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_AVAILABLE_INSTRUMENTS, BusinessApiBase.NO_ARGS);
                 // A new handler per call keeps each response separate, so concurrent calls on this
                 // object do not read one another's replies.
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -133,7 +132,7 @@ namespace solbenia.api.impl
             try
             {
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_AVAILABLE_INSTRUMENTS2, BusinessApiBase.NO_ARGS);
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -178,7 +177,7 @@ namespace solbenia.api.impl
             try
             {
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_SELECTED_INSTRUMENTS, BusinessApiBase.NO_ARGS);
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -212,7 +211,7 @@ namespace solbenia.api.impl
             try
             {
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_SELECTED_INSTRUMENTS2, BusinessApiBase.NO_ARGS);
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -258,7 +257,7 @@ namespace solbenia.api.impl
                     del_instuments,
                     add_instuments
                 });
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -293,7 +292,7 @@ namespace solbenia.api.impl
             try
             {
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_ACCOUNTS, BusinessApiBase.NO_ARGS);
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -327,7 +326,7 @@ namespace solbenia.api.impl
             try
             {
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_ACCOUNT_DETAILS, BusinessApiBase.NO_ARGS);
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -361,7 +360,7 @@ namespace solbenia.api.impl
             try
             {
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_ACCOUNT_DETAILS2, BusinessApiBase.NO_ARGS);
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -395,7 +394,7 @@ namespace solbenia.api.impl
             try
             {
                 Request requestFromServer = this.rfactory.createRequest(ServerAPI.LIST_ACCOUNT_DETAILS3, BusinessApiBase.NO_ARGS);
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -459,7 +458,7 @@ namespace solbenia.api.impl
                 {
                     new Integer(account_id)
                 });
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -506,7 +505,7 @@ namespace solbenia.api.impl
                     new Long(startDate),
                     new Long(endDate)
                 });
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();
@@ -584,7 +583,7 @@ namespace solbenia.api.impl
                     new Long(startDate),
                     new Long(endDate)
                 });
-                bn handler = new bn(this);
+                BlockingResponseHandler handler = new BlockingResponseHandler(this);
                 this.requestor.makeRequest(requestFromServer, handler);
                 Response response = handler.getResponse();
                 int responseType = response.getResponseType();

@@ -5,13 +5,13 @@ namespace solbenia.api.impl
 {
 	public class StateUpdates2 : global::solbenia.api.impl.StateUpdates
 	{
-		private global::solbenia.api.impl.Ticket[] m_tickets;
+		private global::solbenia.api.Ticket[] m_tickets;
 
-		private global::solbenia.api.impl.Ticket[] m_closedTickets;
+		private global::solbenia.api.Ticket[] m_closedTickets;
 
 		private global::solbenia.api.profile.Profile[] m_profiles;
 
-		private global::solbenia.api.messages.Message[] m_messages;
+		private global::solbenia.api.Message[] m_messages;
 
 		public const string CLASS_VERSION = "$Id: StateUpdates2.java 127 2006-09-13 08:45:59Z asmith $";
 
@@ -19,12 +19,12 @@ namespace solbenia.api.impl
 
 		public const int INTRODUCED_IN_VERSION = 70;
 
-		public virtual global::solbenia.api.impl.Ticket[] tickets()
+		public virtual global::solbenia.api.Ticket[] tickets()
 		{
 			return this.m_tickets;
 		}
 
-		public virtual global::solbenia.api.impl.Ticket[] closedTickets()
+		public virtual global::solbenia.api.Ticket[] closedTickets()
 		{
 			return this.m_closedTickets;
 		}
@@ -34,7 +34,7 @@ namespace solbenia.api.impl
 			return this.m_profiles;
 		}
 
-		public virtual global::solbenia.api.messages.Message[] messages()
+		public virtual global::solbenia.api.Message[] messages()
 		{
 			return this.m_messages;
 		}
@@ -55,7 +55,7 @@ namespace solbenia.api.impl
 			104
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public StateUpdates2(global::solbenia.api.profile.Account[] accounts, global::solbenia.api.profile.Profile[] profiles, global::solbenia.api.profile.CashBalance[] balances, global::solbenia.api.impl.Position[] positions, global::solbenia.api.impl.Position[] closedPositions, global::solbenia.api.impl.Ticket[] tickets, global::solbenia.api.impl.Ticket[] closedTickets, global::solbenia.api.profile.Quote[] quotes, global::solbenia.api.impl.Order[] newlyIssuedOrders, global::solbenia.api.impl.Order[] ordersWithChangedParams, global::solbenia.api.impl.Order[] filledOrders, global::solbenia.api.impl.Order[] ordersBecamePending, global::solbenia.api.impl.Order[] reworkedOrders, long[] rejectedOrders, long[] cancelledOrders, global::solbenia.api.messages.Message[] messages) : base(accounts, balances, positions, closedPositions, quotes, newlyIssuedOrders, ordersWithChangedParams, filledOrders, ordersBecamePending, reworkedOrders, rejectedOrders, cancelledOrders)
+		public StateUpdates2(global::solbenia.api.Account[] accounts, global::solbenia.api.profile.Profile[] profiles, global::solbenia.api.CashBalance[] balances, global::solbenia.api.Position[] positions, global::solbenia.api.Position[] closedPositions, global::solbenia.api.Ticket[] tickets, global::solbenia.api.Ticket[] closedTickets, global::solbenia.api.Quote[] quotes, global::solbenia.api.Order[] newlyIssuedOrders, global::solbenia.api.Order[] ordersWithChangedParams, global::solbenia.api.Order[] filledOrders, global::solbenia.api.Order[] ordersBecamePending, global::solbenia.api.Order[] reworkedOrders, long[] rejectedOrders, long[] cancelledOrders, global::solbenia.api.Message[] messages) : base(accounts, balances, positions, closedPositions, quotes, newlyIssuedOrders, ordersWithChangedParams, filledOrders, ordersBecamePending, reworkedOrders, rejectedOrders, cancelledOrders)
 		{
 			this.m_tickets = tickets;
 			this.m_closedTickets = closedTickets;
@@ -75,7 +75,7 @@ namespace solbenia.api.impl
 			104
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public StateUpdates2(global::solbenia.api.impl.StateUpdates updates, global::solbenia.api.profile.Profile[] profiles, global::solbenia.api.impl.Ticket[] tickets, global::solbenia.api.impl.Ticket[] closedTickets, global::solbenia.api.messages.Message[] messages) : base(updates.accounts(), updates.balances(), updates.positions(), updates.closedPositions(), updates.quotes(), updates.newlyIssuedOrders(), updates.ordersWithChangedParams(), updates.filledOrders(), updates.ordersBecamePending(), updates.reworkedOrders(), updates.rejectedOrders(), updates.cancelledOrders())
+		public StateUpdates2(global::solbenia.api.impl.StateUpdates updates, global::solbenia.api.profile.Profile[] profiles, global::solbenia.api.Ticket[] tickets, global::solbenia.api.Ticket[] closedTickets, global::solbenia.api.Message[] messages) : base(updates.accounts(), updates.balances(), updates.positions(), updates.closedPositions(), updates.quotes(), updates.newlyIssuedOrders(), updates.ordersWithChangedParams(), updates.filledOrders(), updates.ordersBecamePending(), updates.reworkedOrders(), updates.rejectedOrders(), updates.cancelledOrders())
 		{
 			this.m_profiles = profiles;
 			this.m_tickets = tickets;
@@ -128,10 +128,10 @@ namespace solbenia.api.impl
 		public override void restoreObject(global::common.util.storable.StorableInputStream @in)
 		{
 			base.restoreObject(@in);
-			this.m_tickets = (global::solbenia.api.impl.Ticket[])@in.readObject();
-			this.m_closedTickets = (global::solbenia.api.impl.Ticket[])@in.readObject();
+			this.m_tickets = (global::solbenia.api.Ticket[])@in.readObject();
+			this.m_closedTickets = (global::solbenia.api.Ticket[])@in.readObject();
 			this.m_profiles = (global::solbenia.api.profile.Profile[])@in.readObject();
-			this.m_messages = (global::solbenia.api.messages.Message[])@in.readObject();
+			this.m_messages = (global::solbenia.api.Message[])@in.readObject();
 		}
 
 		[LineNumberTable(new byte[]

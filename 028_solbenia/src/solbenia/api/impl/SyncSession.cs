@@ -187,7 +187,7 @@ namespace solbenia.api.impl
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		public    global::solbenia.api.impl.LoginContext start(global::solbenia.api.impl.LoginRequest loginRequest)
+		public    global::solbenia.api.LoginContext start(global::solbenia.api.LoginRequest loginRequest)
 		{
 			return base.start(loginRequest);
 		}
@@ -765,7 +765,7 @@ namespace solbenia.api.impl
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::solbenia.api.impl.AccountEventsProvider account_events_provider
+		protected internal global::solbenia.api.impl.BasicAccountEventsProvider account_events_provider
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -776,7 +776,7 @@ namespace solbenia.api.impl
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::solbenia.api.impl.OrderEventsProvider order_events_provider
+		protected internal global::solbenia.api.impl.BasicOrderEventsProvider order_events_provider
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -787,7 +787,7 @@ namespace solbenia.api.impl
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::solbenia.api.impl.QuoteEventsProvider quote_events_provider
+		protected internal global::solbenia.api.impl.BasicQuoteEventsProvider quote_events_provider
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -798,7 +798,7 @@ namespace solbenia.api.impl
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::solbenia.api.impl.SessionEventsProvider session_events_provider
+		protected internal global::solbenia.api.impl.BasicSessionEventsProvider session_events_provider
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -809,7 +809,7 @@ namespace solbenia.api.impl
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::solbenia.api.impl.MessageEventsProvider message_events_provider
+		protected internal global::solbenia.api.impl.BasicMessageEventsProvider message_events_provider
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get

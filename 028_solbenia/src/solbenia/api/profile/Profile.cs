@@ -332,6 +332,11 @@ namespace solbenia.api.profile
 			values = (Hashtable) @in.readObject();
 		}
 
+		// The static-initialisation trigger the profile subclasses call.
+		public static void fx()
+		{
+		}
+
 		static Profile()
 		{
 			feePropertyByOrderType = new Hashtable();

@@ -18,6 +18,11 @@ namespace common.util.rif.http
 		}
 		public const System.String CLSID = "$Id: SecureHttpRequester.java,v 1.1 2008-05-15 09:34:41 jdoe Exp $";
 		public const System.Int32 SECRET_KEY_LENGTH = 16;
+
+		public SecureHttpRequester(System.String url, common.util.rif.http.HttpTransportFactory transport_factory, common.util.storable.StorableTypes storables)
+			: base(url, transport_factory, storables, true, true)
+		{
+		}
 		public const System.String HELLO_COMMAND = "HELLO";
 		public const System.String PUBLIC_KEY_EXCHANGE_COMMAND = "PUBLIC_KEY_EXCHANGE";
 		public const System.String SECRET_EXCHANGE = "SECRET_KEY_EXCHANGE";

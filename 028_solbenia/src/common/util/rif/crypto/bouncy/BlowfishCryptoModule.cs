@@ -10,5 +10,10 @@ namespace common.util.rif.crypto.bouncy
     public class BlowfishCryptoModule : BouncyCryptoModule
     {
         public const string CLSID = "$Id: BlowfishCryptoModule.java,v 1.1 2008-05-15 09:34:40 devel Exp $";
+
+        public BlowfishCryptoModule(byte[] key)
+            : base(new org.bouncycastle.crypto.engines.BlowfishEngine(), new org.bouncycastle.crypto.@params.KeyParameter(key))
+        {
+        }
     }
 }
