@@ -108,7 +108,17 @@ namespace java.lang.reflect
 		public object invoke(object target, object[] args, ikvm.@internal.CallerID caller) { return invoke(target, args); }
 		public object invoke(object target, object[] args)
 		{
-			try { return mi.Invoke(target, args); }
+			// Java reflection unwraps boxed numbers for primitive parameters.
+			global::System.Reflection.ParameterInfo[] ps = mi.GetParameters();
+			object[] actual = new object[args.Length];
+			for (int i = 0; i < args.Length; i++)
+			{
+				actual[i] = args[i];
+				if (args[i] is java.lang.Number n && ps[i].ParameterType.IsPrimitive)
+					actual[i] = global::System.Convert.ChangeType(n is java.lang.Double ? (object)n.doubleValue() : n.longValue(), ps[i].ParameterType);
+				else if (args[i] is java.lang.Boolean b) actual[i] = b.booleanValue();
+			}
+			try { return mi.Invoke(target, actual); }
 			catch (global::System.Reflection.TargetInvocationException e) { throw new InvocationTargetException(e.InnerException); }
 		}
 	}

@@ -25,6 +25,8 @@ namespace java.net
 
 	public class HttpURLConnection : URLConnection
 	{
+		// Cookies last for the process, as with a default cookie manager: the gateway keeps its session by one.
+		private static readonly CookieContainer cookies = new CookieContainer();
 		private readonly HttpWebRequest request;
 		private java.io.ByteArrayOutputStream body;
 		private HttpWebResponse response;
@@ -33,6 +35,8 @@ namespace java.net
 		{
 			request = (HttpWebRequest)WebRequest.Create(uri);
 			request.KeepAlive = false;
+			request.CookieContainer = cookies;
+			request.ServicePoint.ConnectionLimit = 16;
 		}
 		public void setDoInput(bool on) { }
 		public void setDoOutput(bool on) { }

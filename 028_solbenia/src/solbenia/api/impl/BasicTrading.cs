@@ -196,11 +196,12 @@ namespace solbenia.api.impl
 		/// <summary>
 		/// Fills a new SpotOrder with the given fields and fixed defaults: code -1, state PENDING,
 		/// close of NEW_YORK and zero for the remaining long fields. A null operation becomes
-		/// UNKNOWN and a null type becomes MARKET. time_in_force_sec is widened to long.
+		/// UNKNOWN and a null type becomes MARKET. The account is the session's (0); SpotOrder has no
+		/// time in force, so time_in_force_sec is not sent.
 		/// </summary>
 		private SpotOrder createOrder(int instrument_code, Order.Type type, int quantity, Order.Operation operation, int time_in_force_sec, double limit_price)
 		{
-			return new SpotOrder((long) -1, (operation == null)? Order.Operation.UNKNOWN : operation, instrument_code, Order.State.PENDING, (type == null)? Order.Type.MARKET : type, quantity, (long) time_in_force_sec, limit_price, (long) 0, (long) 0, Order.CloseOf.NEW_YORK, (long) 0, (long) 0, (long) 0);
+			return new SpotOrder((long) -1, (operation == null)? Order.Operation.UNKNOWN : operation, 0, Order.State.PENDING, (type == null)? Order.Type.MARKET : type, instrument_code, quantity, limit_price, (long) 0, (long) 0, Order.CloseOf.NEW_YORK, (long) 0, (long) 0, (long) 0);
 		}
 
 		/// <summary>
