@@ -85,7 +85,7 @@ namespace solbenia.api.impl
 				                                                            		new java.lang.Double(contingent2_price),
 				                                                            		new java.lang.Boolean(counter_trade)
 				                                                            	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				// The handler object is passed to makeRequest, and the reply is read back from it
 				// after the call returns.
 				requestor.makeRequest(req, handler);
@@ -142,7 +142,7 @@ namespace solbenia.api.impl
 				                                                             		contingent2,
 				                                                             		new java.lang.Boolean(counter_trade)
 				                                                             	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())
@@ -196,11 +196,12 @@ namespace solbenia.api.impl
 		/// <summary>
 		/// Fills a new SpotOrder with the given fields and fixed defaults: code -1, state PENDING,
 		/// close of NEW_YORK and zero for the remaining long fields. A null operation becomes
-		/// UNKNOWN and a null type becomes MARKET. time_in_force_sec is widened to long.
+		/// UNKNOWN and a null type becomes MARKET. The account is the session's (0); SpotOrder has no
+		/// time in force, so time_in_force_sec is not sent.
 		/// </summary>
 		private SpotOrder createOrder(int instrument_code, Order.Type type, int quantity, Order.Operation operation, int time_in_force_sec, double limit_price)
 		{
-			return new SpotOrder((long) -1, (operation == null)? Order.Operation.UNKNOWN : operation, instrument_code, Order.State.PENDING, (type == null)? Order.Type.MARKET : type, quantity, (long) time_in_force_sec, limit_price, (long) 0, (long) 0, Order.CloseOf.NEW_YORK, (long) 0, (long) 0, (long) 0);
+			return new SpotOrder((long) -1, (operation == null)? Order.Operation.UNKNOWN : operation, 0, Order.State.PENDING, (type == null)? Order.Type.MARKET : type, instrument_code, quantity, limit_price, (long) 0, (long) 0, Order.CloseOf.NEW_YORK, (long) 0, (long) 0, (long) 0);
 		}
 
 		/// <summary>
@@ -258,7 +259,7 @@ namespace solbenia.api.impl
 				                                                                		new Integer(instrument_code),
 				                                                                		new Integer(quantity)
 				                                                                	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())
@@ -331,7 +332,7 @@ namespace solbenia.api.impl
 				                                                             	{
 				                                                             		new Long(order_code)
 				                                                             	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				// Placing default ahead of case 0 does not change which branch runs, because a C#
@@ -382,7 +383,7 @@ namespace solbenia.api.impl
 				                                                             		new java.lang.Double(limit_price),
 				                                                             		new Long(expiry_date_time)
 				                                                             	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())
@@ -431,7 +432,7 @@ namespace solbenia.api.impl
 				                                                                       		new Integer(offset),
 				                                                                       		new Integer(fetch_limit)
 				                                                                       	});
-				bn handler = new bn(this);
+				BlockingResponseHandler handler = new BlockingResponseHandler(this);
 				requestor.makeRequest(req, handler);
 				Response res = handler.getResponse();
 				switch (res.getResponseType())
