@@ -14,7 +14,6 @@ namespace XLFiX
     using EXCEL = Microsoft.Office.Interop.Excel;
     using EXTENSIBILITY = Extensibility;
     using MICROSOFT = Microsoft.Office.Core;
-    using VBEDITOR = Microsoft.Vbe.Interop;
     using LogTypes = QuickFix.Logger.LogType;
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
@@ -135,6 +134,82 @@ namespace XLFiX
         }
 
         #region IDTExtensibility2 Members
+
+        /// <summary>
+        /// Called by Excel when the add-in is loaded: puts the XLFiX menu (Session Manager, Dictionary Editor,
+        /// About) on its own toolbar, a Send button on the cell and row shortcut menus, and hooks the workbook
+        /// and right-click events.
+        /// </summary>
+        public void OnConnection(object application, EXTENSIBILITY.ext_ConnectMode connectMode, object addInInst, ref Array custom)
+        {
+            object missing = Missing.Value;
+            this.excelApp = (EXCEL.Application) application;
+            this.addInInstance = addInInst;
+            this.frmAbout = new AboutForm(VERSION_ID);
+            try
+            {
+                this.excelToolbar = this.excelApp.CommandBars.Add(ACTIVATION_PREFIX, MICROSOFT.MsoBarPosition.msoBarTop, false, true);
+                this.excelToolbar.Visible = true;
+                this.fixMenu = (MICROSOFT.CommandBarPopup) this.excelToolbar.Controls.Add(MICROSOFT.MsoControlType.msoControlPopup, missing, missing, missing, true);
+                this.fixMenu.Caption = ACTIVATION_PREFIX;
+                this.managerButton = this.AddButton(this.fixMenu.Controls, "Session Manager...", this.ManagerButton_Click);
+                this.dictEditorButton = this.AddButton(this.fixMenu.Controls, "Dictionary Editor...", this.DictEditorButton_Click);
+                this.aboutButton = this.AddButton(this.fixMenu.Controls, "About XLFiX...", this.AboutButton_Click);
+                this.excelPopupCell = this.excelApp.CommandBars["Cell"];
+                this.excelPopupRow = this.excelApp.CommandBars["Row"];
+                this.sendButtonCell = this.AddButton(this.excelPopupCell.Controls, "Send FIX Message(s)", this.SendButtonButton_Click);
+                this.sendButtonRow = this.AddButton(this.excelPopupRow.Controls, "Send FIX Message(s)", this.SendButtonButton_Click);
+                this.sendButtonCell.BeginGroup = this.sendButtonRow.BeginGroup = true;
+
+                this.EventDel_BeforeBookClose = new EXCEL.AppEvents_WorkbookBeforeCloseEventHandler(this.OnWorkbookClose);
+                this.excelApp.WorkbookBeforeClose += this.EventDel_BeforeBookClose;
+                this.excelApp.WorkbookOpen += new EXCEL.AppEvents_WorkbookOpenEventHandler(this.OnWorkbookOpen);
+                this.excelApp.WorkbookBeforeSave += new EXCEL.AppEvents_WorkbookBeforeSaveEventHandler(this.OnWorkbookSave);
+                this.excelApp.SheetBeforeRightClick += new EXCEL.AppEvents_SheetBeforeRightClickEventHandler(this.OnSheetBeforeRightClick);
+            }
+            catch(Exception ex)
+            {
+                Interaction.MsgBox("XLFiX failed to load: " + ex.Message, MsgBoxStyle.Exclamation, ACTIVATION_PREFIX);
+            }
+        }
+
+        private MICROSOFT.CommandBarButton AddButton(MICROSOFT.CommandBarControls controls, string caption,
+                                                     MICROSOFT._CommandBarButtonEvents_ClickEventHandler click)
+        {
+            object missing = Missing.Value;
+            MICROSOFT.CommandBarButton button = (MICROSOFT.CommandBarButton) controls.Add(MICROSOFT.MsoControlType.msoControlButton, missing, missing, missing, true);
+            button.Caption = caption;
+            button.Tag = ACTIVATION_PREFIX + caption;
+            button.Style = MICROSOFT.MsoButtonStyle.msoButtonCaption;
+            button.Click += click;
+            return button;
+        }
+
+        /// <summary>
+        /// Called by Excel when the add-in is unloaded: closes its windows (unless Excel is shutting down, when
+        /// OnBeginShutdown has done so), removes its menus and unhooks the events.
+        /// </summary>
+        public void OnDisconnection(EXTENSIBILITY.ext_DisconnectMode removeMode, ref Array custom)
+        {
+            if(removeMode != EXTENSIBILITY.ext_DisconnectMode.ext_dm_HostShutdown)
+                this.OnBeginShutdown(ref custom);
+            try
+            {
+                this.excelApp.WorkbookBeforeClose -= this.EventDel_BeforeBookClose;
+                this.excelApp.WorkbookOpen -= new EXCEL.AppEvents_WorkbookOpenEventHandler(this.OnWorkbookOpen);
+                this.excelApp.WorkbookBeforeSave -= new EXCEL.AppEvents_WorkbookBeforeSaveEventHandler(this.OnWorkbookSave);
+                this.excelApp.SheetBeforeRightClick -= new EXCEL.AppEvents_SheetBeforeRightClickEventHandler(this.OnSheetBeforeRightClick);
+                this.sendButtonCell.Delete(Missing.Value);
+                this.sendButtonRow.Delete(Missing.Value);
+                this.excelToolbar.Delete();
+                this.frmAbout.Dispose();
+            }
+            catch(Exception ex)
+            {
+            }
+            this.excelApp = null;
+            this.addInInstance = null;
+        }
 
         public void OnBeginShutdown(ref Array custom)
         {
@@ -722,6 +797,48 @@ namespace XLFiX
                 arr[1, 1] = message.MsgType;
                 this.InsertMsgTemplate(arr);
             }
+        }
+
+        // Adds the names of the fields of a header, message or trailer node to the list (once each), with those of
+        // its components and groups.
+        private ArrayList GetFieldList(System.Xml.XmlNode node, ArrayList arrList)
+        {
+            return this.GetFieldList(node, arrList, null);
+        }
+
+        // The same, of the fields marked required.
+        private ArrayList GetRequiredFieldList(System.Xml.XmlNode node, ArrayList arrList)
+        {
+            return this.GetFieldList(node, arrList, "required");
+        }
+
+        // The same, of the fields marked implemented (the editor's mark).
+        private ArrayList GetImplementedFieldList(System.Xml.XmlNode node, ArrayList arrList)
+        {
+            return this.GetFieldList(node, arrList, "implemented");
+        }
+
+        private ArrayList GetFieldList(System.Xml.XmlNode node, ArrayList arrList, string mark)
+        {
+            if(node == null)
+                return arrList;
+            foreach(System.Xml.XmlNode child in node.ChildNodes)
+            {
+                System.Xml.XmlAttribute name = child.Attributes == null ? null : child.Attributes["name"];
+                System.Xml.XmlAttribute flag = mark == null || child.Attributes == null ? null : child.Attributes[mark];
+                if(name == null || (mark != null && (flag == null || flag.Value != "Y")))
+                    continue;
+                if(child.Name == "component")
+                    arrList = this.GetFieldList(this.dictEditor.GetComponents().SelectSingleNode("component[@name='" + name.Value + "']"), arrList, mark);
+                else
+                {
+                    if(!arrList.Contains(name.Value))
+                        arrList.Add(name.Value);
+                    if(child.Name == "group")
+                        arrList = this.GetFieldList(child, arrList, mark);
+                }
+            }
+            return arrList;
         }
         #endregion DictEditor Methods
 
@@ -1627,6 +1744,39 @@ namespace XLFiX
                 returnVal = null;
             }
             return returnVal;
+        }
+
+        /// <summary>
+        /// Creates a message sheet for each message table in the workbook (unprotecting existing ones first when asked).
+        /// </summary>
+        private void CreateMessageSheets(Tables tables,
+                                         EXCEL.Workbook wkb,
+                                         bool protect,
+                                         bool unprotect,
+                                         bool filter)
+        {
+            foreach(Table table in tables.GetTables)
+            {
+                if(unprotect)
+                    this.UnprotectMessageSheet(wkb, table);
+                this.CreateMessageSheet(wkb, table, protect, filter);
+            }
+        }
+
+        /// <summary>
+        /// Writes the queued rows of each message table into its sheet.
+        /// </summary>
+        private void UpdateMessageSheets(EXCEL.Workbook wkb,
+                                         Tables tables,
+                                         bool unprotect,
+                                         bool filter)
+        {
+            foreach(Table table in tables.GetTables)
+            {
+                if(unprotect)
+                    this.UnprotectMessageSheet(wkb, table);
+                this.UpdateMessageSheet(wkb, table, filter);
+            }
         }
 
         private void ResetMessageSheets(EXCEL.Workbook wkb)

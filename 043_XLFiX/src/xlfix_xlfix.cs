@@ -1,5 +1,7 @@
 namespace XLFiX
 {
+    using LogTypes = QuickFix.Logger.LogType;
+
     public interface IXLFiX
     {
         void StartAll();
@@ -7,14 +9,5 @@ namespace XLFiX
         bool Send(object obj);
         MessageTable Receive(string tableName);
         void Log(string msg, LogTypes logType);
-    }
-
-    public enum LogTypes
-    {
-        INFO,
-        DETAIL,
-        DEBUG,
-        WARNING,
-        ERR
     }
 }
