@@ -14,6 +14,7 @@ namespace XLFiX
         private SessionManagerForm manager;
         private ProgressBar progress;
         private Timer timer;
+        private bool closing;
 
         public ProgressForm(SessionManagerForm manager)
         {
@@ -37,18 +38,18 @@ namespace XLFiX
             this.timer = new Timer();
             this.timer.Interval = 250;
             this.timer.Tick += new EventHandler(this.timer_Tick);
-        }
-
-        protected override void OnShown(EventArgs e)
-        {
-            base.OnShown(e);
             this.timer.Start();
-            this.manager.Close();
         }
 
+        // The first tick, once the dialog runs, asks the manager to close; the next ones wait for it.
         private void timer_Tick(object sender, EventArgs e)
         {
-            if(this.manager.IsClosed || this.manager.IsDisposed)
+            if(!this.closing)
+            {
+                this.closing = true;
+                this.manager.Close();
+            }
+            else if(this.manager.IsClosed || this.manager.IsDisposed)
             {
                 this.timer.Stop();
                 this.DialogResult = DialogResult.OK;
