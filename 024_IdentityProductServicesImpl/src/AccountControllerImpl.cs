@@ -19,7 +19,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using System.Windows;
-using ObsaDex.Logging;
+using TechSmith.Logging;
 using WebUtil;
 using WebUtil.Interfaces;
 using WPFCommonViewModel;
@@ -74,7 +74,7 @@ namespace Identity.Product.Services.Impl
 			_selectionWindow = new WindowAccess<ISelection>(wndFactory, WindowType.Selection, parentHwnd, false);
 			Settings.Server = server;
 			Settings.AuthServiceProvider = authService;
-			_server = serverAccess ?? new ObsaDexServer(_product.Credentials, new JwtToModelTokenConverter(new JwtSecurityTokenWrapper()), _httpClientFactory);
+			_server = serverAccess ?? new TechSmithServer(_product.Credentials, new JwtToModelTokenConverter(new JwtSecurityTokenWrapper()), _httpClientFactory);
 			_keyConveyor = _product.AllowKeyPolling ? keyConveyor ?? KeyConveyor.Factory.GetKeyConveyor(_product, _profile, _httpClientFactory) : null;
 			_keyPollingMonitor = new KeyPollingMonitor();
 			_authorization = authorization;
