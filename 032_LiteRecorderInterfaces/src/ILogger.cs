@@ -14,7 +14,8 @@ namespace LiteRecorderInterfaces {
         DPI = 16,
         Install = 32,
         Recover = 64,
-        All = -1
+        All = -1,
+        INFO = General
     }
 
     public interface ILogger {

@@ -1613,5 +1613,59 @@ namespace LiteRecorderRes {
                 return ResourceManager.GetString("Zoom", resourceCulture);
             }
         }
+        
+        public static string CannotLaunchMessageScreenCast {
+            get {
+                return ResourceManager.GetString("CannotLaunchMessageScreenCast", resourceCulture);
+            }
+        }
+        
+        public static string CannotLaunchTitle {
+            get {
+                return ResourceManager.GetString("CannotLaunchTitle", resourceCulture);
+            }
+        }
+        
+        public static string FinishedUploadingMessageScreencast {
+            get {
+                return ResourceManager.GetString("FinishedUploadingMessageScreencast", resourceCulture);
+            }
+        }
+        
+        public static string IncompleteFileError {
+            get {
+                return ResourceManager.GetString("IncompleteFileError", resourceCulture);
+            }
+        }
+        
+        public static string InstallSuccessfulMessage {
+            get {
+                return ResourceManager.GetString("InstallSuccessfulMessage", resourceCulture);
+            }
+        }
+        
+        public static string NoParamsLaunchMessage {
+            get {
+                return ResourceManager.GetString("NoParamsLaunchMessage", resourceCulture);
+            }
+        }
+        
+        public static string NoParamsLaunchTitle {
+            get {
+                return ResourceManager.GetString("NoParamsLaunchTitle", resourceCulture);
+            }
+        }
+        
+        public static string ShutdownUploadingMessage {
+            get {
+                return ResourceManager.GetString("ShutdownUploadingMessage", resourceCulture);
+            }
+        }
+        
+        public static string ShutdownUploadingTitle {
+            get {
+                return ResourceManager.GetString("ShutdownUploadingTitle", resourceCulture);
+            }
+        }
     }
 }

@@ -111,3 +111,36 @@ namespace TechSmith.CloudServices.Api.Apis.Profile
         }
     }
 }
+
+namespace TechSmith.CloudServices.Api.Apis.Presentation
+{
+    // The media API client 041's factory builds; 041 calls none of its members.
+    public interface IMediaApi { }
+
+    public class MediaApi : IMediaApi
+    {
+        public MediaApi(IOauth2AccessTokenProvider tokenProvider, ApiConfig config, HttpClient httpClient) { }
+    }
+}
+
+namespace TechSmith.CloudServices.Api.Apis.Upload
+{
+    // The storage API client 041's factory builds; 041 calls none of its members.
+    public interface ITechSmithStorageApi { }
+
+    public class TechSmithStorageApi : ITechSmithStorageApi
+    {
+        public TechSmithStorageApi(IOauth2AccessTokenProvider tokenProvider, string baseUrl, HttpClient httpClient) { }
+    }
+}
+
+namespace TechSmith.CloudServices.Api.Clients.Upload
+{
+    // The storage client 041's factory builds; 041 calls none of its members.
+    public interface IStorageClient { }
+
+    public class StorageClient : IStorageClient
+    {
+        public StorageClient(HttpClient httpClient, IOauth2AccessTokenProvider tokenProvider, string baseUrl) { }
+    }
+}

@@ -22,6 +22,7 @@ namespace TechSmith.CloudServices.Api
         static readonly Dictionary<string, string> codes = new Dictionary<string, string>();
         static readonly Dictionary<string, string> refreshTokens = new Dictionary<string, string>();
         static readonly Dictionary<string, string> accessTokens = new Dictionary<string, string>();
+        static readonly Dictionary<string, TechSmithAccessToken> issued = new Dictionary<string, TechSmithAccessToken>();
         public static int TokenLifetimeSeconds = 3600;
 
         public static CloudAccount AddAccount(string techSmithId, string displayName, string email, string firstName = "", string lastName = "")
@@ -89,6 +90,16 @@ namespace TechSmith.CloudServices.Api
             }
         }
 
+        /// <summary>The user a bearer access token was issued to, while it has not expired.</summary>
+        public static CloudAccount AuthorizeBearer(string accessToken)
+        {
+            lock (gate)
+            {
+                if (accessToken == null || !issued.TryGetValue(accessToken, out var token)) throw new AuthenticationFailedException("unknown bearer token");
+                return Authorize(token);
+            }
+        }
+
         internal static string NewSecret() => Guid.NewGuid().ToString("N");
 
         static void Check(AccessTokenRequestConfig config)
@@ -106,6 +117,7 @@ namespace TechSmith.CloudServices.Api
                 EmailAddress = a.Email, IsActivated = "True", TechsmithId = a.TechSmithId
             };
             accessTokens[token.AccessToken] = id;
+            issued[token.AccessToken] = token;
             refreshTokens[token.RefreshToken] = id;
             return token;
         }

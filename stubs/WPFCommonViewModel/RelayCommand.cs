@@ -28,4 +28,10 @@ namespace WPFCommonViewModel.Command
 
         public void Execute(object parameter) => execute((T)parameter);
     }
+
+    /// <summary>The parameterless form 041's About box uses.</summary>
+    public class RelayCommand : RelayCommand<object>
+    {
+        public RelayCommand(Action execute) : base(_ => execute()) { }
+    }
 }

@@ -2,8 +2,8 @@ using System.Threading.Tasks;
 using TechSmith.CloudServices.Api.Apis.Presentation;
 using TechSmith.CloudServices.Api.Apis.Upload;
 using TechSmith.CloudServices.Api.OAuth;
-using TechSmith.Screencast.Api.Upload;
-using TechSmith.Screencast.Api.MediaSet;
+using UploadInfo = TechSmith.Screencast.Api.Upload.UploadInfo;
+using MediaSetInfo = TechSmith.Screencast.Api.MediaSet.MediaSetInfo;
 
 namespace RelayRecorder.Upload
 {

@@ -246,6 +246,8 @@ namespace RelayRecorder.Upload
                 catch (InvalidGrantException) {}
                 catch (TaskCanceledException) {}
                 catch (HttpRequestException) { }
+                if (Status != LiteRecorderCommon.SignIn.SignInStatus.SignedIn)
+                    Status = LiteRecorderCommon.SignIn.SignInStatus.SignedOut;
             }
             return Status;
         }

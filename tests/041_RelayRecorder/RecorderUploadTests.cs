@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using LiteRecorderCommon.SignIn;
+using LiteRecorderCommon.Upload;
+using LiteRecorderCommon.Upload.Knowmia;
+using LiteRecorderCommon.Utilities;
+using RelayRecorder.Upload;
+using SnagitLite.Settings;
+using SnagitLite.Startup;
+using SnagitLite.Telemetry;
+using TechSmith.CloudServices.Api;
+using TechSmith.CloudServices.Api.OAuth;
+using TechSmith.Screencast.Api;
+using Xunit;
+
+namespace Tests.Recorder
+{
+    // 041's sign-in manager, uploader choice and Screencast upload, on the cloud and Screencast servers' stand-ins.
+    // No WPF type loads here: the Screencast uploader is used without its constructor, which hooks WPF's SessionEnding.
+    public class RecorderUploadTests
+    {
+        class Storage : ITokenStorage
+        {
+            public TechSmithAccessToken Token;
+            public void StoreToken(TechSmithAccessToken token) => Token = token;
+            public TechSmithAccessToken RetrieveToken() => Token;
+        }
+
+        class Telemetry : ITelemetry { public void TrackEvent(TelemetryEvent e) { } }
+
+        class Media : IUploadable
+        {
+            public byte[] Bytes;
+            public string DisplayName => "take 1";
+            public string ServerFileName => "take1.mp4";
+            public Stream CreateStream() => new MemoryStream(Bytes);
+        }
+
+        static readonly StartupParams Params = new StartupParams(new CommandLineParamsSource(new string[0]));
+
+        static SignInManager SignedIn(string id, Storage storage)
+        {
+            CloudServer.AddAccount(id, "Ann Example", id + "@example.org");
+            var config = new AccessTokenRequestConfig("YOUR_CLIENT_ID", "s", "https://signin.vendor.example", new[] { "tsc.feedback" });
+            storage.Token = new SimpleAccessTokenProvider(CloudServer.IssueAuthCode(id), config, null).GetAuthorizationHeadersAsync().Result.AccessToken;
+            return new SignInManager(new RelayUploadApiFactory(), new EndpointProvider(), storage, Params);
+        }
+
+        [Fact]
+        public async Task SavedTokenIsRestoredRefreshedAndForgottenOnSignOut()
+        {
+            var storage = new Storage();
+            var manager = SignedIn("relay-user", storage);
+            var saved = storage.Token.AccessToken;
+            storage.Token.CreationTime = DateTime.UtcNow.AddHours(-2);
+            Assert.Equal(SignInStatus.SignedIn, await manager.TryRestoreSavedToken());
+            Assert.Equal("Ann Example", manager.UserName);
+            Assert.NotEqual(saved, manager.GetAccessToken());
+            manager.SignOut();
+            Assert.Equal(SignInStatus.SignedOut, manager.Status);
+            Assert.Null(storage.Token);
+            Assert.Null(manager.GetAccessToken());
+            storage.Token = new TechSmithAccessToken { AccessToken = "x", RefreshToken = "unknown", CreationTime = DateTime.UtcNow.AddHours(-2) };
+            Assert.Equal(SignInStatus.SignedOut, await manager.TryRestoreSavedToken());
+        }
+
+        [Fact]
+        public void ChooserForwardsToTheUploaderOfTheSavedModeAndSwapsOnChange()
+        {
+            var settings = new SnagitLite.SettingsFile();
+            settings.Set(Setting.UploadMode, UploadMode.Knowmia);
+            KnowmiaUploader knowmia = new KnowmiaUploader(), screencast = new KnowmiaUploader();
+            var chooser = new UploaderChooser(knowmia, screencast, settings, new SingleInstance(), null, null, null, null);
+            object sender = null;
+            chooser.CanCancelChanged += (s, e) => sender = s;
+            settings.Set(Setting.UploadMode, UploadMode.Screencast);
+            chooser.StartFileUpload(new Media { Bytes = new byte[1] });
+            Assert.True(screencast.CanCancel);
+            Assert.False(knowmia.CanCancel);
+            Assert.Same(chooser, sender);
+        }
+
+        [Fact]
+        public async Task ChunkedUploadRetriesSmallerChunksAndResumesWhereTheServerStopped()
+        {
+            var storage = new Storage();
+            var manager = SignedIn("screencast-user", storage);
+            await manager.TryRestoreSavedToken();
+            var uploader = (ScreencastUploader)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ScreencastUploader));
+            void Set(string field, object value) => typeof(ScreencastUploader).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(uploader, value);
+            Set("_log", (Action<string>)(m => { }));
+            Set("_apiFactory", new RelayUploadApiFactory());
+            Set("_signInManager", manager);
+            Set("_endpointProvider", new EndpointProvider());
+            Set("_telemetry", new Telemetry());
+            Set("_startupParams", Params);
+            var media = new Media { Bytes = Enumerable.Range(0, 300000).Select(i => (byte)(i * 7)).ToArray() };
+            UploadCompleteEventArgs done = null;
+            uploader.UploadComplete += (s, e) => done = e;
+            ScreencastServer.MaxChunkSize = 65536;
+            ScreencastServer.MaxBytesPerRequest = 40000;
+            try
+            {
+                uploader.StartFileUpload(media);
+                await uploader.CompleteUploadAsync();
+            }
+            finally { ScreencastServer.MaxBytesPerRequest = null; }
+            Assert.True(done.Result.Success, done.Result.Message);
+            Assert.StartsWith("https://api.screencast.example/media/", done.Result.ContentLink);
+            Assert.Equal(media.Bytes, ScreencastServer.MediaItems.Values.Single(m => m.FileName == "take1.mp4").Data.ToArray());
+        }
+    }
+}
