@@ -78,7 +78,8 @@ namespace Tests.XLFiX
                 });
                 UiThread.WaitFor(() => form.tvDictionary.Nodes[0].Text == "FIX.4.3");
                 Click(form, form.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().First(m => m.Text.Replace("&", "") == "Save"));
-                UiThread.WaitFor(() => File.ReadAllText(path).Contains("minor=\"3\""));
+                UiThread.WaitFor(() => clicked.IsCompleted);
+                Assert.True(File.ReadAllText(path).Contains("minor=\"3\""));
                 UiThread.Answer = DialogResult.No;      // no changes to save before opening again
                 Open(form, path);
                 Assert.Equal("FIX.4.3", form.tvDictionary.Nodes[0].Text);
@@ -124,7 +125,7 @@ namespace Tests.XLFiX
         static void Save(DataDictionaryEditorForm form, string path, string xpath, string fields)
         {
             Click(form, Item(form.Menu.MenuItems[0], "&Save"));
-            UiThread.WaitFor(() => Fields(path, xpath) == fields);
+            UiThread.WaitFor(() => clicked.IsCompleted);    // read only once written: a read while it saves fails the save
             Assert.Equal(fields, Fields(path, xpath));
         }
 
@@ -168,7 +169,8 @@ namespace Tests.XLFiX
                 });
                 UiThread.WaitFor(() => lvValues.Items.Cast<ListViewItem>().Any(i => i.Text == "Z"));
                 Click(form, Item(form.Menu.MenuItems[0], "&Save"));
-                UiThread.WaitFor(() => File.ReadAllText(path).Contains("description=\"ZED\""));
+                UiThread.WaitFor(() => clicked.IsCompleted);
+                Assert.True(File.ReadAllText(path).Contains("description=\"ZED\""));
                 UiThread.Answer = DialogResult.No;
                 Open(form, path);
                 Assert.Contains("name=\"MyTag\" number=\"9999\"", File.ReadAllText(path));
