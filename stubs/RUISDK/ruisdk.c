@@ -54,6 +54,13 @@ static void append(Buf *b, const char *format, ...)
     b->len += n;
 }
 
+static void clear(Buf *b)
+{
+    b->len = 0;
+    if (b->text)
+        *b->text = 0;
+}
+
 static int empty(const char *s) { return !s || !*s; }
 
 /* The line of an open session in the sessions buffer ("id\n"), or NULL. */
@@ -88,7 +95,7 @@ static void sync(Instance *i)
     char id[16];
     if (i->pending.len)
         append(&i->sent, "%s", i->pending.text);
-    i->pending.len = 0;
+    clear(&i->pending);
     if (!i->clientID)
     {
         snprintf(id, sizeof id, "%d", ++clients);
@@ -199,7 +206,7 @@ API int ruiStopSDK(Instance *i, int doSync)
         return NOT_STARTED;
     if (doSync && i->serverURL)
         sync(i);
-    i->sessions.len = 0;
+    clear(&i->sessions);
     i->state = STOPPED;
     return OK;
 }
@@ -221,8 +228,8 @@ API int ruiTestConnection(Instance *i)
 
 API int ruiOptOut(Instance *i)
 {
-    i->pending.len = 0;
-    i->sessions.len = 0;
+    clear(&i->pending);
+    clear(&i->sessions);
     i->state = OPTED_OUT;
     return OK;
 }
