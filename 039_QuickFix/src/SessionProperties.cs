@@ -122,6 +122,7 @@ namespace QuickFix
 		private void setDefaultValues()
 		{
 			dataDictionary = string.Empty;
+			socketConnectHost = string.Empty;
 			startTime = "00:00:01";
 			endTime = "23:59:00";
 			startDay = Day.Any;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -106,9 +107,30 @@ namespace Tests.XLFiX
 
         static System.Collections.Generic.IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k))); }
 
+        static MenuItem Item(Form form, string menu, string item)
+        {
+            return form.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == menu).MenuItems.Cast<MenuItem>().First(m => m.Text == item);
+        }
+
         static void Click(Form form, string menu, string item)
         {
-            UiThread.Run(() => form.BeginInvoke((MethodInvoker)form.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == menu).MenuItems.Cast<MenuItem>().First(m => m.Text == item).PerformClick));
+            UiThread.Run(() => form.BeginInvoke((MethodInvoker)Item(form, menu, item).PerformClick));
+        }
+
+        // Gives the file dialog of that caption ("Save As", "Open") the path and presses its button.
+        static void FileDialog(string caption, string path)
+        {
+            bool done = false;
+            for (int i = 0; i < 100 && !done; i++, Thread.Sleep(100))
+                UiThread.Run(() =>
+                {
+                    Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == caption);
+                    if (d == null) return;
+                    All(d).OfType<ComboBox>().ElementAt(1).Text = path;
+                    All(d).OfType<Button>().First(b => b.Text == caption.Split(' ')[0]).PerformClick();
+                    done = true;
+                });
+            Assert.True(done);
         }
 
         // Checks on the UI thread until true, for at most ten seconds.
@@ -144,17 +166,68 @@ namespace Tests.XLFiX
                 Click(form, "&Edit", "Create");
                 Until(() => node("Monitors").Nodes.Count == 1);
                 Click(form, "&File", "&Save");
-                for (int i = 0; i < 100 && !File.Exists(config); i++, Thread.Sleep(100))
-                    UiThread.Run(() =>
-                    {
-                        Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text.StartsWith("Save"));
-                        if (d == null) return;
-                        All(d).OfType<ComboBox>().ElementAt(1).Text = config;
-                        All(d).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                    });
+                FileDialog("Save As", config);
                 UiThread.WaitFor(() => File.Exists(config) && form.Text.EndsWith(config));
                 string saved = File.ReadAllText(config);
                 Assert.Contains("<monitors>", saved);
+            }
+            finally
+            {
+                UiThread.Answer = DialogResult.None;
+                UiThread.Run(() => form.Close());
+            }
+        }
+
+        // Edit > Create of a session (deleted at once, then again, filled in and applied) and of a monitor; File > Save As,
+        // Close and Open of the saved file; Edit > Delete of both; File > Exit, saving the change.
+        [Fact]
+        public void SessionAndMonitorCreatedSavedReopenedAndDeleted()
+        {
+            string config = Path.Combine(dir, "general.xml"), saved = Path.Combine(dir, "saved.xml");
+            File.WriteAllText(config, "<configuration><general>" + Parameters("BeginString", "FIX.4.2", "FileStore", Path.Combine(dir, "store"),
+                "DataDictionary", dictionary, "Workbook", Path.Combine(dir, "book.xls")) + "</general><sessions/><monitors/></configuration>");
+            SessionManagerForm form = null;
+            TreeView tree = null;
+            UiThread.Run(() => { form = new SessionManagerForm(config); form.Show(); tree = (TreeView)All(form).First(c => c.Name == "treeViewMain"); });
+            Func<string, TreeNode> node = text => tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == text);
+            Func<string, TreeNode> select = text => { TreeNode n = node(text.Split('/')[0]); if (text.Contains("/")) n = n.Nodes[0]; Until(() => (tree.SelectedNode = n) == n); return n; };
+            Func<List<string>> delete = () => UiThread.Run(() => Item(form, "&Edit", "Delete").PerformClick());    // the boxes it showed
+            Action<string, string[]> create = (root, values) =>
+            {
+                Until(() => select(root).Nodes.Count == 0);
+                Click(form, "&Edit", "Create");
+                Until(() => node(root).Nodes.Count == 1);
+                UiThread.Run(() =>
+                {
+                    for (int i = 0; i < values.Length; i += 2) All(form).First(c => c.Name == values[i]).Text = values[i + 1];
+                    All(form).OfType<Button>().First(b => b.Name == "btnApply").PerformClick();
+                });
+            };
+            UiThread.Answer = DialogResult.Yes;
+            try
+            {
+                create("Sessions", new string[0]);      // a new session's placeholders left as they are
+                select("Sessions/");
+                Assert.Equal(new[] { "Delete Session" }, delete());
+                create("Sessions", new[] { "txtSenderCompId", "XLFIX", "txtTargetCompId", "TTDEV", "txtHost", "127.0.0.1" });
+                create("Monitors", new[] { "txtSenderCompId", "ME", "txtTargetCompId", "THEM", "txtMonitorFile", Path.Combine(dir, "fix.log"), "txtArchive", dir });
+                Click(form, "&File", "Save &As");
+                FileDialog("Save As", saved);
+                UiThread.WaitFor(() => File.Exists(saved) && form.Text.EndsWith(saved));
+                Click(form, "&File", "&Close");
+                Until(() => tree.Nodes.Count == 0);
+                Click(form, "&File", "&Open");
+                FileDialog("Open", saved);
+                Until(() => tree.Nodes.Count > 0 && node("Monitors").Nodes.Count == 1);
+                Assert.Equal("FIX.4.2-XLFIX-TTDEV", select("Sessions/").Text);
+                UiThread.Run(() => Assert.Equal("127.0.0.1", All(form).First(c => c.Name == "txtHost").Text));
+                delete();
+                select("Monitors/");
+                delete();
+                Until(() => node("Sessions").Nodes.Count + node("Monitors").Nodes.Count == 0);
+                Click(form, "&File", "E&xit");
+                Until(() => form.IsDisposed || !form.Visible);
+                Assert.DoesNotContain("XLFIX", File.ReadAllText(saved));
             }
             finally
             {
