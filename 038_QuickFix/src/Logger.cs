@@ -47,6 +47,7 @@ namespace QuickFix
 		private static long fsCheckCount;
 		private delegate void SetAddMessageDelegate(string dateTime, string type, string msg);
 		private static LoggerForm logViewer;
+		private static readonly string[] logTypeNames = { "INFO", "DETAIL", "DEBUG", "WARNING", "ERR" };	// the LogType names the log shows, not their aliases
 
         [DllImport("user32.dll", SetLastError = true)]
 		public static extern bool MessageBeep(MessageBeepType type);
@@ -223,7 +224,7 @@ namespace QuickFix
 				    DateTime date = DateTime.Now;
 				    dt = date.ToString("yyyyMMdd-HH:mm:ss\\.fff");
 				
-				    string str = "["+dt+"]["+msgType.ToString().PadRight(7,'.')+"]" + msg;
+				    string str = "["+dt+"]["+logTypeNames[(int)msgType].PadRight(7,'.')+"]" + msg;
 				    try
 				    {
 					    logWriter.WriteLine(str);
@@ -241,7 +242,7 @@ namespace QuickFix
 
 			mutex.ReleaseMutex();
             if (write)
-			    invokeAddMessage(dt, msgType.ToString().PadRight(7,'.'), msg);
+			    invokeAddMessage(dt, logTypeNames[(int)msgType].PadRight(7,'.'), msg);
 		}
 		
 		private static void backupLogFile()

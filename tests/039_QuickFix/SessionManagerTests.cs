@@ -56,6 +56,7 @@ namespace Tests.XLFiX
             UiThread.Run(() =>
             {
                 form = new SessionManagerForm();
+                form.Show();
                 form.MessageRcvd += (s, e) => received.Add(e.Message.getHeader().getField(35));
                 form.OpenConfigFile(config);
                 form.Start();
@@ -77,6 +78,12 @@ namespace Tests.XLFiX
             UiThread.Run(() => form.Stop());
             while (received.TryTake(out type, 10000) && type != "5") { }
             Assert.Equal("5", type);    // logged out
+            UiThread.Run(() =>          // the log view (the Log node) shows the session's messages and lines, typed by the logger's names
+            {
+                var view = Logger.LogListView.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + i.SubItems[2].Text).ToList();
+                Assert.Contains(view, l => l.Contains("35=D\u000149=XLFIX"));
+                Assert.Contains("INFO...Logging out session: FIX.4.2-XLFIX-TTDEV", view);
+            });
             string log = File.ReadAllText(Path.Combine(dir, "store", "log", "XLFiX.log"));
             Assert.Contains("35=D\u000149=XLFIX", log);
             UiThread.Run(() => form.Close());
