@@ -13,8 +13,6 @@ namespace XLFiX
     {
         private SessionManagerForm manager;
         private ProgressBar progress;
-        private Timer timer;
-        private bool closing;
 
         public ProgressForm(SessionManagerForm manager)
         {
@@ -35,25 +33,21 @@ namespace XLFiX
             this.progress.Size = new Size(276, 20);
             this.Controls.Add(label);
             this.Controls.Add(this.progress);
-            this.timer = new Timer();
-            this.timer.Interval = 250;
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.timer.Start();
         }
 
-        // The first tick, once the dialog runs, asks the manager to close; the next ones wait for it.
-        private void timer_Tick(object sender, EventArgs e)
+        // Shown while the manager closes; it runs the thread's messages itself rather than a modal loop, in which the
+        // manager could not close (Mono drops the close of a form while another form is modal), until the manager has closed.
+        public new DialogResult ShowDialog()
         {
-            if(!this.closing)
+            this.Show();
+            this.manager.Close();
+            while(!this.manager.IsClosed && !this.manager.IsDisposed)
             {
-                this.closing = true;
-                this.manager.Close();
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
             }
-            else if(this.manager.IsClosed || this.manager.IsDisposed)
-            {
-                this.timer.Stop();
-                this.DialogResult = DialogResult.OK;
-            }
+            this.Close();
+            return DialogResult.OK;
         }
     }
 }

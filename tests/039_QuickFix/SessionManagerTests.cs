@@ -32,6 +32,9 @@ namespace Tests.XLFiX
 
         public void Dispose()
         {
+            bool open = true;       // a closed form stops its sessions on another thread, then closes: the next test waits for it
+            for (int i = 0; i < 300 && open; i++, Thread.Sleep(100))
+                UiThread.Run(() => open = System.Windows.Forms.Application.OpenForms.OfType<SessionManagerForm>().Any());
             exchange.Stop();
             try { Directory.Delete(dir, true); } catch { }
         }
