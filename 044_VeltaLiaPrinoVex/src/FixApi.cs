@@ -732,38 +732,39 @@ namespace VeltaLia.PrinoVex
 
 		internal bool SubscribeMarketData(Instrument instrument)
 		{
-			QuickFix44.MarketDataRequest request = CreateMarketDataRequest(instrument, false);
-			marketDataStubs[request.getField(MDReqID.FIELD)] = new MarketDataStub(instrument, (MDReqID)request.getField(new MDReqID()));
-			return priceSessionId == null || !eventLogon.WaitOne(0) || Session.sendToTarget(request, priceSessionId);
+			return Subscribe(instrument, false, marketDataStubs);
 		}
 
 		internal void UnsubscribeMarketData(Instrument instrument)
 		{
-			foreach (MarketDataStub stub in new List<MarketDataStub>(marketDataStubs.Values))
-				if (stub.Instrument == instrument)
-				{
-					marketDataStubs.Remove(stub.MDReqID.getValue());
-					QuickFix44.MarketDataRequest request = CreateMarketDataRequest(instrument, false);
-					request.setField(stub.MDReqID);
-					request.setField(new SubscriptionRequestType('2'));
-					Session.sendToTarget(request, priceSessionId);
-				}
+			Unsubscribe(instrument, false, marketDataStubs);
 		}
 
 		internal bool SubscribeMarketDepth(Instrument instrument)
 		{
-			QuickFix44.MarketDataRequest request = CreateMarketDataRequest(instrument, true);
-			marketDepthStubs[request.getField(MDReqID.FIELD)] = new MarketDataStub(instrument, (MDReqID)request.getField(new MDReqID()));
-			return priceSessionId == null || !eventLogon.WaitOne(0) || Session.sendToTarget(request, priceSessionId);
+			return Subscribe(instrument, true, marketDepthStubs);
 		}
 
 		internal void UnsubscribeMarketDepth(Instrument instrument)
 		{
-			foreach (MarketDataStub stub in new List<MarketDataStub>(marketDepthStubs.Values))
+			Unsubscribe(instrument, true, marketDepthStubs);
+		}
+
+		// A market data (or depth) request for the instrument, kept by its MDReqID; sent once the price session is logged on.
+		private bool Subscribe(Instrument instrument, bool depth, Dictionary<string, MarketDataStub> stubs)
+		{
+			QuickFix44.MarketDataRequest request = CreateMarketDataRequest(instrument, depth);
+			stubs[request.getField(MDReqID.FIELD)] = new MarketDataStub(instrument, (MDReqID)request.getField(new MDReqID()));
+			return priceSessionId == null || !eventLogon.WaitOne(0) || Session.sendToTarget(request, priceSessionId);
+		}
+
+		private void Unsubscribe(Instrument instrument, bool depth, Dictionary<string, MarketDataStub> stubs)
+		{
+			foreach (MarketDataStub stub in new List<MarketDataStub>(stubs.Values))
 				if (stub.Instrument == instrument)
 				{
-					marketDepthStubs.Remove(stub.MDReqID.getValue());
-					QuickFix44.MarketDataRequest request = CreateMarketDataRequest(instrument, true);
+					stubs.Remove(stub.MDReqID.getValue());
+					QuickFix44.MarketDataRequest request = CreateMarketDataRequest(instrument, depth);
 					request.setField(stub.MDReqID);
 					request.setField(new SubscriptionRequestType('2'));
 					Session.sendToTarget(request, priceSessionId);
