@@ -265,8 +265,7 @@ namespace CynoNo.Fusion.Studio
                     DataRow row = MyData.NewRow();
                     // The layout is fixed-width, and lines shorter than 94 characters, blank lines
                     // included, add no row. Fields sit at characters 0-6, 9-30, 31-52, 53-62,
-                    // 64-73 and 74-83; characters 7-8, 63 and 84-93 are never read, but the
-                    // minimum length still requires them.
+                    // 64-73 and 124-133 (the type).
                     if (sLine.Length >= 94)
                     {
                         // A line starting with === or --- that passes the length check is not
@@ -286,7 +285,7 @@ namespace CynoNo.Fusion.Studio
                             row[3] = sField.Trim();
                             sField = sLine.Substring(64, 10);
                             row[4] = sField.Trim();
-                            sField = sLine.Substring(74, 10);
+                            sField = sLine.Substring(124, 10);
                             row[5] = sField.Trim();
                         }
                         MyData.Rows.Add(row);

@@ -889,7 +889,7 @@ namespace CynoNo.Fusion.Studio
                 if (frmOrd != null)
                 {
                     // update orders, accounts, and positions
-                    frmOrd.UpdateForm(EUpdateMode.None);
+                    frmOrd.UpdateForm(EUpdateMode.Table);
                 }
 
                 SetBrokerConnectionStatus(module.Status);

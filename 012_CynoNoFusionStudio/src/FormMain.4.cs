@@ -208,7 +208,7 @@ namespace CynoNo.Fusion.Studio
                 if (ActiveMdiChild != null && ActiveMdiChild.GetType() == typeof(FormOrders))
                 {
                     FormOrders frOrds = (FormOrders)ActiveMdiChild;
-                    frOrds.UpdateForm(EUpdateMode.User);
+                    frOrds.UpdateForm(EUpdateMode.Table);
 
                 }
 

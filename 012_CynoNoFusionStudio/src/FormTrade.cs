@@ -212,7 +212,7 @@ namespace CynoNo.Fusion.Studio
                         value = s.Substring(64, 10);
                         row[4] = value.Trim();
 
-                        value = s.Substring(74, 10);
+                        value = s.Substring(124, 10);
                         row[5] = value.Trim();
                     }
 

@@ -31,10 +31,10 @@ namespace VeltaLia.OpenTick
 namespace VeltaLia.OpenTick
 {
     /// <summary>
-    /// One adapter serves connection handling, historical bars and live market data through the
-    /// three interfaces it implements.
+    /// One adapter serves connection handling, historical bars, live market data and depth through
+    /// the four interfaces it implements.
     /// </summary>
-    public class Adapter : IAdapter, IBars, IMarketData
+    public class Adapter : IAdapter, IBars, IMarketData, IMarketDepth
     {
         private OTClient client;
         private Connection connection;

@@ -1,6 +1,6 @@
 // Plays the "VeltaLia" host for the adapters: PrinoVex (044) against the FIX 4.4 counterparty stand-in started in the
 // process (prinovexacceptor.ini, port 10644): connect, market data, a market order and its fill, a limit order changed
-// and cancelled; then OpenTick (045) on the OpenTick client stand-in's feed: connect, daily bars, a quote and a trade.
+// and cancelled; then OpenTick (045) on the OpenTick client stand-in's feed: connect, daily bars, a quote, a trade and the depth levels.
 using System;
 using System.IO;
 using DrasaRio;
@@ -57,9 +57,12 @@ namespace VeltaLiaAdapters
             ot.Request(bars);
             Wait(ot, () => bars.Count == 5, () => "Daily bars of MSFT: " + bars.Count);
             var quotes = ot.Subscribe(msft);
+            var depth = ot.SubscribeDepth(msft);
             OTServer.Quote(entity, 25.5, 300, 25.75, 200);
             OTServer.Trade(entity, 25.6, 100);
             Wait(ot, () => quotes.Last > 0 && quotes.Bid > 0, () => "MSFT: bid " + quotes.Bid + " ask " + quotes.Ask + " last " + quotes.Last + " high " + quotes.DailyHigh);
+            Wait(ot, () => depth.Bids.Count > 0 && depth.Asks.Count > 0, () => "MSFT depth: bids " + string.Join(", ", depth.Bids.ConvertAll(r => r.Volume + " at " + r.Price)) +
+                "; asks " + string.Join(", ", depth.Asks.ConvertAll(r => r.Volume + " at " + r.Price)));
             ot.Disconnect();
         }
     }

@@ -141,7 +141,9 @@ namespace Tests.Studio
                 DataTable trades = Grid(Show<FormTrade>(main, "barButtonTrades"), "gridTable");
                 Assert.NotEmpty(trades.Rows);
                 Assert.All(trades.Rows.Cast<DataRow>(), r => Assert.Equal("40", r["Quantity"]));
+                Assert.All(trades.Rows.Cast<DataRow>(), r => Assert.Contains((string)r["Type"], new[] { "Long", "Short" }));
                 DataTable fillings = Grid(Show<FormFillings>(main, "barButtonFillings"), "gridTable");
+                Assert.Equal(trades.Rows.Cast<DataRow>().Select(r => r["Type"]), fillings.Rows.Cast<DataRow>().Select(r => r["Type"]));
                 Assert.Equal(trades.Rows.Cast<DataRow>().Select(r => r["Entry date/time"]), fillings.Rows.Cast<DataRow>().Select(r => r["Entry date/time"]));
             });
         }

@@ -174,13 +174,13 @@ namespace Tests.Studio
                     Refill(book, () => orders.Rows.Find(number) == null || (string)orders.Rows.Find(number)["Status"] != "Open");
                     DataRow cancelled = orders.Rows.Find(number);
                     Assert.True(cancelled == null || (string)cancelled["Status"] == "Canceled", number);
-                    Click(main, "barButtonExitAll");     // Cancel All: the stop sell too
-                    Refill(book, () => orders.Rows.Cast<DataRow>().All(r => (string)r["Status"] != "Open"));
+                    Click(main, "barButtonExitAll");     // Cancel All: the stop sell too, the book refilled by it
                     Assert.DoesNotContain("Open", orders.Rows.Cast<DataRow>().Select(r => r["Status"]));
 
                     Click(main, "barButtonBrokerDisconnect");
-                    Assert.Equal(new object[] { 0, CynoNo.Trade.Status.Disconnected }, new object[] {
-                        Field<BarEditItem>(main, "barBrokerConnectionStatus").EditValue, Global.SFCore.Trading.GetModule(provider).Status });
+                    Assert.Equal(new object[] { 0, CynoNo.Trade.Status.Disconnected, "Disconnected", 0 }, new object[] {
+                        Field<BarEditItem>(main, "barBrokerConnectionStatus").EditValue, Global.SFCore.Trading.GetModule(provider).Status,
+                        Field<Control>(book, "labelStatus").Text, orders.Rows.Count });
                 }, "Studio " + provider));
             }
             finally { if (provider.StartsWith("Trading Tech")) exchange.Stop(); }

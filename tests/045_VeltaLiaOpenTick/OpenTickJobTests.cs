@@ -11,7 +11,7 @@ namespace Tests.OpenTick
     public class OpenTickJobTests
     {
         [Fact]
-        public void ConnectsAndDeliversHistoryBarsAndQuotes()
+        public void ConnectsAndDeliversHistoryBarsQuotesAndDepth()
         {
             var day = DateTime.Today.AddDays(-3);
             OTServer.AddBars(new OTDataEntity("Q", "MSFT"),
@@ -28,9 +28,12 @@ namespace Tests.OpenTick
             Assert.True(connection.WaitFor(() => bars.Count == 2, 5000));
 
             var data = connection.Subscribe(msft);
+            var depth = connection.SubscribeDepth(msft);
             OTServer.Quote(new OTDataEntity("Q", "MSFT"), 12.5, 300, 12.75, 200);
             OTServer.Trade(new OTDataEntity("Q", "MSFT"), 12.6, 100);
             Assert.True(connection.WaitFor(() => data.Bid == 12.5 && data.Ask == 12.75 && data.Last == 12.6 && data.DailyHigh == 12.6, 5000));
+            Assert.True(connection.WaitFor(() => depth.Bids.Count == 1 && depth.Asks.Count == 1 && depth.Asks[0].Price == 12.75 && depth.Bids[0].Volume == 300, 5000));
+            connection.UnsubscribeDepth(depth);
             connection.Disconnect();
         }
     }
