@@ -2374,6 +2374,7 @@ namespace QuickFix
 			{
 				invalidPropertiesFlag = true;
 				statusBarMain.Text = "Failed to Apply general properties: " + err.Message;
+				panelMain.Visible = true;
 			}
 		}
 

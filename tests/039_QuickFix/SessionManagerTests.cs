@@ -165,13 +165,15 @@ namespace Tests.XLFiX
             {
                 Click(form, "&File", "&New");
                 Until(() => All(form).OfType<GeneralPropertiesForm>().Any(g => g.Visible));
-                UiThread.Run(() =>         // a user fills in General first
-                {
-                    Control general = All(form).OfType<GeneralPropertiesForm>().First();
-                    string[] values = { "FIX.4.2", dictionary, Path.Combine(dir, "store"), Path.Combine(dir, "book.xls") };
-                    foreach (TextBox t in All(general).OfType<TextBox>().Where(t => t.Left < 300 && t.Top <= 112 && t.Top >= 16).OrderBy(t => t.Top)) t.Text = values[(t.Top - 16) / 32];
-                    All(general).OfType<Button>().First(b => b.Text == "Apply").PerformClick();
-                });
+                foreach (string store in new[] { "nowhere", "store" })
+                    UiThread.Run(() =>     // a user fills in General first: a store folder that does not exist fails, the panel stays for a second try
+                    {
+                        Control general = All(form).OfType<GeneralPropertiesForm>().First();
+                        string[] values = { "FIX.4.2", dictionary, Path.Combine(dir, store), Path.Combine(dir, "book.xls") };
+                        foreach (TextBox t in All(general).OfType<TextBox>().Where(t => t.Left < 300 && t.Top <= 112 && t.Top >= 16).OrderBy(t => t.Top)) t.Text = values[(t.Top - 16) / 32];
+                        All(general).OfType<Button>().First(b => b.Text == "Apply").PerformClick();
+                        Assert.True(general.Visible && All(form).First(c => c.Name == "panelMain").Visible, form.Controls.OfType<StatusBar>().First().Text);
+                    });
                 Until(() => (tree.SelectedNode = node("Monitors")) == node("Monitors"));
                 Click(form, "&Edit", "Create");
                 Until(() => node("Monitors").Nodes.Count == 1);
