@@ -2,6 +2,7 @@
 // class, the x:Name fields and InitializeComponent building the tree the markup declares.
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace AnnotationControls
 {
@@ -24,11 +25,15 @@ namespace AnnotationControls
             var tools = new StackPanel { Orientation = Orientation.Horizontal };
             DockPanel.SetDock(tools, Dock.Top);
             tools.Children.Add(ToolComboBox = new ComboBox { Name = "ToolComboBox" });
+            ToolComboBox.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ToolModes") { Source = this });
+            ToolComboBox.SelectionChanged += ToolComboBox_SelectionChanged;
             tools.Children.Add(ColorPicker = new WPFCommonControls.ColorPicker { Name = "ColorPicker" });
-            tools.Children.Add(ZoomSlider = new Slider { Name = "ZoomSlider" });
+            ColorPicker.SelectedColorChanged += ColorPicker_SelectedColorChanged;
+            tools.Children.Add(ZoomSlider = new Slider { Name = "ZoomSlider", Minimum = 0.25, Maximum = 4, Value = 1 });
             var dock = new DockPanel();
             dock.Children.Add(tools);
             dock.Children.Add(AnnotationCanvas = new Canvas { Name = "AnnotationCanvas" });
+            AnnotationCanvas.SetBinding(ZoomTracker.ZoomProperty, new Binding("Value") { Source = ZoomSlider });
             Content = dock;
         }
     }

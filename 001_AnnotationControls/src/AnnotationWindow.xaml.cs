@@ -14,6 +14,16 @@ namespace AnnotationControls
             InitializeComponent();
         }
 
+        private void ToolComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            SelectToolCommand?.Execute(ToolComboBox.SelectedItem);
+        }
+
+        private void ColorPicker_SelectedColorChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            SelectColorCommand?.Execute(ColorPicker.SelectedColor);
+        }
+
         public System.Windows.Controls.Canvas Canvas
         {
             get

@@ -2,6 +2,7 @@
 // the x:Name fields and InitializeComponent building the tree the markup declares.
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 
 namespace AnnotationControls
 {
@@ -21,9 +22,11 @@ namespace AnnotationControls
             TextElementRoot = this;
             Name = "TextElementRoot";
             var floatyPanel = new StackPanel();
-            floatyPanel.Children.Add(CPCB = new ComboBox { Name = "CPCB" });
+            floatyPanel.Children.Add(CPCB = new ComboBox { Name = "CPCB", ItemsSource = FontFamilies });
+            CPCB.SetBinding(Selector.SelectedItemProperty, new Binding("TextFontFamily") { Source = this });
             var root = new Grid();
             root.Children.Add(EditingFloaty = new Popup { Name = "EditingFloaty", Child = floatyPanel });
+            EditingFloaty.SetBinding(Popup.IsOpenProperty, new Binding("IsEditMode") { Source = this });
             root.Children.Add(EditBox = new TextBox { Name = "EditBox" });
             Content = root;
         }

@@ -72,8 +72,7 @@ namespace ImageAnnotation {
     }
 
     public static AnnotationState changeTool(ToolMode mode, AnnotationState state) {
-      var s = Selection.deselect(state);
-      return with(s, mode, s.calloutFontFamilyValue, s.calloutFontSizeValue, s.undoValue, s.redoValue);
+      return with(state, mode, state.calloutFontFamilyValue, state.calloutFontSizeValue, state.undoValue, state.redoValue);
     }
 
     public static AnnotationState changeFontSize(double size, AnnotationState state) {

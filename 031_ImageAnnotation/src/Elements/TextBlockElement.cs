@@ -27,6 +27,7 @@ namespace ImageAnnotation.Elements
             @this = new FSharpRef<TextBlockElement>(this);
             _controls = new TextControls();
             Child = _controls;
+            setPaintColor(Colors.White);
             var adornerFactory = new TextBlockEventBindings.ResizeAdornerFactory { @this = this };
             _adorner = new Lazy<ResizeAdorner>(() => adornerFactory.Invoke(null));
             _committedText = "";
