@@ -13,6 +13,7 @@ using Identity.Product.Services.Model;
 using Identity.Product.UI;
 using Identity.Product.UI.Controls;
 using Identity.Product.UI.Interfaces;
+using Identity.Product.UI.ViewModel;
 using LiteRecorderCommon.SignIn;
 using LiteRecorderCommon.Upload;
 using SnagitLite;
@@ -38,7 +39,7 @@ namespace LiteRecorderCommon.Utilities
         }
     }
 
-    /// <summary>The first instance owns a named mutex; later instances hand it their arguments through a file.</summary>
+    /// <summary>Raises SecondInstanceLaunched with the arguments it is handed; it holds no mutex and hears no other instance.</summary>
     public class SingleInstance : ISingleInstance
     {
         public event EventHandler<SecondInstanceLaunchedEventArgs> SecondInstanceLaunched;
@@ -100,7 +101,7 @@ namespace LiteRecorderCommon.SignIn
         public IdentitySignIn(CreateAccountController create, IIdentityAccountListener listener, IContentProvider content, IStartupParams startupParams)
         {
             HostType = startupParams.Host;
-            _controller = create(new ProductData { Name = "Recorder" }, new UserProfile(), null, listener, content, null, null, IntPtr.Zero, null,
+            _controller = create(new ProductData { Name = "Recorder" }, new UserProfile(), new ProductAction(), listener, content, null, null, IntPtr.Zero, null,
                 HostType == Host.Prod ? AccountController.ServerEnum.Live : HostType == Host.STAGE ? AccountController.ServerEnum.Stage : AccountController.ServerEnum.Development,
                 AccountController.AuthServiceProvider.Auth0, null, null, null, null, null);
         }
@@ -122,6 +123,26 @@ namespace LiteRecorderCommon.SignIn
         public void SignOut() => _controller.SignOut(true);
         public string GetAccessToken() => _controller.GetToken(AccountController.TokenEnum.Access);
         public OAuthAuthenticationInfo GetAuthenticationInfo() => null;
+
+        /// <summary>The recorder's side of the SDK's product actions: it holds no licence, so unlocks and trials are refused.</summary>
+        class ProductAction : IProductAction
+        {
+            public Task<bool> UnlockProductFromKeyAsync(string key) => Task.FromResult(false);
+            public void UnlockProductRequest(IdentityViewModel pvm) { }
+            public bool UnlockThreadSafe(string key, UnlockContext unlockContext) => false;
+            public bool TrialReset() => false;
+            public bool ExtendTrial() => false;
+            public void OnTrialWelcomeComplete() { }
+            public void Purchase() { }
+            public void ShowMyAccount() { }
+            public void Subscribe() { }
+            public void ContactUs() { }
+            public void LostKey() { }
+            public void GiveFeedback() { }
+            public void SignInToAccountAsync() { }
+            public void SignInToRetrieveKey() { }
+            public bool SignOutOfAccount(bool signOutOfBrowser) => false;
+        }
     }
 }
 

@@ -1,18 +1,24 @@
 // Stand-in for the recorder framework's start-up (SnagitLite.Startup, .Installer, .Utilities): launch parameters,
-// the registrations of the framework's own services, and the start that runs the WPF application.
+// the registrations of the framework's own services, and the start: the services' start (restore the saved sign-in,
+// apply the launch parameters, tell telemetry) and the WPF application with a plain capture window.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Web;
 using System.Windows;
+using System.Windows.Controls;
 using LiteRecorderCommon;
 using LiteRecorderCommon.SignIn;
+using LiteRecorderCommon.Upload;
 using LiteRecorderCommon.Utilities;
 using LiteRecorderInterfaces;
 using Microsoft.Practices.Unity;
 using SnagitLite.Installer;
 using SnagitLite.Settings;
+using SnagitLite.Telemetry;
 using SnagitLite.Utilities;
 
 namespace SnagitLite.Startup
@@ -78,16 +84,82 @@ namespace SnagitLite.Startup
         void Run();
     }
 
-    /// <summary>Runs the recorder: the WPF application with the capture window of the UI factory.</summary>
+    /// <summary>
+    /// The host's part of the start that needs no window: the sign-in manager, uploader, telemetry and launch parameters
+    /// the program registered. The start restores the saved sign-in, applies the launch parameters and tells telemetry.
+    /// </summary>
+    public class StartupServices
+    {
+        readonly ITelemetry _telemetry;
+        readonly IStartupParams _startupParams;
+
+        public StartupServices(ISignInManager signIn, IUploader uploader, ITelemetry telemetry, IStartupParams startupParams)
+        {
+            SignIn = signIn; Uploader = uploader; _telemetry = telemetry; _startupParams = startupParams;
+        }
+
+        public ISignInManager SignIn { get; }
+        public IUploader Uploader { get; }
+
+        public async Task StartAsync()
+        {
+            await SignIn.TryRestoreSavedToken();
+            await Uploader.UpdateSettingsFromParameters(_startupParams);
+            _telemetry.TrackEvent(TelemetryEvent.AppStarted);
+        }
+    }
+
+    /// <summary>
+    /// Runs the recorder: the WPF application with the capture window of the UI factory, which offers sign-in, a file's
+    /// upload, sign-out and About. The services are resolved once the application exists: the uploaders hook its events.
+    /// </summary>
     public class AppStartup : IAppStartup
     {
         readonly IUIFactory _uiFactory;
-        public AppStartup(IUIFactory uiFactory) { _uiFactory = uiFactory; }
+        readonly Func<StartupServices> _services;
+        public AppStartup(IUIFactory uiFactory, Func<StartupServices> services) { _uiFactory = uiFactory; _services = services; }
 
         public void Run()
         {
             var app = Application.Current ?? new Application();
-            app.Run((Window)_uiFactory.CreateCaptureWindow());
+            var services = _services();
+            var window = (Window)_uiFactory.CreateCaptureWindow();
+            var panel = new StackPanel();
+            var status = new TextBlock { Margin = new Thickness(8) };
+            void Say(string text) => window.Dispatcher.BeginInvoke(new Action(() => status.Text = text));
+            void SayUser() => Say(services.SignIn.Status == SignInStatus.SignedIn ? "Signed in as " + services.SignIn.UserName : "Signed out");
+            void Add(string text, Func<Task> click)
+            {
+                var button = new Button { Content = text, Margin = new Thickness(8, 4, 8, 4) };
+                button.Click += async (s, e) => { try { await click(); } catch (Exception ex) { Say(ex.Message); } };
+                panel.Children.Add(button);
+            }
+
+            services.Uploader.ProgressChanged += (s, e) => Say("Uploading: " + e.Percent + "%");
+            services.Uploader.UploadComplete += (s, e) => Say(e.Result.Success ? "Uploaded: " + e.Result.ContentLink : "Upload failed: " + e.Result.Message);
+            Add("Sign in", async () => { await services.SignIn.StartSignInAsync(false, CancellationToken.None); SayUser(); });
+            Add("Upload a file...", async () =>
+            {
+                var dialog = new Microsoft.Win32.OpenFileDialog();
+                if (dialog.ShowDialog(window) != true) return;
+                services.Uploader.StartFileUpload(new FileUpload(dialog.FileName));
+                await services.Uploader.CompleteUploadAsync();
+            });
+            Add("Sign out", () => { services.SignIn.SignOut(); SayUser(); return Task.CompletedTask; });
+            Add("About", () => { _uiFactory.CreateAboutDialog(window).ShowDialog(); return Task.CompletedTask; });
+            panel.Children.Add(status);
+            window.Content = panel;
+            window.Loaded += async (s, e) => { await services.StartAsync(); SayUser(); };
+            app.Run(window);
+        }
+
+        class FileUpload : IUploadable
+        {
+            readonly string _path;
+            public FileUpload(string path) { _path = path; }
+            public string DisplayName => Path.GetFileNameWithoutExtension(_path);
+            public string ServerFileName => Path.GetFileName(_path);
+            public Stream CreateStream() => File.OpenRead(_path);
         }
     }
 

@@ -4,11 +4,16 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Identity.Product.Services;
+using LiteRecorderCommon;
 using LiteRecorderCommon.SignIn;
 using LiteRecorderCommon.Upload;
 using LiteRecorderCommon.Upload.Knowmia;
 using LiteRecorderCommon.Utilities;
+using Microsoft.Practices.Unity;
+using RelayRecorder.Telemetry;
 using RelayRecorder.Upload;
+using RUISDK_5_3_0;
 using SnagitLite.Settings;
 using SnagitLite.Startup;
 using SnagitLite.Telemetry;
@@ -19,7 +24,8 @@ using Xunit;
 
 namespace Tests.Recorder
 {
-    // 041's sign-in manager, uploader choice and Screencast upload, on the cloud and Screencast servers' stand-ins.
+    // 041's sign-in managers, uploader choice and Screencast upload, on the cloud and Screencast servers' stand-ins, and
+    // the framework's start on the services as 041's Main registers them.
     // No WPF type loads here: the Screencast uploader is used without its constructor, which hooks WPF's SessionEnding.
     public class RecorderUploadTests
     {
@@ -66,6 +72,36 @@ namespace Tests.Recorder
             Assert.Null(manager.GetAccessToken());
             storage.Token = new TechSmithAccessToken { AccessToken = "x", RefreshToken = "unknown", CreationTime = DateTime.UtcNow.AddHours(-2) };
             Assert.Equal(SignInStatus.SignedOut, await manager.TryRestoreSavedToken());
+        }
+
+        [Fact]
+        public async Task StartResolvesTheServicesRestoresTheSavedSignInAndStartsTelemetry()
+        {
+            var storage = new Storage();
+            SignedIn("start-user", storage);
+            using (var sdk = new RUISDK(false, AppDomain.CurrentDomain.BaseDirectory, "ruiSDK_5.3.0"))
+            using (var container = new UnityContainer())
+            {
+                container.RegisterInstance<ITokenStorage>(storage);
+                container.RegisterInstance<IStartupParams>(Params);
+                container.RegisterType<IBrimeVanUploadApiFactory, RelayUploadApiFactory>();
+                container.RegisterType<IEndpointProvider, EndpointProvider>();
+                container.RegisterType<ISignInManager, SignInManager>(new ContainerControlledLifetimeManager());
+                container.RegisterType<IUploader, KnowmiaUploader>(new ContainerControlledLifetimeManager());
+                container.RegisterType<ITelemetry, RevulyticsAdapter>(new ContainerControlledLifetimeManager());
+                container.RegisterInstance<IRUISDK>(new RUISDKWrapper(sdk));
+                await container.Resolve<Func<StartupServices>>()().StartAsync();
+                Assert.Equal("Ann Example", container.Resolve<ISignInManager>().UserName);
+                Assert.Equal(RUIState.RUI_STATE_STARTED, sdk.GetState());
+            }
+        }
+
+        [Fact]
+        public void IdentitySignInBuildsOnTheIdentitySdk()
+        {
+            var signIn = new IdentitySignIn((p, u, a, l, c, v, w, h, s, e, x, k, z, o, b, wb) => new AccountController(p, u, a, l, c, v, w, h, s, e, x, k, z, o, b, wb),
+                new IdentityAccountListener(), new IdentityContentProvider(), Params);
+            Assert.Equal(SignInStatus.SignedOut, signIn.Status);
         }
 
         [Fact]
