@@ -1,5 +1,5 @@
-// Stand-in for the cloud services' servers (sign-in/token, profile, activation), which can't be had here:
-// one in-memory store that the API client stand-ins of this project call. Accounts are added by whoever plays
+// Stand-in for the cloud services' servers (sign-in/token, profile and surveys, activation), which can't be had here:
+// one in-memory store that the API client stand-ins of this project call (the surveys: ProfileServer, on loopback). Accounts are added by whoever plays
 // the user (a try or a test); the sign-in page's part is IssueAuthCode. The activation store starts empty.
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,7 @@ namespace TechSmith.CloudServices.Api
     {
         public string TechSmithId, DisplayName, Email, FirstName, LastName;
         public readonly List<UserKey> Keys = new List<UserKey>();
+        public readonly Dictionary<string, Dictionary<string, string>> Surveys = new Dictionary<string, Dictionary<string, string>>();
     }
 
     public static class CloudServer

@@ -126,8 +126,22 @@ namespace Identity.Product.Services.Interfaces
 
     public class HttpClientFactory : IHttpClientFactory
     {
-        static readonly HttpClient client = new HttpClient();
+        /// <summary>The setting that points a host the code names at the stand-in serving it on this machine.</summary>
+        public static readonly Dictionary<string, Uri> Hosts = new Dictionary<string, Uri>(StringComparer.OrdinalIgnoreCase);
+        static readonly HttpClient client = new HttpClient(new LocalHosts());
         public HttpClient GetHttpClient() => client;
+
+        class LocalHosts : DelegatingHandler
+        {
+            public LocalHosts() : base(new HttpClientHandler()) { }
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+            {
+                if (Hosts.TryGetValue(request.RequestUri.Host, out var local))
+                    request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = local.Scheme, Host = local.Host, Port = local.Port }.Uri;
+                return base.SendAsync(request, cancellationToken);
+            }
+        }
     }
 
     /// <summary>Reads the claims of a JWT access token (its payload, base64url JSON).</summary>

@@ -58,7 +58,7 @@ namespace WebUtil
         readonly IPEndPoint _endpoint;
         readonly IBrowser _browser;
         TcpListener _listener;
-        bool _canceled;
+        CancellationTokenSource _canceled;
 
         public Authorization(IAuthorizationCallback callback, IPEndPoint endpoint, ISocketFactory socketFactory, IBrowser browser)
         {
@@ -70,20 +70,20 @@ namespace WebUtil
 
         public void CancelSignIn()
         {
-            _canceled = true;
+            _canceled?.Cancel();
             _listener?.Stop();
         }
 
         public async Task SignInAsync(Uri signInUrl)
         {
-            _canceled = false;
-            _listener = new TcpListener(_endpoint);
-            _listener.Start();
+            var canceled = _canceled = new CancellationTokenSource();
+            var listener = _listener = new TcpListener(_endpoint);
+            listener.Start();
             if (_browser != null) _browser.Open(signInUrl); else Process.Start(signInUrl.AbsoluteUri);
             try
             {
-                var accept = _listener.AcceptTcpClientAsync();
-                if (await Task.WhenAny(accept, Task.Delay(Timeout)) != accept) { _listener.Stop(); _callback.SignInTimedOut(); return; }
+                var accept = listener.AcceptTcpClientAsync();
+                if (await Task.WhenAny(accept, Task.Delay(Timeout)) != accept) { listener.Stop(); _callback.SignInTimedOut(); return; }
                 using (var client = await accept)
                 using (var stream = client.GetStream())
                 {
@@ -100,9 +100,9 @@ namespace WebUtil
             }
             catch (Exception ex) when (ex is ObjectDisposedException || ex is SocketException)
             {
-                if (_canceled) _callback.SignInCanceled(); else _callback.SignInFailed(ex);
+                if (canceled.IsCancellationRequested) _callback.SignInCanceled(); else _callback.SignInFailed(ex);
             }
-            finally { _listener.Stop(); }
+            finally { listener.Stop(); }
         }
     }
 }

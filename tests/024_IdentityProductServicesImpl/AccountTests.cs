@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Identity.Product.Services.Impl;
 using Identity.Product.Services.Impl.KeyConveyor;
@@ -99,6 +102,21 @@ namespace Tests.Identity
         }
 
         [Fact]
+        public async Task ASurveyIsFetchedAndAnsweredForTheAccount()
+        {
+            HttpClientFactory.Hosts[MyAccount.Instance.GetServerUriFromSettings().Host] = ProfileServer.Start();
+            var profile = await SignedInAsync("survey");
+            CloudServer.Account("survey").Surveys["trial"] = new Dictionary<string, string> { ["How will you use it?"] = null };
+            var product = Product();
+            product.SurveysWanted.Add("trial");
+            profile.Survey = await Server().GetSurveyAsync(product, profile);
+            Assert.Equal("trial: How will you use it?", profile.Survey.Name + ": " + profile.Survey.SurveyResponses.Single().QuestionText);
+            profile.Survey.SurveyResponses[0].AnswerText = "Training videos";
+            Assert.True(await Server().SendSurveyAsync(product, profile, false));
+            Assert.Equal("Training videos", CloudServer.Account("survey").Surveys["trial"]["How will you use it?"]);
+        }
+
+        [Fact]
         public void SignInOpensTheBrowserAtTheAuthorizePageWithThePkceChallenge()
         {
             var client = new Client();
@@ -113,12 +131,33 @@ namespace Tests.Identity
             Assert.Equal("client|http://app.example/signedin|openid profile", query["client_id"] + "|" + query["redirect_uri"] + "|" + query["scope"]);
         }
 
-        class Client : IProductAction, IAccountListener, IContentProvider, IBrowser
+        [Fact]
+        public void ASecondLoopbackSignInStartedWhileOneIsPendingCompletes()
+        {
+            var client = new Client();
+            var controller = new AccountControllerImpl(Product(), new UserProfile(), client, client, client, null, null, IntPtr.Zero, null,
+                ServerEnum.Live, AuthServiceProvider.TSCIdentity, null, null, null, client, client, new PkceGenerator());
+            controller.SignInAsync();
+            controller.SignInAsync();
+            Assert.True(SpinWait.SpinUntil(() => client.Calls.Contains("OnSignInCanceled"), 5000));
+            // The sign-in page sends the second attempt's browser window to its loopback redirect with a code.
+            var redirect = new Uri(Uri.UnescapeDataString(client.Opened[1].Query.TrimStart('?').Split('&').Single(p => p.StartsWith("redirect_uri=")).Substring(13)));
+            using (var tcp = new TcpClient(redirect.Host, redirect.Port))
+            using (var stream = tcp.GetStream())
+            {
+                var request = Encoding.ASCII.GetBytes("GET /?code=abc HTTP/1.1\r\nHost: 127.0.0.1\r\n\r\n");
+                stream.Write(request, 0, request.Length);
+                Assert.Contains("You are signed in to CamtasiaStudio.", new StreamReader(stream).ReadToEnd());
+            }
+        }
+
+        class Client : IProductAction, IAccountListener, IContentProvider, IBrowser, WebUtil.Interfaces.IBrowser
         {
             public readonly List<string> Calls = new List<string>();
             public readonly List<Uri> Opened = new List<Uri>();
             void Call(string name) { lock (Calls) Calls.Add(name); }
             public void OpenNewWindow(Uri uri) => Opened.Add(uri);
+            public void Open(Uri uri) => Opened.Add(uri);
             public bool UnlockThreadSafe(string key, UnlockContext context) => false;
             public Task<bool> UnlockProductFromKeyAsync(string key) => Task.FromResult(false);
             public void UnlockProductRequest(IdentityViewModel pvm) { }
