@@ -2,11 +2,13 @@
 // calls: an application holding workbooks of worksheets whose cells live in memory; ranges (values, A1 addresses,
 // resize, names, formats, colours, locks, auto filters), workbook names, Evaluate of names and references, the input
 // box (a small dialog; type 8 returns the range typed), and the application events it raises: a workbook opened,
-// closed or saved, and a right click on a sheet (RightClick, the user's click).
+// closed or saved, and a right click on a sheet (RightClick, the user's click). A saved workbook's sheets and names
+// are written to its file, and opening the file gives them back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
@@ -147,7 +149,7 @@ namespace Microsoft.Office.Interop.Excel
             return Opened(new Workbook(app, "Book" + (books.Count + 1), ""), false);
         }
 
-        // The workbook of that file (its cells are not read from the file: the host keeps them in memory).
+        // The workbook of that file: what it was saved with, or a new workbook for an empty file or none.
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
             object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
             object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
@@ -155,7 +157,7 @@ namespace Microsoft.Office.Interop.Excel
             string full = System.IO.Path.GetFullPath(Filename);
             Workbook open = books.Find(b => b.FullName == full);
             if (open != null) { open.Activate(); return open; }
-            return Opened(new Workbook(app, System.IO.Path.GetFileName(full), System.IO.Path.GetDirectoryName(full)), true);
+            return Opened(Workbook.Read(app, full) ?? new Workbook(app, System.IO.Path.GetFileName(full), System.IO.Path.GetDirectoryName(full)), true);
         }
 
         Workbook Opened(Workbook wb, bool raise)
@@ -176,6 +178,7 @@ namespace Microsoft.Office.Interop.Excel
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
+    [Serializable]
     public class Workbook
     {
         internal Workbook(Application app, string name, string path)
@@ -188,7 +191,7 @@ namespace Microsoft.Office.Interop.Excel
             ActiveSheet = (Worksheet)Worksheets.Add(null, null, null, null);
         }
 
-        public Application Application { get; private set; }
+        [field: NonSerialized] public Application Application { get; private set; }
         public string Name { get; private set; }
         public string Path { get; private set; }
         public string FullName { get { return Path.Length == 0 ? Name : System.IO.Path.Combine(Path, Name); } }
@@ -204,7 +207,7 @@ namespace Microsoft.Office.Interop.Excel
             if (Application.Closing(this)) Application.Workbooks.Remove(this);
         }
 
-        public void Save() { Application.Saving(this, false); }
+        public void Save() { if (Application.Saving(this, false)) Write(); }
 
         public void SaveAs(object Filename)
         {
@@ -212,9 +215,26 @@ namespace Microsoft.Office.Interop.Excel
             string full = System.IO.Path.GetFullPath(Convert.ToString(Filename));
             Name = System.IO.Path.GetFileName(full);
             Path = System.IO.Path.GetDirectoryName(full);
+            Write();
+        }
+
+        void Write() { using (var file = System.IO.File.Create(FullName)) new BinaryFormatter().Serialize(file, this); }
+
+        internal static Workbook Read(Application app, string full)
+        {
+            if (!System.IO.File.Exists(full) || new System.IO.FileInfo(full).Length == 0) return null;
+            using (var file = System.IO.File.OpenRead(full))
+            {
+                Workbook wb = (Workbook)new BinaryFormatter().Deserialize(file);
+                wb.Application = app;
+                wb.Name = System.IO.Path.GetFileName(full);
+                wb.Path = System.IO.Path.GetDirectoryName(full);
+                return wb;
+            }
         }
     }
 
+    [Serializable]
     public class Sheets : IEnumerable<Worksheet>
     {
         readonly Workbook book;
@@ -250,6 +270,7 @@ namespace Microsoft.Office.Interop.Excel
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
+    [Serializable]
     public class Worksheet
     {
         internal const int MaxRows = 65536, MaxColumns = 256;
@@ -303,6 +324,7 @@ namespace Microsoft.Office.Interop.Excel
 
     // A block of cells of a sheet (rows x columns from a top left cell); its Rows and Columns are the same block
     // counted by rows or by columns. Cells, colours and names may be reached from the add-in's threads: they are locked.
+    [Serializable]
     public class Range
     {
         readonly Worksheet sheet;
@@ -486,6 +508,7 @@ namespace Microsoft.Office.Interop.Excel
         public object ColorIndex { get { return range.Colour; } set { range.Colour = value; } }
     }
 
+    [Serializable]
     public class AutoFilter
     {
         internal AutoFilter(Range range)
@@ -497,6 +520,7 @@ namespace Microsoft.Office.Interop.Excel
         public Filters Filters { get; private set; }
     }
 
+    [Serializable]
     public class Filters
     {
         readonly List<Filter> filters;
@@ -505,6 +529,7 @@ namespace Microsoft.Office.Interop.Excel
         public Filter this[int Index] { get { return filters[Index - 1]; } }
     }
 
+    [Serializable]
     public class Filter
     {
         public bool On { get; internal set; }
@@ -514,6 +539,7 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     // The workbook's defined names: a reference ("=Sheet1!$A$1") or a constant ("=\"text\"").
+    [Serializable]
     public class Names : IEnumerable<Name>
     {
         readonly Workbook book;
@@ -551,11 +577,13 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     // A name's own name (declared on a base: a member may not take its class's name).
+    [Serializable]
     public class _Name
     {
         public string Name { get; internal set; }
     }
 
+    [Serializable]
     public class Name : _Name
     {
         readonly Workbook book;

@@ -110,7 +110,8 @@ namespace Tests.XLFiX
         }
 
         // Send of a range (as a macro does) and Send from a right click, the replies written into their message sheets,
-        // Log, StartAll/StopAll; closing the workbook resets its sheets' headers and closes the manager.
+        // Log, StartAll/StopAll; closing the workbook resets its sheets' headers and closes the manager; the workbook saved
+        // with its configuration and opened again has its sheets and names back and opens the manager on it.
         [Fact]
         public void SendsRangesAndTheRepliesFillTheirSheets()
         {
@@ -144,9 +145,15 @@ namespace Tests.XLFiX
             Assert.Contains("35=D\u000149=XLFIX", log);
             Assert.Contains("a macro's line", log);
             Excel.Range header = book.Names.Item("XLFiX_ExecutionReport", null, null).RefersToRange.get_Resize(1, null);
-            UiThread.Run(() => book.Close());
+            Func<string[]> kept = () => book.Worksheets.Select(s => s.Name).Concat(book.Names.Select(n => n.Name)).OrderBy(n => n).ToArray();
+            string[] saved = kept();
+            UiThread.Run(() => { book.Save(); book.Close(); });
             Assert.Null(Manager);
             Assert.Equal(0, header.Interior.ColorIndex);
+            UiThread.Run(() => book = excel.Workbooks.Open(Path.Combine(dir, "book.xls")));    // opened again, the manager opens on its configuration
+            Assert.Equal(saved, kept());
+            Assert.Equal("C6", ((Excel.Worksheet)book.Worksheets[1]).get_Range("E6", null).Value2);
+            Assert.Equal("FIX Session Manager - " + Path.Combine(dir, "config.xml"), Manager.Text);
         }
 
         // Waits for a window of that caption, then acts on it on the UI thread.
