@@ -1,5 +1,6 @@
 // Example of 028 (solbenia): starts the gateway stand-in on a free loopback port (or uses the URL given), logs in,
-// prints a quote, buys at market and prints the order's update from the session's poller, then logs out.
+// prints a quote, buys at market and prints the order's update from the session's poller and the account summary,
+// then logs out.
 using System;
 using System.IO;
 using System.Threading;
@@ -34,6 +35,7 @@ namespace SolbeniaExample
 			long id = session.issueMarketOrder(1, 10000, Order.Operation.BUY, 0, 0);
 			Console.WriteLine("market order " + id + " sent");
 			printer.Filled.WaitOne(10000);
+			Console.WriteLine("summary " + session.getAccountSummary(session.listAccounts()[0].getAccountId()));
 			session.close();
 			gateway?.Dispose();
 		}

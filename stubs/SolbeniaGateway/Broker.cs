@@ -14,13 +14,13 @@ namespace SolbeniaGateway
 {
 	internal sealed class Broker
 	{
-		internal readonly Dictionary<string, (string password, int account)> users = new Dictionary<string, (string, int)>();
+		internal readonly Dictionary<string, (string password, int account, double deposit)> users = new Dictionary<string, (string, int, double)>();
 		internal readonly List<Instrument2> instruments = new List<Instrument2>();
 		internal readonly Dictionary<int, Quote> quotes = new Dictionary<int, Quote>();
 		internal readonly List<Candle> candles = new List<Candle>();
 		internal readonly List<solbenia.api.Message> messages = new List<solbenia.api.Message>();
 		internal readonly Dictionary<long, Order> orders = new Dictionary<long, Order>();
-		internal readonly Dictionary<(int, int), double> positions = new Dictionary<(int, int), double>();
+		internal readonly Dictionary<(int, int), (double amount, double cost)> positions = new Dictionary<(int, int), (double, double)>();
 		internal readonly List<Session> sessions = new List<Session>();
 		private long nextOrderId = 1;
 
@@ -35,7 +35,7 @@ namespace SolbeniaGateway
 				switch (f[0])
 				{
 				case "user":
-					users[f[1]] = (f[2], int.Parse(f[3]));
+					users[f[1]] = (f[2], int.Parse(f[3]), d(4));
 					break;
 				case "instrument":
 					int id = int.Parse(f[1]);
@@ -86,16 +86,30 @@ namespace SolbeniaGateway
 			Order filled = Copy(o, o.getOrderId(), o.getAccountId(), Order.State.COMPLETED, market);
 			orders[o.getOrderId()] = filled;
 			var key = (o.getAccountId(), o.getInstrumentId());
-			positions.TryGetValue(key, out double amount);
-			positions[key] = amount + (buy ? o.getVolume() : -o.getVolume());
+			positions.TryGetValue(key, out var held);
+			double volume = buy ? o.getVolume() : -o.getVolume();
+			positions[key] = (held.amount + volume, held.cost + volume * market);
 			Position position = PositionOf(key);
 			Tell(s => { s.filled.Add(filled); s.positions.Add(position); });
 		}
 
 		internal Position PositionOf((int account, int instrument) key)
 		{
-			double amount = positions[key];
-			return new Position(key.account, key.instrument, amount, -amount * quotes[key.instrument].getMidpoint(), 0, 0);
+			var (amount, cost) = positions[key];
+			return new Position(key.account, key.instrument, amount, -cost, 0, 0);
+		}
+
+		/// <summary>The account's positions, its deposit, what its fills cost and its floating profit against the quotes.</summary>
+		internal (Position[] positions, double deposit, double cost, double pl) Balance(int account)
+		{
+			Position[] held = positions.Keys.Where(k => k.Item1 == account).Select(PositionOf).ToArray();
+			return (held, users.Values.First(u => u.account == account).deposit, -held.Sum(p => p.getSecondCurrencyAmount()), held.Sum(FloatingPL));
+		}
+
+		internal double FloatingPL(Position p)
+		{
+			Quote q = quotes[p.getInstrumentId()];
+			return p.getFloatingPL(q.getBid(), q.getAsk());
 		}
 
 		internal void Modify(long id, double price)
@@ -115,7 +129,7 @@ namespace SolbeniaGateway
 			lock (this)
 			{
 				Order o = Working(id);
-				o.setState(Order.State.CANCELLED);
+				orders[id] = Copy(o, id, o.getAccountId(), Order.State.CANCELLED, o.getPrice());
 				Tell(s => s.cancelled.Add(id));
 			}
 		}
@@ -195,8 +209,8 @@ namespace SolbeniaGateway
 		{
 			EnsureLoggedIn();
 			lock (broker)
-				return broker.positions.Where(p => p.Key.Item1 == accountId).Select(p =>
-					new PositionView(accountId, p.Key.Item2, p.Value, 0, 0, p.Value * (broker.quotes[p.Key.Item2].getMidpoint()), 0)).ToArray();
+				return broker.Balance(accountId).positions.Select(p =>
+					new PositionView(accountId, p.getInstrumentId(), p.getFirstCurrencyAmount(), 0, 0, broker.FloatingPL(p), p.getTradedPrice())).ToArray();
 		}
 
 		public AccountSummary getAccountSummary(int accountId)
@@ -204,10 +218,27 @@ namespace SolbeniaGateway
 			EnsureLoggedIn();
 			lock (broker)
 			{
-				double pl = 0;
-				const double cash = 100000;
-				return new AccountSummary(accountId, Currency.USD.code(), cash + pl, 0, 0, pl, cash, pl);
+				var (_, deposit, cost, pl) = broker.Balance(accountId);
+				return new AccountSummary(accountId, Currency.USD.code(), deposit + pl, 0, 0, pl, deposit - cost, pl);
 			}
+		}
+
+		public Account[] listAccounts() { EnsureLoggedIn(); return new[] { new Account(account, account, account, false, false, 0, 0, 0, Currency.USD.code(), 1, 0) }; }
+
+		public AccountDetails[] listAccountDetails()
+		{
+			EnsureLoggedIn();
+			lock (broker)
+			{
+				var (held, deposit, cost, pl) = broker.Balance(account);
+				return new[] { new AccountDetails(listAccounts()[0], new[] { new CashBalance(account, Currency.USD.code(), deposit - cost, pl) }, held, new java.util.Hashtable()) };
+			}
+		}
+
+		public Order[] listIncompleteOrders(int accountId, int maxCount)
+		{
+			EnsureLoggedIn();
+			lock (broker) return broker.orders.Values.Where(o => o.getAccountId() == accountId && o.getState() == Order.State.WORKING).Take(maxCount).ToArray();
 		}
 
 		public solbenia.api.Message[] listMessages(int type) { EnsureLoggedIn(); return broker.messages.Where(m => m.getType() == type).ToArray(); }

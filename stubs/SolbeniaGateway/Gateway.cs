@@ -2,7 +2,8 @@
 // uses, keeps each caller's session by a cookie, answers the commands of the COMMAND header (HELLO, the RSA
 // public key, the Blowfish secret key, VERSION, CLOSE_SESSION) and runs Storable requests through 028's own
 // Invoker on a broker in memory: logins, instruments, quotes and candles from the data given to it, orders that
-// fill (market at once, limit when the price reaches it), positions, account summary, messages, state updates.
+// fill (market at once, limit when the price reaches it), accounts and their details, working orders, positions,
+// account summary, messages, state updates.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

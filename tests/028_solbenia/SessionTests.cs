@@ -25,9 +25,10 @@ namespace Tests.Solbenia
 		private sealed class Orders : OrderUpdateAdapter
 		{
 			public readonly List<string> Events = new List<string>();
-			public override void onOrderIssue(Order o) { lock (Events) Events.Add("issue " + o.getOrderId()); }
+			public readonly ManualResetEvent Go = new ManualResetEvent(true);
+			public override void onOrderIssue(Order o) { lock (Events) Events.Add("issue " + o.getOrderId()); Go.WaitOne(); }
 			public override void onOrderFill(Order o) { lock (Events) Events.Add("fill " + o.getOrderId() + " " + o.getInstrumentId() + " " + o.getVolume() + " " + o.getPrice()); }
-			public override void onOrderParamsChange(Order o) { lock (Events) Events.Add("change " + o.getOrderId() + " " + o.getPrice()); }
+			public override void onOrderParamsChange(Order o) { lock (Events) Events.Add("change " + o.getOrderId() + " " + o.getPrice() + " " + o.getState()); }
 			public override void onOrderCancel(long id) { lock (Events) Events.Add("cancel " + id); }
 			public bool Saw(string e) { for (int i = 0; i < 100; i++) { lock (Events) if (Events.Contains(e)) return true; Thread.Sleep(100); } return false; }
 		}
@@ -67,15 +68,29 @@ namespace Tests.Solbenia
 			session.addOrderUpdateListener(orders);
 			long market = session.issueMarketOrder(1, 10000, Order.Operation.BUY, 0, 0);
 			Assert.True(orders.Saw("fill " + market + " 1 10000 1.1052"));
+			orders.Go.Reset();
 			long limit = session.issueLimitOrder(2, 5000, Order.Operation.BUY, 0, 1.2);
 			Assert.True(orders.Saw("issue " + limit));
+			Assert.Equal(limit, Assert.Single(session.listIncompleteOrders(1001, 10)).getOrderId());
+			// the poller waits in the issue event, so the change and the cancel come in its next poll together
 			session.modifyOrder(limit, 1.25, 0);
-			Assert.True(orders.Saw("change " + limit + " 1.25"));
 			session.cancelOrder(limit);
+			orders.Go.Set();
 			Assert.True(orders.Saw("cancel " + limit));
-			PositionView[] positions = session.listPositionViews(1001);
-			Assert.Equal(10000, Assert.Single(positions).getFirstCurrencyAmt());
-			Assert.Equal(1001, session.getAccountSummary(1001).getAccountId());
+			Assert.Equal(new[] { "change " + limit + " 1.25 WORKING", "cancel " + limit }, orders.Events.GetRange(orders.Events.Count - 2, 2));
+			Assert.Empty(session.listIncompleteOrders(1001, 10));
+			// bought 10000 at 1.1052, valued at the bid 1.105: a profit of -2, cash 100000 less 11052
+			PositionView position = Assert.Single(session.listPositionViews(1001));
+			Assert.Equal(10000, position.getFirstCurrencyAmt());
+			Assert.Equal(1.1052, position.getTradedPrice(), 9);
+			Assert.Equal(-2, position.getFloatPL(), 9);
+			AccountSummary summary = session.getAccountSummary(1001);
+			Assert.Equal(88948, summary.getCashBalance(), 9);
+			Assert.Equal(-2, summary.getFloatingPL(), 9);
+			Assert.Equal(1001, Assert.Single(session.listAccounts()).getAccountId());
+			AccountDetails details = Assert.Single(session.listAccountDetails());
+			Assert.Equal(88948, details.getCash(), 9);
+			Assert.Equal(10000, Assert.Single(details.getPositions()).getFirstCurrencyAmount());
 			Assert.Equal("Welcome", Assert.Single(session.listMessages(0)).getSubject());
 			session.close();
 		}
