@@ -26,7 +26,7 @@ namespace Tests.Solbenia
 		{
 			public readonly List<string> Events = new List<string>();
 			public readonly ManualResetEvent Go = new ManualResetEvent(true);
-			public override void onOrderIssue(Order o) { lock (Events) Events.Add("issue " + o.getOrderId()); Go.WaitOne(); }
+			public override void onOrderIssue(Order o) { lock (Events) Events.Add("issue " + o.getOrderId()); Go.WaitOne(10000); }
 			public override void onOrderFill(Order o) { lock (Events) Events.Add("fill " + o.getOrderId() + " " + o.getInstrumentId() + " " + o.getVolume() + " " + o.getPrice()); }
 			public override void onOrderParamsChange(Order o) { lock (Events) Events.Add("change " + o.getOrderId() + " " + o.getPrice() + " " + o.getState()); }
 			public override void onOrderCancel(long id) { lock (Events) Events.Add("cancel " + id); }
