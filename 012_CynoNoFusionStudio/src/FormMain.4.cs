@@ -205,9 +205,9 @@ namespace CynoNo.Fusion.Studio
                     EgOrder.CancelOrder(ord.UniqueId, ord.OrderNumber);
                 }
                 Thread.Sleep(1);
-                if (ActiveMdiChild != null && ActiveMdiChild.GetType() == typeof(FormOrders))
+                FormOrders frOrds = this.FormMDI<FormOrders>();
+                if (frOrds != null)
                 {
-                    FormOrders frOrds = (FormOrders)ActiveMdiChild;
                     frOrds.UpdateForm(EUpdateMode.Table);
 
                 }

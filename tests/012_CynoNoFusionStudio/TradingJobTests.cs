@@ -174,6 +174,8 @@ namespace Tests.Studio
                     Refill(book, () => orders.Rows.Find(number) == null || (string)orders.Rows.Find(number)["Status"] != "Open");
                     DataRow cancelled = orders.Rows.Find(number);
                     Assert.True(cancelled == null || (string)cancelled["Status"] == "Canceled", number);
+                    main.ShowFormHome();     // another window in front: Cancel All still refills the book behind it
+                    Assert.IsNotType<FormOrders>(main.ActiveMdiChild);
                     Click(main, "barButtonExitAll");     // Cancel All: the stop sell too, the book refilled by it
                     Assert.DoesNotContain("Open", orders.Rows.Cast<DataRow>().Select(r => r["Status"]));
 
