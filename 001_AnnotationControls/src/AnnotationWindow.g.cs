@@ -3,6 +3,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Media;
 
 namespace AnnotationControls
 {
@@ -29,11 +30,15 @@ namespace AnnotationControls
             ToolComboBox.SelectionChanged += ToolComboBox_SelectionChanged;
             tools.Children.Add(ColorPicker = new WPFCommonControls.ColorPicker { Name = "ColorPicker" });
             ColorPicker.SelectedColorChanged += ColorPicker_SelectedColorChanged;
-            tools.Children.Add(ZoomSlider = new Slider { Name = "ZoomSlider", Minimum = 0.25, Maximum = 4, Value = 1 });
+            tools.Children.Add(ZoomSlider = new Slider { Name = "ZoomSlider", Width = 100, Minimum = 0.25, Maximum = 4, Value = 1 });
             var dock = new DockPanel();
             dock.Children.Add(tools);
             dock.Children.Add(AnnotationCanvas = new Canvas { Name = "AnnotationCanvas" });
             AnnotationCanvas.SetBinding(ZoomTracker.ZoomProperty, new Binding("Value") { Source = ZoomSlider });
+            var scale = new ScaleTransform();
+            BindingOperations.SetBinding(scale, ScaleTransform.ScaleXProperty, new Binding("Value") { Source = ZoomSlider });
+            BindingOperations.SetBinding(scale, ScaleTransform.ScaleYProperty, new Binding("Value") { Source = ZoomSlider });
+            AnnotationCanvas.LayoutTransform = scale;
             Content = dock;
         }
     }
