@@ -1,6 +1,8 @@
-// Stand-in for the profile server's survey endpoints, which can't be had here: an HTTP listener on loopback that answers
-// from CloudServer's accounts (each keeps its surveys: question → the account's answer). A client reaches it for the
-// profile host through the identity SDK stand-in's setting HttpClientFactory.Hosts, so the client's URLs stay as written.
+// Stand-in for the profile server's survey endpoints and the sign-in page, which can't be had here: an HTTP listener on
+// loopback that answers from CloudServer's accounts (each keeps its surveys: question → the account's answer). A client
+// reaches it for the profile host through the identity SDK stand-in's setting HttpClientFactory.Hosts, so the client's
+// URLs stay as written; a browser at the address a program's setting names. The sign-in page signs in the accounts of
+// CloudServices/accounts.txt beside the stand-in.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +12,7 @@ using System.Net.Sockets;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Threading;
+using System.Web;
 using TechSmith.CloudServices.Api.OAuth;
 
 namespace TechSmith.CloudServices.Api
@@ -30,13 +33,23 @@ namespace TechSmith.CloudServices.Api
             [DataMember(Name = "surveyResponses")] public List<Answer> Answers;
         }
 
-        /// <summary>Starts answering on a free loopback port; returns the address to name for the profile host.</summary>
-        public static Uri Start()
+        static readonly Dictionary<string, string[]> logins = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Starts answering at the address given or on a free loopback port; returns the address to name for the profile host.</summary>
+        public static Uri Start(string address = null)
         {
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            var uri = new Uri("http://" + free.LocalEndpoint + "/");
+            var uri = new Uri(address ?? "http://" + free.LocalEndpoint + "/");
             free.Stop();
+            // account <email> <password> <id> <display name>
+            foreach (var line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CloudServices", "accounts.txt")))
+            {
+                var f = line.Split(new[] { ' ' }, 5);
+                if (f.Length < 5 || f[0] != "account") continue;
+                CloudServer.AddAccount(f[3], f[4], f[1]);
+                lock (logins) logins[f[1]] = new[] { f[2], f[3] };
+            }
             var listener = new HttpListener();
             listener.Prefixes.Add(uri.AbsoluteUri);
             listener.Start();
@@ -48,7 +61,8 @@ namespace TechSmith.CloudServices.Api
         static void Serve(HttpListenerContext context)
         {
             var response = context.Response;
-            try
+            if (context.Request.Url.AbsolutePath == "/connect/authorize") SignIn(context.Request, response);
+            else try
             {
                 var account = CloudServer.AuthorizeBearer((context.Request.Headers["Authorization"] ?? "").Split(' ').Last());
                 var path = context.Request.Url.AbsolutePath.Split('/').Select(Uri.UnescapeDataString).ToArray();
@@ -75,6 +89,25 @@ namespace TechSmith.CloudServices.Api
             }
             catch (AuthenticationFailedException) { response.StatusCode = 401; }
             response.Close();
+        }
+
+        // GET connect/authorize: the form; its POST sends the browser to the request's redirect_uri with a code issued to
+        // the account, or with error=access_denied on an unknown email or a wrong password.
+        static void SignIn(HttpListenerRequest request, HttpListenerResponse response)
+        {
+            if (request.HttpMethod == "POST")
+            {
+                var form = HttpUtility.ParseQueryString(new StreamReader(request.InputStream).ReadToEnd());
+                string[] login;
+                lock (logins) logins.TryGetValue(form["email"] ?? "", out login);
+                var known = login != null && login[0] == form["password"];
+                response.Redirect(request.QueryString["redirect_uri"] + "?" + (known ? "code=" + CloudServer.IssueAuthCode(login[1]) : "error=access_denied"));
+                return;
+            }
+            var page = System.Text.Encoding.UTF8.GetBytes("<html><body><form method=\"post\">Email <input name=\"email\"> Password "
+                + "<input name=\"password\" type=\"password\"> <input type=\"submit\" value=\"Sign in\"></form></body></html>");
+            response.ContentType = "text/html; charset=utf-8";
+            response.OutputStream.Write(page, 0, page.Length);
         }
     }
 }

@@ -1,8 +1,10 @@
 // Stand-in for the recorder framework's start-up (SnagitLite.Startup, .Installer, .Utilities): launch parameters,
-// the registrations of the framework's own services, and the start: the services' start (restore the saved sign-in,
-// apply the launch parameters, tell telemetry) and the WPF application with a plain capture window.
+// the registrations of the framework's own services, and the start: the services' start (serve the cloud stand-in's
+// sign-in page where the configuration's SignInEndpoint names it, restore the saved sign-in, apply the launch
+// parameters, tell telemetry) and the WPF application with a plain capture window.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -20,6 +22,7 @@ using SnagitLite.Installer;
 using SnagitLite.Settings;
 using SnagitLite.Telemetry;
 using SnagitLite.Utilities;
+using TechSmith.CloudServices.Api;
 
 namespace SnagitLite.Startup
 {
@@ -86,7 +89,8 @@ namespace SnagitLite.Startup
 
     /// <summary>
     /// The host's part of the start that needs no window: the sign-in manager, uploader, telemetry and launch parameters
-    /// the program registered. The start restores the saved sign-in, applies the launch parameters and tells telemetry.
+    /// the program registered. The start serves the sign-in page at the configuration's SignInEndpoint, restores the saved
+    /// sign-in, applies the launch parameters and tells telemetry.
     /// </summary>
     public class StartupServices
     {
@@ -103,6 +107,8 @@ namespace SnagitLite.Startup
 
         public async Task StartAsync()
         {
+            var signInPage = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["SignInEndpoint"]?.Value;
+            if (signInPage != null) ProfileServer.Start(signInPage);
             await SignIn.TryRestoreSavedToken();
             await Uploader.UpdateSettingsFromParameters(_startupParams);
             _telemetry.TrackEvent(TelemetryEvent.AppStarted);

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
 using Identity.Product.Services;
 using LiteRecorderCommon;
@@ -37,6 +41,14 @@ namespace Tests.Recorder
         }
 
         class Telemetry : ITelemetry { public void TrackEvent(TelemetryEvent e) { } }
+
+        // Where no browser opens, the sign-in page's address is traced: this one keeps it.
+        class Browser : TraceListener
+        {
+            public string Page;
+            public override void Write(string message) { }
+            public override void WriteLine(string message) { if (message.StartsWith("No browser opened")) Page = message.Split(' ').Last(); }
+        }
 
         class Media : IUploadable
         {
@@ -74,6 +86,8 @@ namespace Tests.Recorder
             Assert.Equal(SignInStatus.SignedOut, await manager.TryRestoreSavedToken());
         }
 
+        // The start also serves the sign-in page at the configuration's address: signing in there with the data file's
+        // account (the browser's part played here) signs the manager in, a wrong password fails the sign-in.
         [Fact]
         public async Task StartResolvesTheServicesRestoresTheSavedSignInAndStartsTelemetry()
         {
@@ -93,6 +107,31 @@ namespace Tests.Recorder
                 await container.Resolve<Func<StartupServices>>()().StartAsync();
                 Assert.Equal("Ann Example", container.Resolve<ISignInManager>().UserName);
                 Assert.Equal(RUIState.RUI_STATE_STARTED, sdk.GetState());
+
+                var manager = container.Resolve<ISignInManager>();
+                manager.SignOut();
+                var browser = new Browser();
+                Trace.Listeners.Add(browser);
+                try
+                {
+                    async Task<SignInResult> SignIn(string password)
+                    {
+                        browser.Page = null;
+                        var signIn = manager.StartSignInAsync(false, CancellationToken.None);
+                        while (browser.Page == null && !signIn.IsCompleted) await Task.Delay(50);
+                        using (var client = new HttpClient())
+                        {
+                            Assert.Contains("password", await client.GetStringAsync(browser.Page));
+                            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "email", "demo@example.org" }, { "password", password } });
+                            (await client.PostAsync(browser.Page, form)).EnsureSuccessStatusCode();
+                        }
+                        return await signIn;
+                    }
+                    Assert.Equal("access_denied", (await Assert.ThrowsAnyAsync<Exception>(() => SignIn("wrong"))).Message);
+                    Assert.Equal(SignInResultStatus.SignedIn, (await SignIn("demo")).Status);
+                    Assert.Equal(new[] { "Demo User", "demo@example.org" }, new[] { manager.UserName, manager.UserEmail });
+                }
+                finally { Trace.Listeners.Remove(browser); }
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -22,6 +23,7 @@ namespace RelayRecorder.Upload
     /// <summary>
     /// Gets an authorization code through the browser: opens the sign-in page of the config's server with a loopback
     /// redirect URI and waits there for the redirect that carries the code (or an error), until cancelled or timed out.
+    /// Where no browser opens (Mono), the page's address goes to the trace, to be opened by hand.
     /// </summary>
     public class AuthCodeProvider : IAuthCodeProvider
     {
@@ -47,7 +49,8 @@ namespace RelayRecorder.Upload
                     Query = "response_type=code&client_id=" + Uri.EscapeDataString(_config.ClientId) + "&redirect_uri=" + Uri.EscapeDataString(redirectUri.AbsoluteUri)
                         + "&scope=" + Uri.EscapeDataString(string.Join(" ", _config.Scopes))
                 };
-                Process.Start(signInUrl.Uri.AbsoluteUri);
+                try { Process.Start(signInUrl.Uri.AbsoluteUri); }
+                catch (Win32Exception) { Trace.WriteLine("No browser opened; sign in at " + signInUrl.Uri.AbsoluteUri); }
                 var accept = listener.AcceptTcpClientAsync();
                 var done = await Task.WhenAny(accept, Task.Delay(Timeout, cancellationToken));
                 if (cancellationToken.IsCancellationRequested)
