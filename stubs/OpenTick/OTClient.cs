@@ -99,6 +99,7 @@ namespace DrasaRio
         readonly Dictionary<int, Tuple<OTDataEntity, bool>> streams = new Dictionary<int, Tuple<OTDataEntity, bool>>();
         readonly HashSet<int> cancelled = new HashSet<int>();
         int requestIds, status;
+        const int RoundTrip = 50;
 
         public OTClient() { new Thread(() => { foreach (var a in calls.GetConsumingEnumerable()) a(); }) { IsBackground = true }.Start(); }
 
@@ -129,7 +130,9 @@ namespace DrasaRio
         {
             int id = Interlocked.Increment(ref requestIds);
             if (!isLoggedIn()) { error(id, 1002, "Not logged in"); return id; }
-            call(() => { if (!cancelled.Contains(id)) answer(id); });
+            // Answered a round trip later, as over the network: the caller has the id by then.
+            DateTime due = DateTime.UtcNow.AddMilliseconds(RoundTrip);
+            call(() => { TimeSpan wait = due - DateTime.UtcNow; if (wait > TimeSpan.Zero) Thread.Sleep(wait); if (!cancelled.Contains(id)) answer(id); });
             return id;
         }
 

@@ -11,7 +11,7 @@ namespace Tests.Core
 {
     // 006's classes on the native solver engine stand-in (stubs/EESolver, libEESolver.so), which reads the servers
     // in the DataDrv folder beside it; the bars are written there through 007 (libEEDtMgr.so).
-    [Collection("Native data manager")]
+    [Collection("Studio")]
     public class SolverEngineTests : IDisposable
     {
         const string S = "CoreTests", D = "Stocks", T = "ACME";

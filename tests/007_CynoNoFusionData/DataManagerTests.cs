@@ -6,7 +6,8 @@ using Xunit;
 namespace Tests.FusionData
 {
     // 007's classes on the native data manager stand-in (stubs/EEData), on a server folder of their own.
-    [Collection("Native data manager")]
+    // In the Studio's collection: the Studio's close, as the engine's last Stop, closes every open server folder.
+    [Collection("Studio")]
     public class DataManagerTests : IDisposable
     {
         const string S = "TestServer";

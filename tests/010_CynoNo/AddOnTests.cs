@@ -138,7 +138,7 @@ namespace Tests.CynoNoAddOns
     }
 
     // AuraDataSync writes to the data manager's server "Ninja", a folder beside the stand-in library; 007 reads it back.
-    [Collection("Native data manager")]
+    [Collection("Studio")]
     public class DataSyncTests
     {
         [Fact]

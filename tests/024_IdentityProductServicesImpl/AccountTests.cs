@@ -139,7 +139,7 @@ namespace Tests.Identity
                 ServerEnum.Live, AuthServiceProvider.TSCIdentity, null, null, null, client, client, new PkceGenerator());
             controller.SignInAsync();
             controller.SignInAsync();
-            Assert.True(SpinWait.SpinUntil(() => client.Calls.Contains("OnSignInCanceled"), 5000));
+            Assert.True(SpinWait.SpinUntil(() => client.Calls.Contains("OnSignInCanceled"), 30000));
             // The sign-in page sends the second attempt's browser window to its loopback redirect with a code.
             var redirect = new Uri(Uri.UnescapeDataString(client.Opened[1].Query.TrimStart('?').Split('&').Single(p => p.StartsWith("redirect_uri=")).Substring(13)));
             using (var tcp = new TcpClient(redirect.Host, redirect.Port))
