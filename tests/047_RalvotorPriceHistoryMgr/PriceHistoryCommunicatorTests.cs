@@ -81,10 +81,12 @@ namespace Tests.PriceHistoryMgr
                 O2GTimeframe h1 = communicator.TimeframeFactory.create("H1");
                 IPriceHistoryCommunicatorRequest first = communicator.createRequest("EUR/USD", h1, From, To, 0);
                 IPriceHistoryCommunicatorRequest second = communicator.createRequest("EUR/USD", h1, From, To, 0);
-                // the second waits behind the first on the quotes manager
-                listener.Completed = r => { if (r == first) communicator.cancelRequest(second); };
+                // the second waits behind the first on the quotes manager (once it is sent, as the first ends)
+                var sent = new ManualResetEventSlim();
+                listener.Completed = r => { if (r == first) { sent.Wait(); communicator.cancelRequest(second); } };
                 communicator.sendRequest(first);
                 communicator.sendRequest(second);
+                sent.Set();
                 listener.Wait(2);
                 Assert.Equal("completed", listener.Ends[first]);
                 Assert.Equal("cancelled", listener.Ends[second]);
