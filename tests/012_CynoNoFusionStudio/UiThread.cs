@@ -64,10 +64,11 @@ namespace Tests.Studio
         }
 
         // Lets the thread's messages run until done, for at most a minute (a loaded machine runs the solvers slowly).
+        // Off the UI thread it only waits: the UI thread runs its messages, and Mono's X11 driver is not made for two pumps.
         public static void WaitFor(Func<bool> done)
         {
             for (DateTime end = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
+                if (!marshal.InvokeRequired) Application.DoEvents();
         }
     }
 }
