@@ -22,7 +22,7 @@ public class AxMiroliaOpenOrdersCtrl : System.Windows.Forms.AxHost
 	{
 	}
 	
-	[DispId(unchecked((int)0xfffffdda)), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+	[DispId(unchecked((int)0xfffffdfa)), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 	public virtual string Caption
 	{
 		get
