@@ -173,8 +173,8 @@ namespace JalvaDor.OMS.TDAmeritrade
                                          OrderNumber = orderData.OrderNumber,
                                          OrderType = OrderTypeFromString(orderData.OrderType),
                                          OrderStatus = OrderStatusFromString(orderData.DisplayStatus),
-                                         StopPrice = decimal.Parse(orderData.OrderPrice),
-                                         AveragePrice = decimal.Parse(orderData.OrderPriceFilled),
+                                         StopPrice = ParsePrice(orderData.OrderPrice),
+                                         AveragePrice = ParsePrice(orderData.OrderPriceFilled),
                                          Quantity = long.Parse(orderData.OrderShares),
                                          TotalQuantity = long.Parse(orderData.OrderQuantityFilled),
                                          ExpirationType = ExpirationTypeFromString(orderData.Session),
@@ -254,6 +254,12 @@ namespace JalvaDor.OMS.TDAmeritrade
 
         protected override void DisposeUnManagedResources()
         {
+        }
+
+        private static decimal ParsePrice(string value)
+        {
+            decimal price;
+            return decimal.TryParse(value, out price) ? price : 0m;
         }
 
         private static void AppendKeyValue<T>(StringBuilder sb, string key, T value)
