@@ -10,12 +10,26 @@ namespace JalvaDor.OMS.TDAmeritrade
             if (string.IsNullOrEmpty(cUrlString)) { return string.Empty; };
             StringBuilder tmpStr = new StringBuilder();
             char[] tar_chars = cUrlString.ToCharArray();
+            char pendingHigh = '\0';
             foreach (char ch in tar_chars)
             {
+                if (ch > 127)
+                {
+                    if (char.IsHighSurrogate(ch)) { pendingHigh = ch; continue; }
+                    string part = (char.IsLowSurrogate(ch) && pendingHigh != '\0') ? new string(new[] { pendingHigh, ch }) : ch.ToString();
+                    pendingHigh = '\0';
+                    foreach (byte b in Encoding.UTF8.GetBytes(part)) { tmpStr.Append('%').Append(b.ToString("X2")); }
+                    continue;
+                }
+                pendingHigh = '\0';
                 byte chb = (byte)ch;
                 switch (chb)
                 {
                     case 32: tmpStr.Append("%20"); break;
+                    case 35: tmpStr.Append("%23"); break;
+                    case 37: tmpStr.Append("%25"); break;
+                    case 47: tmpStr.Append("%2F"); break;
+                    case 63: tmpStr.Append("%3F"); break;
                     case 40: tmpStr.Append("%28"); break;
                     case 41: tmpStr.Append("%29"); break;
                     case 43: tmpStr.Append("%2B"); break;
