@@ -115,6 +115,7 @@ namespace CynoNo.Core
                 {
                     // This is a UDS script with no metadata.
                     Algorithm simple = SimpleAlgorithm(name);
+                    pAllAlgs.Add(name);
                     pAlgorithms.Add(simple.Name, simple);
                     continue;
                 }
