@@ -506,7 +506,7 @@ namespace CynoNo.Core
 
             if (iBarsLoaded <= 0 || numBars - iLastLoaded > iLastWeirdBar)
             {
-                return Load(numBars - iBarsLoaded, numBars - 1);
+                return Load(iBarsLoaded > 0 ? numBars - iBarsLoaded : 0, numBars - 1);
             }
 
             if (numBars - iLastLoaded <= 1)
