@@ -383,7 +383,7 @@ namespace CynoNo.Core
                     // Add new rows
 
                     int j = SolverData.Rows.Count - 1;
-                    DateTime lastDataDate = (DateTime)(SolverData.Rows[j][0]);
+                    DateTime lastDataDate = j >= 0 ? (DateTime)(SolverData.Rows[j][0]) : DateTime.MinValue;
 
                     for (int i = iLastBar; i >= iFirstBar; i--)
                     {
