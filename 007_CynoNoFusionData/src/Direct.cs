@@ -393,7 +393,7 @@ namespace CynoNo.Fusion.Data
             if (tname == null)
                 return null;
             int nt    = Native.NumTables(server, db);
-            int nc    = Native.NumComments(server, db, tname);
+            int nc    = Math.Max(Native.NumComments(server, db, tname), Native.NumComments(server, db, table));
             int nm    = Native.MaxCommentText(server, db, table);
             int max   = nt*nc*nm;
             StringBuilder text = new StringBuilder(max);
