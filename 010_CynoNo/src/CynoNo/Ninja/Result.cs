@@ -91,13 +91,13 @@ namespace CynoNo.Ninja
         }
 
         /// <summary>
-        /// Shifts a position by Offset: with Offset 5, position 3 reads row 8. Position 0 and
-        /// anything at or past Length + Offset give NaN, and a shifted row past the end also gives
+        /// Shifts a position by Offset: with Offset 5, position 3 reads row 8. A negative position
+        /// or anything at or past Length + Offset gives NaN, and a shifted row past the end also gives
         /// NaN through Value.
         /// </summary>
         public double ValueAt(int position)
         {
-            if (position > 0 && position < (Length + Offset))
+            if (position >= 0 && position < (Length + Offset))
                 return (Value(position + Offset));
             return (double.NaN);
         }
