@@ -135,6 +135,16 @@ namespace Tests.CynoNoAddOns
             Assert.Equal(MarketPosition.Short, strategy.Position.MarketPosition);
             Assert.Equal(trade.ExitPrice, strategy.Position.AvgPrice);
         }
+
+        class Flat : IDataSeries { readonly double value; public Flat(double value) { this.value = value; } public double this[int barsAgo] { get { return value; } } public int Count { get { return 1; } } }
+
+        // flat, a price above its forecast advises a short entry (its long-exit flag opens no long)
+        [Fact]
+        public void FromFlatAPriceAboveTheForecastEntersShort()
+        {
+            CynoNo.Ninja.StrategySettings settings = new CynoNo.Ninja.StrategySettings { Algorithm = CynoNo.Ninja.Strategy.ADVISE_DIRECT_FORECAST };
+            Assert.Equal(new[] { CynoNo.Ninja.Strategy.SHORT_ENTRY, 0 }, CynoNo.Ninja.Strategy.Advise(settings, new Flat(110), new Flat(100), 0));
+        }
     }
 
     // AuraDataSync writes to the data manager's server "Ninja", a folder beside the stand-in library; 007 reads it back.

@@ -55,9 +55,9 @@ namespace CynoNo.Ninja
 						// new long entry
 						iNewAdvise = LONG_ENTRY;
 					}
-					if((iAdvise & LONG_EXIT_FLAG) == LONG_EXIT_FLAG)
+					if((iAdvise & SHORT_ENTRY_FLAG) == SHORT_ENTRY_FLAG)
 					{
-						iNewAdvise = LONG_ENTRY;
+						iNewAdvise = SHORT_ENTRY;
 					}
 				}
 				else if(iPrevAdvise == 1)
@@ -335,9 +335,9 @@ namespace CynoNo.Ninja
 				{
 					iAdvise += SHORT_ENTRY_FLAG;
 				}
-				if(settings.ExitThreshold > 0.0 && forecastChange < settings.ExitThreshold)
+				if(settings.ExitThreshold > 0.0 && Math.Abs(forecastChange) < settings.ExitThreshold)
 				{
-					iAdvise = LONG_EXIT;
+					iAdvise = LONG_EXIT_FLAG;
 				}
 			}
 			return iAdvise;
