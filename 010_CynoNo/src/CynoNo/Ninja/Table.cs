@@ -228,7 +228,7 @@ namespace CynoNo.Ninja
         {
             DataColumn column = new DataColumn(name, type);
             column.Caption = name;
-            column.ReadOnly = true;
+            column.ReadOnly = false;
             AuraDataTable.Columns.Add(column);
         }
 
