@@ -73,7 +73,7 @@ namespace VeltaLia.Indicator
 			get { return path; }
 			set {
 				String p = value;
-				p = p.Trim(new char[] { '\\', '/' });
+				p = p.TrimEnd(new char[] { '\\', '/' });
 				if (!Directory.Exists(p))
 				{
 					MessageBox.Show(@"Path """ + p + @""" does not exist!");
