@@ -42,6 +42,7 @@ namespace CynoNo.Fusion.Studio.Storage
 		public string[] Names()
 		{
             List<string> list = new List<string>();
+            if (this.sfTradeStrategies == null) return list.ToArray();
             foreach (TradeStrategy t in this.sfTradeStrategies)
             {
                 list.Add(t.Name);
@@ -83,7 +84,7 @@ namespace CynoNo.Fusion.Studio.Storage
                     Debug.Log(e);
                 }
             }
-            this.sfTradeStrategies.Criteria = null;
+            if (this.sfTradeStrategies != null) this.sfTradeStrategies.Criteria = null;
 		    return ts;
 		}
 	}
@@ -192,7 +193,7 @@ namespace CynoNo.Fusion.Studio.Storage
                     Debug.Log(e);
                 }
             }
-            this.sfBrokers.Criteria = null;
+            if (this.sfBrokers != null) this.sfBrokers.Criteria = null;
 		    return b;
 		}
 	}
@@ -246,6 +247,9 @@ namespace CynoNo.Fusion.Studio.Storage
 
         public bool Open(string sFile)
         {
+            this.sPath = null;
+            this.sfSymbols = null;
+            this.sfFavorites = null;
 			try
 			{
 				string str = SQLiteConnectionProvider.GetConnectionString(sFile);
@@ -289,6 +293,9 @@ namespace CynoNo.Fusion.Studio.Storage
 
         public void Close()
         {
+            this.sPath = null;
+            this.sfSymbols = null;
+            this.sfFavorites = null;
             if (this.sfSession != null) this.sfSession.Disconnect();
             this.sfSession = null;
             this.sfDataLayer = null;
