@@ -100,7 +100,7 @@ namespace CynoNo.Fusion.Studio
       // The stored lag is the clamped value, so Lag can differ from the argument; for example, 0
       // is stored as 1.
       if (lag <= 0) lag = 1;
-      if (lag > series.Length) lag = series.Length;
+      if (lag > series.Length - 2) lag = series.Length - 2;
       this.iLag = lag;
 
       bool bRet = true;
@@ -109,13 +109,13 @@ namespace CynoNo.Fusion.Studio
       this.chartLagPlot.Series.BeginUpdate();
       try
       {
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < series.Length - lag - 1; i++)
         {
           DevExpress.XtraCharts.Series series1 = new DevExpress.XtraCharts.Series(i.ToString(),
             DevExpress.XtraCharts.ViewType.Line);
           ((DevExpress.XtraCharts.LineSeriesView)series1.View).LineStyle.Thickness = 1;
           ((DevExpress.XtraCharts.LineSeriesView)series1.View).LineMarkerOptions.Size = 2;
-          ((DevExpress.XtraCharts.LineSeriesView)series1.View).Color = this.Spectrum((double)i, 100.0);
+          ((DevExpress.XtraCharts.LineSeriesView)series1.View).Color = this.Spectrum((double)i, (double)(series.Length - lag - 1));
           series1.ArgumentScaleType = DevExpress.XtraCharts.ScaleType.Numerical;
           series1.Label.Visible = false;
           // X is the value lag steps ahead and Y is the current value; with lag 2 and i 0, the
