@@ -250,7 +250,7 @@ namespace CynoNo.Fusion.Studio
            
         public int ScrollPos
         {
-            get { return iScrollPos; }
+            get { return iScrollPos - numChartPoints; }
             set { ScrollChart(value); }
         }
 
@@ -295,6 +295,7 @@ namespace CynoNo.Fusion.Studio
             hScrollChart.LargeChange = (1 * numChartPoints);
             hScrollChart.Value = (1 * numPoints);
             int endPt = hScrollChart.Value;
+            iScrollPos = endPt;
             int beginPt = endPt - numChartPoints;
             bool ok = ShowChart(beginPt, endPt);
             return ok;
@@ -424,6 +425,7 @@ namespace CynoNo.Fusion.Studio
             int i = System.Math.Min(7, max / 2);
 
             trackZoom.Value = i;
+            bUserUpdate = true;
 
             numChartPoints = CynoNo.Util.Math.Pow2(i);
             if (numChartPoints > numPoints)
