@@ -13,6 +13,9 @@ namespace CynoNo.Fusion.Studio {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing && (controlLineStyle1 != null)) {
+                controlLineStyle1.Dispose();
+            }
             base.Dispose(disposing);
         }
 

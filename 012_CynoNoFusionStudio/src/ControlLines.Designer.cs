@@ -19,6 +19,10 @@ namespace CynoNo.Fusion.Studio
             {
                 components.Dispose();
             }
+            if (disposing && (controlLineStyle1 != null))
+            {
+                controlLineStyle1.Dispose();
+            }
             base.Dispose(disposing);
         }
 
