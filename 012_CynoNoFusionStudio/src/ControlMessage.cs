@@ -609,8 +609,7 @@ namespace CynoNo.Fusion.Studio
                     String sXML = srResult.ReadToEnd();
                     sXML = Xml.GetValue(sXML, "Fusion");
 
-                    int iMessageID = iLastMessageID;
-                    iLastMessageID = Convert.ToInt32(sXML);
+                    int iMessageID = Convert.ToInt32(sXML);
                     if (iLastMessageID != iMessageID)
                     {
                         String sUrl = 
