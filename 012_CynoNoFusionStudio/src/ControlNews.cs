@@ -86,7 +86,10 @@
                           sNews = CynoNo.Util.Html.RemoveComments(sNews);
       
                           if (!sNews.Contains("Product news"))
+                          {
+                              httpStream.Close();
                               return;
+                          }
       
                           string sNewsFile = Global.CachePath + "\\News.html";
                           File.WriteAllText(sNewsFile, sNews);
@@ -99,6 +102,10 @@
                   catch (Exception E)
                   {
                       CynoNo.Util.Debug.Log(E);
+                  }
+                  finally
+                  {
+                      ((WebClient)sender).Dispose();
                   }
               }
       
