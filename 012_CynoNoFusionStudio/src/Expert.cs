@@ -129,9 +129,9 @@ namespace CynoNo.Fusion.Studio
                         System.DateTime dtFirst = (System.DateTime)DataSeries.Rows[0][0];          
                         System.DateTime dtLast  = (System.DateTime)DataSeries.Rows[iNum-1][0];
                         // The step between future dates is the whole history span divided by the
-                        // bar count: 10 daily bars covering 9 days give 9/10 of a day, or 21.6
-                        // hours, per step.
-                        TimeSpan span = new TimeSpan((dtLast.Ticks - dtFirst.Ticks)/iNum);
+                        // number of intervals between bars: 10 daily bars covering 9 days give one
+                        // day per step.
+                        TimeSpan span = new TimeSpan((dtLast.Ticks - dtFirst.Ticks)/(iNum - 1));
 
                         for (int j = iNum; j < iNum + fLen; j++) 
                         {
