@@ -1746,6 +1746,7 @@ namespace CynoNo.Fusion.Studio
                     return;
 
                 DialogResult ret = form.ShowDialog(Parent);
+                form.Dispose();
                 if (ret == DialogResult.OK)
                 {
                     alg.Save();

@@ -148,14 +148,14 @@ namespace CynoNo.Fusion.Studio
 			// Close any open trade form for this symbol
 			foreach (Form fm in form.MdiChildren)
 			{
-				if (fm.GetType() == typeof(FormTrade) && fm.Text.Contains(sTable))
+				if (fm.GetType() == typeof(FormTrade) && sTable != null && fm.Text.Contains(sTable))
 					fm.Close();
 			}
 
 			// Close any open performance form for this symbol
 			foreach (Form fm in form.MdiChildren)
 			{
-				if (fm.GetType() == typeof(FormPerform) && fm.Text.Contains(sTable))
+				if (fm.GetType() == typeof(FormPerform) && sTable != null && fm.Text.Contains(sTable))
 					fm.Close();
 			}
 
@@ -709,11 +709,20 @@ namespace CynoNo.Fusion.Studio
 					if (sent)
 					{
 						// Give it some time to execute order (3 seconds).
-						System.Threading.Thread.Sleep(3000);
+						System.Windows.Forms.Timer timerOrders = new System.Windows.Forms.Timer();
+						timerOrders.Interval = 3000;
+						timerOrders.Tick += (s, ev) =>
+						{
+							timerOrders.Stop();
+							timerOrders.Dispose();
+							if (IsDisposed)
+								return;
 
-						// Reload current open orders and show the new ones in the chart.
-						LoadOrders();
-						ctlStockChart.ShowOrders(bFullUpdate);
+							// Reload current open orders and show the new ones in the chart.
+							LoadOrders();
+							ctlStockChart.ShowOrders(bFullUpdate);
+						};
+						timerOrders.Start();
 					}
 				}
 			}
@@ -860,7 +869,7 @@ namespace CynoNo.Fusion.Studio
 					return false;
 
 				DateTime dtExpiry = System.DateTime.Now;
-				dtExpiry.AddMonths(1);
+				dtExpiry = dtExpiry.AddMonths(1);
 				int iYear = dtExpiry.Year;
 				int iMonth = dtExpiry.Month;
 				int iDay = dtExpiry.Day;
@@ -1003,6 +1012,7 @@ namespace CynoNo.Fusion.Studio
                 if (dlg == DialogResult.OK)
                     UpdateForm(EUpdateMode.Indicator);
             }
+            form.Dispose();
 		}
 
 		/// <summary>
@@ -1043,6 +1053,7 @@ namespace CynoNo.Fusion.Studio
 				if (dlg == DialogResult.OK)
 					UpdateForm(EUpdateMode.Indicator);
 			}
+			form.Dispose();
 		}
 
 		/// <summary>
@@ -1071,10 +1082,14 @@ namespace CynoNo.Fusion.Studio
 			FormIndicatorProperties form = new FormIndicatorProperties();
 			bool bOK = form.Open(algo);
 			if (!bOK)
+			{
+				form.Dispose();
 				return;
+			}
 
 			// Open Form for properties edit
 			DialogResult dlg = form.ShowDialog(this);
+			form.Dispose();
 
 			if (dlg == DialogResult.OK)
 			{
