@@ -454,6 +454,7 @@ public class FormLags : XtraForm, IFusionForm
 
         if (form == null)
         {
+            bUpdatingForm = false;
             return false;
         }
 
@@ -579,7 +580,7 @@ public class FormLags : XtraForm, IFusionForm
                         {
                             double dCorr = 0;
 
-                            if ((arrSymp != null) && (arrBars != null))
+                            if ((arrSymp != null) && (arrBars != null) && Math.Min(arrSymp.Length, arrBars.Length) > i)
                             {
                                 int nSymbol_len = arrSymp.Length;
                                 int nBars_len = arrBars.Length;
