@@ -36,6 +36,7 @@ namespace CynoNo.Fusion.Studio.Storage
                             break;
                         }
                     }
+                    i32Key.Close();
                 }
             }
 
@@ -75,6 +76,7 @@ namespace CynoNo.Fusion.Studio.Storage
             {
                 i32Key.SetValue("File" + (vsRecentFiles.Count - i).ToString(), vsRecentFiles[i - 1].ToString());
             }
+            i32Key.Close();
         }
 
         public static string DefaultFile()

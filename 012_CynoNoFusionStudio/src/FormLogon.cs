@@ -365,7 +365,7 @@ namespace CynoNo.Fusion.Studio
 				string sDataKey = "Software\\CynoNo\\StockFusion\\Studio";
 				sDataKey += "\\Logon";
 
-				RegistryKey rk = Registry.CurrentUser.CreateSubKey(sDataKey);
+				using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(sDataKey))
 				if (rk != null)
 				{
 					Object okey = rk.GetValue("Store");
@@ -390,7 +390,7 @@ namespace CynoNo.Fusion.Studio
 				string sDataKey = "Software\\CynoNo\\StockFusion\\Studio";
 				sDataKey += "\\Logon";
 
-				RegistryKey rk = Registry.CurrentUser.CreateSubKey(sDataKey);
+				using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(sDataKey))
 				if (rk != null)
 				{
 					rk.SetValue("Store", checkRemember.Checked);
