@@ -275,6 +275,9 @@ namespace CynoNo.Fusion.Studio
             }
             catch (System.Exception ex) {
                 CynoNo.Util.Debug.Log(ex);
+                bUpdatingForm = false;
+                ShowProgress("", -1);
+                return false;
             }
 
             // Finished updating
@@ -606,10 +609,13 @@ namespace CynoNo.Fusion.Studio
 
         public void CloseAllForms()
         {
+            Form home = null;
             foreach (Form frm in formsMDI) {
                 if (frm.GetType() != typeof(FormHome)) frm.Close();
+                else if (!frm.IsDisposed) home = frm;
             }
             formsMDI.Clear();
+            if (home != null) formsMDI.Add(home);
         }
 
         // Returns a single instance of the desired form; it should already exist in form list
@@ -618,7 +624,7 @@ namespace CynoNo.Fusion.Studio
             T fm = default(T);
 
             for (int i = 0; i < formsMDI.Count; i++) {
-                if (formsMDI[i].GetType() == typeof(T)) fm = (T)formsMDI[i];
+                if (formsMDI[i].GetType() == typeof(T) && !formsMDI[i].IsDisposed) fm = (T)formsMDI[i];
                 if (fm != null) break;
             }
 
@@ -753,8 +759,12 @@ namespace CynoNo.Fusion.Studio
                 FormMail frm = new FormMail();
                 frm.PrepareMail("Question", "");
                 frm.ShowDialog(this);
+                frm.Dispose();
             }
-            catch { }
+            catch (System.Exception ex) {
+                CynoNo.Util.Debug.Log(ex);
+                CynoNo.Fusion.Studio.Global.ShowMessage(this, "Error opening mail dialog.");
+            }
         }
 
         private void barButtonHelp_ItemClick(object sender, ItemClickEventArgs e)
@@ -967,6 +977,7 @@ namespace CynoNo.Fusion.Studio
                 //Update controls
                 UpdateForm(EUpdateMode.Table);
             }
+            frm.Dispose();
         }
 
         #endregion
@@ -1008,7 +1019,7 @@ namespace CynoNo.Fusion.Studio
 
             // Reset progress bar
             BackgroundWorker worker = sender as BackgroundWorker;
-            worker.ReportProgress(-1);
+            ShowProgress("", -1);
         }
 
         private void threadOpenDB_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -1059,6 +1070,7 @@ namespace CynoNo.Fusion.Studio
                 UpdateRibbonChart();
                 frm.UpdateForm(EUpdateMode.Indicator);
             }
+            frm2.Dispose();
         }
 
         private void barButtonZoomIn_ItemClick(object sender, ItemClickEventArgs e)
