@@ -110,10 +110,12 @@ namespace CynoNo.Fusion.Studio
                     if (maxPeriod < minPeriod) maxPeriod = minPeriod;
                     if (defPeriod <= 0) defPeriod = minPeriod;
                     // save periods
-                    sym.MinPeriod = minPeriod;
-                    sym.MaxPeriod = maxPeriod;
-                    sym.Period = defPeriod;
-                    sym.Save();
+                    if (sym != null) {
+                        sym.MinPeriod = minPeriod;
+                        sym.MaxPeriod = maxPeriod;
+                        sym.Period = defPeriod;
+                        sym.Save();
+                    }
                 }
 
                 // check default value
@@ -141,7 +143,10 @@ namespace CynoNo.Fusion.Studio
                 if (galleryPeriods.Gallery.Groups[0].Items.Count <= 1) {
                     ribbonGroupPeriod.Visible = false;
                     ribbonGroupPeriodMain.Visible = false;
-                } else ribbonGroupPeriod.Visible = true;
+                } else {
+                    ribbonGroupPeriod.Visible = true;
+                    ribbonGroupPeriodMain.Visible = true;
+                }
             } catch (Exception x) {
                Debug.Log(x);
             }
@@ -210,7 +215,7 @@ namespace CynoNo.Fusion.Studio
 
         private void barButtonIndicatorClear_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
+            if (this.ActiveMdiChild == null || this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
 
             FormChart frm = (FormChart)this.ActiveMdiChild;
             if (frm == null) return;
@@ -226,7 +231,7 @@ namespace CynoNo.Fusion.Studio
 
         private void barButtonIndicatorAdd_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
+            if (this.ActiveMdiChild == null || this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
 
             FormChart frm = (FormChart)this.ActiveMdiChild;
             if (frm == null) return;
@@ -246,7 +251,7 @@ namespace CynoNo.Fusion.Studio
 
         private void barButtonIndicatorRemove_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
+            if (this.ActiveMdiChild == null || this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
 
             FormChart frm = (FormChart)this.ActiveMdiChild;
             if (frm == null) return;
@@ -435,7 +440,7 @@ namespace CynoNo.Fusion.Studio
         private void barEditForecast_EditValueChanged(object sender, EventArgs e)
         {
             if (bUpdatingForm) return;
-            if (this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
+            if (this.ActiveMdiChild == null || this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
             
             FormChart frm = (FormChart)this.ActiveMdiChild;
             if (frm == null) return;
@@ -484,7 +489,7 @@ namespace CynoNo.Fusion.Studio
         private void barEditStrategy_EditValueChanged(object sender, EventArgs e)
         {
             if (bUpdatingForm) return;
-            if (this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
+            if (this.ActiveMdiChild == null || this.ActiveMdiChild.GetType() != typeof(FormChart)) return;
 
             FormChart frm = (FormChart)this.ActiveMdiChild;
             if (frm == null) return;
@@ -675,15 +680,19 @@ namespace CynoNo.Fusion.Studio
                 int res = 0;
                 FormWait frmWait = new FormWait();
                 frmWait.Caption = "Writing data to '" + dbTo + "'";
+                frmWait.Update();
 
                 try
                 {
                     res = Core.Data.CopyTable(mServer, mDB, mTable, sSaveFormat, dbTo, mTable);
                 }
-                catch
-                {}
+                catch (Exception x)
+                {
+                    Debug.Log(x);
+                }
 
                 frmWait.Hide();
+                frmWait.Dispose();
                 frmWait = null;
 
                 if (res != 1)
@@ -696,7 +705,7 @@ namespace CynoNo.Fusion.Studio
         private void barButtonExcel_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string fileName = SelectFile("Microsoft Excel (*.xls)|*.xls");
-            if (fileName != null && fileName.Length > 0)
+            if (fileName != null && fileName.Length > 0 && this.ActiveMdiChild != null)
             {
                 IFusionForm frm = (IFusionForm)this.ActiveMdiChild;
                 frm.SaveAsExcel(fileName);
@@ -706,7 +715,7 @@ namespace CynoNo.Fusion.Studio
         private void barButtonWord_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string fileName = SelectFile("Microsoft Word (*.rtf)|*.rtf");
-            if (fileName != null && fileName.Length > 0)
+            if (fileName != null && fileName.Length > 0 && this.ActiveMdiChild != null)
             {
                 IFusionForm frm = (IFusionForm)this.ActiveMdiChild;
                 frm.SaveAsWord(fileName);
@@ -716,7 +725,7 @@ namespace CynoNo.Fusion.Studio
         private void barButtonPDF_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string fileName = SelectFile("Adobe Acrobat (*.pdf)|*.pdf");
-            if (fileName != null && fileName.Length > 0)
+            if (fileName != null && fileName.Length > 0 && this.ActiveMdiChild != null)
             {
                 IFusionForm frm = (IFusionForm)this.ActiveMdiChild;
                 frm.SaveAsPDF(fileName);
@@ -726,7 +735,7 @@ namespace CynoNo.Fusion.Studio
         private void barButtonText_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string fileName = SelectFile("Plain text (*.txt)|*.txt");
-            if (fileName != null && fileName.Length > 0)
+            if (fileName != null && fileName.Length > 0 && this.ActiveMdiChild != null)
             {
                 IFusionForm frm = (IFusionForm)this.ActiveMdiChild;
                 frm.SaveAsText(fileName);
@@ -736,7 +745,7 @@ namespace CynoNo.Fusion.Studio
         private void barButtonHTML_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string fileName = SelectFile("Web page (*.html)|*.html");
-            if (fileName != null && fileName.Length > 0)
+            if (fileName != null && fileName.Length > 0 && this.ActiveMdiChild != null)
             {
                 IFusionForm frm = (IFusionForm)this.ActiveMdiChild;
                 frm.SaveAsHTML(fileName);
@@ -746,7 +755,7 @@ namespace CynoNo.Fusion.Studio
         private void barButtonMHT_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string fileName = SelectFile("Web archive (*.mht)|*.mht");
-            if (fileName != null && fileName.Length > 0)
+            if (fileName != null && fileName.Length > 0 && this.ActiveMdiChild != null)
             {
                 IFusionForm frm = (IFusionForm)this.ActiveMdiChild;
                 frm.SaveAsMHT(fileName);
@@ -756,7 +765,7 @@ namespace CynoNo.Fusion.Studio
         private void barButtonImage_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string fileName = SelectFile("Image (*.png)|*.png");
-            if (fileName != null && fileName.Length > 0)
+            if (fileName != null && fileName.Length > 0 && this.ActiveMdiChild != null)
             {
                 IFusionForm frm = (IFusionForm)this.ActiveMdiChild;
                 frm.SaveAsImage(fileName);
@@ -765,15 +774,17 @@ namespace CynoNo.Fusion.Studio
         
         public static string SelectFile(string filter)
         {
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = filter;
-            dialog.FilterIndex = 1;
-            dialog.CheckFileExists = false;
-            dialog.RestoreDirectory = true;
-
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                return dialog.FileName;
+                dialog.Filter = filter;
+                dialog.FilterIndex = 1;
+                dialog.CheckFileExists = false;
+                dialog.RestoreDirectory = true;
+
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    return dialog.FileName;
+                }
             }
 
             return null;
@@ -796,6 +807,7 @@ namespace CynoNo.Fusion.Studio
         {
             FormBrokers frm = new FormBrokers();
             frm.ShowDialog(this);
+            frm.Dispose();
             RefreshConnections();
             UpdateRibbonTrade();
         }
@@ -837,6 +849,7 @@ namespace CynoNo.Fusion.Studio
                 for (int i = 0; i < 200; i++)
                 {
                     Thread.Sleep(100);
+                    Application.DoEvents();
                     if (module.Status == Trade.Status.Connected)
                     {
                         bConnect = true;

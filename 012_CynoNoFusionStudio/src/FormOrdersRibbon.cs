@@ -322,6 +322,7 @@ namespace CynoNo.Fusion.Studio
         {
             FormBrokers formBrokers = new FormBrokers();
             formBrokers.ShowDialog(this);
+            formBrokers.Dispose();
             RefreshConnections();            
             UpdateRibbonTrade();            
         }

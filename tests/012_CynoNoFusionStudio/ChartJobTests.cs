@@ -185,6 +185,21 @@ namespace Tests.Studio
             });
         }
 
+        // With every window closed, the indicator buttons find no chart and do nothing.
+        [Fact]
+        public void IndicatorButtonsWithNoWindowOpenDoNothing()
+        {
+            OnChart("CHN", (main, chart) =>
+            {
+                foreach (Form child in main.MdiChildren) child.Close();
+                Application.DoEvents();
+                Assert.Null(main.ActiveMdiChild);
+                Click(main, "barButtonIndicatorClear");
+                Click(main, "barButtonIndicatorAdd");
+                Click(main, "barButtonIndicatorRemove");
+            });
+        }
+
         [Fact]
         public void IndicatorSettingsSetTheLineStyleAndPeriod()
         {
