@@ -149,7 +149,7 @@ namespace CynoNo.Fusion.Studio {
 			// 
 			this.repTextNumShares.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
 			this.repTextNumShares.AutoHeight = false;
-			this.repTextNumShares.EditFormat.FormatString = "100";
+			this.repTextNumShares.EditFormat.FormatString = "d";
 			this.repTextNumShares.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			this.repTextNumShares.Name = "repTextNumShares";
 			this.repTextNumShares.NullText = "100";
