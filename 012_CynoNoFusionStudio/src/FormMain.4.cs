@@ -83,7 +83,14 @@ namespace CynoNo.Fusion.Studio
                 {
                     Limit = decimal.Parse(strVolume);
                 }
-                catch { }
+                catch
+                {
+                    if (Ordtype == OrderType.Limit || Ordtype == OrderType.StopLimit || Ordtype == OrderType.LimitOnClose)
+                    {
+                        Global.ShowMessage("Invalid limit price!", "Order error");
+                        return false;
+                    }
+                }
 
                 decimal Stop = 0;
                 strVolume = barEditOrderActivation.EditValue.ToString();
@@ -91,7 +98,14 @@ namespace CynoNo.Fusion.Studio
                 {
                     Stop = decimal.Parse(strVolume);
                 }
-                catch { }
+                catch
+                {
+                    if (Ordtype == OrderType.Stop || Ordtype == OrderType.StopLimit)
+                    {
+                        Global.ShowMessage("Invalid stop price!", "Order error");
+                        return false;
+                    }
+                }
 
                 string exchange = barEditOrderExchange.EditValue.ToString();
                 ExpirationType ex = ExpirationType.Unknown;
@@ -857,7 +871,7 @@ namespace CynoNo.Fusion.Studio
             DevExpress.XtraCharts.Series selSeries = fChart.Chart.SelectedSeries;
             if (selSeries == null)
                 return;
-            string ls = barColorEditPrice.EditValue.ToString();
+            string ls = barComboIndicatorLineStyle.EditValue.ToString();
         }
 
         private void barButtonIindicatorSettings_ItemClick(object sender, ItemClickEventArgs e)

@@ -204,9 +204,13 @@ namespace Tests.Studio
                 Click(main, "barButtonBrokerConnect");
                 Set(main, "barEditOrderSymbol", "TRDM");
                 Set(main, "barEditOrderVolume", "7");
+                CynoNo.Trade.Module module = Global.SFCore.Trading.GetModule("MB Trading");
+                Set(main, "barEditOrderLimit", "x");     // no price: the limit buy is refused, not sent at zero
+                Click(main, "barButtonOrderBuy");
+                Assert.Contains("Order error", UiThread.Shown);
+                Assert.DoesNotContain(module.Orders, o => o.Quantity == 7);
                 Set(main, "barEditOrderLimit", "90");
                 Click(main, "barButtonOrderBuy");
-                CynoNo.Trade.Module module = Global.SFCore.Trading.GetModule("MB Trading");
                 Assert.Contains(module.Orders, o => o.Quantity == 7);
 
                 Click(main, "barCheckAutoTrade");
