@@ -690,7 +690,7 @@ public class FormLags : XtraForm, IFusionForm
                 return;
             }
 
-            string sTable = gridViewTable.GetRowCellValue(nLine, "Name").ToString();
+            string sTable = gridViewTable.GetRowCellValue(nLine, "Symbol/Lag").ToString();
             FormMain form = (FormMain)this.ParentForm;
             form.ShowFormChart(sTable);
         }

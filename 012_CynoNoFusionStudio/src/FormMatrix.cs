@@ -55,8 +55,11 @@ namespace CynoNo.Fusion.Studio
                 gridTable.DefaultView.PopulateColumns();
                 gridViewTable.BestFitColumns();
             }
-            catch
+            catch (Exception x)
             {
+                Debug.Log(x);
+                if (main != null)
+                    main.ShowProgress("", -1);
                 return false;
             }
 
@@ -256,7 +259,7 @@ namespace CynoNo.Fusion.Studio
                 int iRow = gridViewTable.FocusedRowHandle;
                 if (iRow == Int32.MinValue)
                     return;
-                string symbol = gridViewTable.GetRowCellValue(iRow, "Name").ToString();
+                string symbol = gridViewTable.GetRowCellValue(iRow, "Symbol").ToString();
                 FormMain main = (FormMain)ParentForm;
                 main.ShowFormChart(symbol);
             }
