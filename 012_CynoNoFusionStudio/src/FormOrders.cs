@@ -99,6 +99,7 @@ namespace CynoNo.Fusion.Studio
 
 				// Update grids
 				gridViewTable.BestFitColumns();
+				return true;
 			}
 
 			catch (Exception eX)
@@ -189,10 +190,13 @@ namespace CynoNo.Fusion.Studio
 					DataReport.BeginLoadData();
 					foreach (Trade.Order order in TradeModule.Orders)
 					{
-						if (DataReport.Rows.Find(order.OrderNumber) == null)
+						DataRow row = DataReport.Rows.Find(order.OrderNumber);
+						bool bNew = (row == null);
+						if (bNew)
 						{
 							// Add the row
-							DataRow row = DataReport.NewRow();
+							row = DataReport.NewRow();
+						}
 							row[0] = order.OrderNumber;
 							row[1] = order.UniqueId;
 							if (order.ExecTime != DateTime.MinValue) row[2] = order.ExecTime;
@@ -210,12 +214,15 @@ namespace CynoNo.Fusion.Studio
 							row[14] = order.Exchange;
 							row[15] = order.Message;
 							row[16] = order.MaturityMonth.ToString() + "/" + order.MaturityYear.ToString();
+						if (bNew)
+						{
 							try
 							{
 								DataReport.Rows.Add(row);
 							}
-							catch
+							catch (Exception eX)
 							{
+								Debug.Log(eX);
 							}
 						}
 					}
@@ -272,6 +279,7 @@ namespace CynoNo.Fusion.Studio
 					else
 					{
                         Global.ShowMessage(this, "Error cancelling order: " + TradeModule.Error);
+						return;
 					}
 				}
 			}
