@@ -142,6 +142,7 @@ namespace CynoNo.Fusion.Studio
                 gridTable.DataSource = DataReport;
                 gridTable.DefaultView.PopulateColumns();
                 gridViewTable.BestFitColumns();
+                return true;
             }
             catch (Exception e)
             {
@@ -224,9 +225,12 @@ namespace CynoNo.Fusion.Studio
                     // Enumerate all orders
                     foreach (Order order in TradeModule.Orders)
                     {
-                        if (DataReport.Rows.Find(order.OrderNumber) == null)
+                        DataRow dr = DataReport.Rows.Find(order.OrderNumber);
+                        bool bNew = (dr == null);
+                        if (bNew)
                         {
-                            DataRow dr = DataReport.NewRow();
+                            dr = DataReport.NewRow();
+                        }
                             dr["N"] = order.OrderNumber;
                             dr["ID"] = order.UniqueId;
                             dr["Time"] = order.ExecTime;
@@ -244,11 +248,16 @@ namespace CynoNo.Fusion.Studio
                             dr["Exchange"] = order.Exchange;
                             dr["Message"] = order.Message;
                             dr["Maturity"] = order.MaturityMonth.ToString() + "/" + order.MaturityYear.ToString();
+                        if (bNew)
+                        {
                             try
                             {
                                 DataReport.Rows.Add(dr);
                             }
-                            catch { }
+                            catch (Exception ex)
+                            {
+                                CynoNo.Util.Debug.Log(ex);
+                            }
                         }
                     }
                     DataReport.EndLoadData();
@@ -297,14 +306,15 @@ namespace CynoNo.Fusion.Studio
                     else
                     {
                         Global.ShowMessage(this, "Error cancelling order: " + TradeModule.Error);
+                        return;
                     }
                 }
             }
             catch (Exception ex)
             {
                 CynoNo.Util.Debug.Log(ex);
+                Global.ShowMessage(this, "Error cancelling order");
             }
-            Global.ShowMessage(this, "Error cancelling order");
         }
                 
 
@@ -433,7 +443,14 @@ namespace CynoNo.Fusion.Studio
                 {
                     lmtprice = Decimal.Parse(sVol);
                 }
-                catch { }
+                catch
+                {
+                    if (orderType == OrderType.Limit || orderType == OrderType.Limit2 || orderType == OrderType.StopLimit)
+                    {
+                        Global.ShowMessage("Invalid limit price!", "Order error");
+                        return false; // Limit price must be valid
+                    }
+                }
 
                 decimal stpprice = 0;
                 sVol = barEditOrderActivation.EditValue.ToString();
@@ -443,6 +460,11 @@ namespace CynoNo.Fusion.Studio
                 }
                 catch 
                 {                    
+                    if (orderType == OrderType.Stop || orderType == OrderType.StopLimit)
+                    {
+                        Global.ShowMessage("Invalid stop price!", "Order error");
+                        return false; // Stop price must be valid
+                    }
                 }
                 String exch = barEditOrderExchange.EditValue.ToString();
 
