@@ -497,7 +497,8 @@ namespace CynoNo.Fusion.Studio
               labelFirstDate.Text = Info.FirstDateTime.ToString();
               labelLastDate.Text = Info.LastDateTime.ToString();
 
-              if (SourceChart == null) {
+              if (SourceChart == null || !SourceChart.Text.Contains(table)) {
+                 SourceChart = null;
                  foreach (Form mdiChild in mainform.MdiChildren) {
                     if (mdiChild.GetType() == typeof(FormChart)) {
                        FormChart sourceChart = (FormChart) mdiChild;
@@ -610,7 +611,7 @@ namespace CynoNo.Fusion.Studio
                        row[1] = s.Trim();
                        s = line.Substring(48, 16);
                        row[2] = s.Trim();
-                       s = line.Substring(64, 16);
+                       s = Slice(line, 64, 16);
                        row[3] = s.Trim();
                     }
                     table.Rows.Add(row);
@@ -667,13 +668,13 @@ namespace CynoNo.Fusion.Studio
                        row[4] = s.Trim();
                        s = line.Substring(79, 15);
                        row[5] = s.Trim();
-                       s = line.Substring(94, 15);
+                       s = Slice(line, 94, 15);
                        row[6] = s.Trim();
-                       s = line.Substring(109, 15);
+                       s = Slice(line, 109, 15);
                        row[7] = s.Trim();
-                       s = line.Substring(124, 10);
+                       s = Slice(line, 124, 10);
                        row[8] = s.Trim();
-                       s = line.Substring(134, 10);
+                       s = Slice(line, 134, 10);
                        row[9] = s.Trim();
                     }
                     table.Rows.Add(row);
@@ -683,6 +684,14 @@ namespace CynoNo.Fusion.Studio
            table.EndLoadData();
 
            return table; 
+        }
+
+
+        // Substring that stops at the end of the line
+        private static string Slice(string line, int start, int length)
+        {
+           if (start >= line.Length) return "";
+           return line.Substring(start, Math.Min(length, line.Length - start));
         }
 
         
