@@ -127,8 +127,9 @@ namespace CynoNo.Fusion.Studio
                 labelLastDate.Text = Bars.LastBarTime().ToString();
 
             } 
-            catch
+            catch (Exception ex)
             {
+                Global.ShowMessage(this, ex.Message);
                 return (false);
             }
 
