@@ -65,7 +65,8 @@ namespace CynoNo.Fusion.Studio
 
             if (ires == DialogResult.OK)
             {
-                if (!string.IsNullOrWhiteSpace(iform.Input))
+                if (!string.IsNullOrWhiteSpace(iform.Input) &&
+                    listStrategies.Items.IndexOf(iform.Input) < 0)
                 {
                     CynoNo.Fusion.Studio.Storage.TradeStrategy ai =
                         Global.SFCore.TradeScripts.NewItem();
@@ -288,13 +289,13 @@ namespace CynoNo.Fusion.Studio
 
                 Global.ShowProgress("Validating trading scripts...", 30);
 
-                string buy_script = controlScriptBuy.Script;
+                string buy_script = (string)Invoke(new Func<string>(() => controlScriptBuy.Script));
 
-                string sell_script = controlScriptSell.Script;
+                string sell_script = (string)Invoke(new Func<string>(() => controlScriptSell.Script));
 
-                string xlong_script = controlScriptExitLong.Script;
+                string xlong_script = (string)Invoke(new Func<string>(() => controlScriptExitLong.Script));
 
-                string xshort_script = controlScriptExitShort.Script;
+                string xshort_script = (string)Invoke(new Func<string>(() => controlScriptExitShort.Script));
 
                 CynoNo.Core.Forecast.SetSetting("Trade Script", 
                                                 "BuyScript", buy_script); 
@@ -348,6 +349,10 @@ namespace CynoNo.Fusion.Studio
             catch (Exception ex)
             {
                 Debug.Log(ex);
+
+                sStatus = "Error";
+
+                sReport = ex.Message;
             }
 
             Global.ShowProgress("", -1);
