@@ -189,6 +189,7 @@ public class FormUser : DevExpress.XtraEditors.XtraForm, IFusionForm
    catch (Exception e)
    {
     Debug.Log(e);
+    return false;
    }
   }
   return true;
@@ -365,13 +366,15 @@ public class FormUser : DevExpress.XtraEditors.XtraForm, IFusionForm
   string sPass = "";
   string sReg = "Software\\CynoNo\\StockFusion\\Studio";
   sReg += "\\Logon";
-  RegistryKey rk = Registry.CurrentUser.CreateSubKey(sReg);
-  if (rk != null)
+  using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(sReg))
   {
-   textEditLogin.Text = Convert.ToString(rk.GetValue("Login"));
-   string Password = Convert.ToString(rk.GetValue("Password"));
-   if (Password.Length > 0)
-    sPass = Crypt.Blowfish(Password, @"Software\CynoNo\StockFusion\Studio", false);
+   if (rk != null)
+   {
+    textEditLogin.Text = Convert.ToString(rk.GetValue("Login"));
+    string Password = Convert.ToString(rk.GetValue("Password"));
+    if (Password.Length > 0)
+     sPass = Crypt.Blowfish(Password, @"Software\CynoNo\StockFusion\Studio", false);
+   }
   }
   return sPass;
  }
@@ -777,8 +780,8 @@ public class FormUser : DevExpress.XtraEditors.XtraForm, IFusionForm
   this.textEditZIP.EditValue = "";
   this.textEditZIP.Location = new System.Drawing.Point(106, 131);
   this.textEditZIP.Name = "textEditZIP";
-  this.textEditZIP.Properties.Mask.EditMask = "D";
-  this.textEditZIP.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
+  this.textEditZIP.Properties.Mask.EditMask = "";
+  this.textEditZIP.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
   this.textEditZIP.Properties.MaxLength = 6;
   this.textEditZIP.Size = new System.Drawing.Size(96, 20);
   this.textEditZIP.TabIndex = 21;
