@@ -1,25 +1,41 @@
+using System;
+using System.Threading;
 using Microsoft.Win32;
 using System.Web.Services;
 
 namespace CynoNo.Fusion.Studio
 {
-    public class UpdateStatus
+    public class UpdateStatus : IDisposable
     {
         static private bool bUpdating;
+        static private int nUpdates;
+        private int released;
 
         public UpdateStatus()
         {
-            bUpdating = true;
+            Interlocked.Increment(ref nUpdates);
         }
 
         ~UpdateStatus()
         {
-            bUpdating = false;
+            Release();
+        }
+
+        public void Dispose()
+        {
+            Release();
+            GC.SuppressFinalize(this);
+        }
+
+        private void Release()
+        {
+            if (Interlocked.Exchange(ref released, 1) == 0)
+                Interlocked.Decrement(ref nUpdates);
         }
 
         static public bool IsUpdating()
         {
-            return bUpdating;
+            return Thread.VolatileRead(ref nUpdates) > 0;
         }
     }
 }
