@@ -31,6 +31,7 @@ namespace JalvaDor.OMS.TT
 
         private readonly CrossDictionary<Guid, string> _orderIdToCommandId = new CrossDictionary<Guid, string>();
         private readonly Dictionary<Guid, OrderInfo> _orderInfos = new Dictionary<Guid, OrderInfo>();
+        private readonly Dictionary<Guid, string> _expireDates = new Dictionary<Guid, string>();
 
         public QFApplication(OmsTT oms)
         {
@@ -116,6 +117,7 @@ namespace JalvaDor.OMS.TT
             if (orderPlaceCommand.ExpirationType == ExpirationType.GoodTillDate || orderPlaceCommand.ExpirationType == ExpirationType.GoodTillTime)
             {
                 message.set(new ExpireDate(orderPlaceCommand.ExpirationDate));
+                _expireDates[orderPlaceCommand.OrderUniqueId] = orderPlaceCommand.ExpirationDate;
 
             }
 
@@ -125,9 +127,9 @@ namespace JalvaDor.OMS.TT
             Message.Header header = message.getHeader();
             header.setField(new SenderCompID(_senderCompId));
             header.setField(new TargetCompID(_targetCompId));
-            Session.sendToTarget(message);
-
             _orderIdToCommandId.Add(orderPlaceCommand.OrderUniqueId, orderPlaceCommand.OrderUniqueId.ToString());
+
+            Session.sendToTarget(message);
             _orderInfos[orderPlaceCommand.OrderUniqueId] = new OrderInfo { Symbol = orderPlaceCommand.Symbol, TradeType = orderPlaceCommand.TradeType };
         }
 
@@ -175,6 +177,12 @@ namespace JalvaDor.OMS.TT
             message.set(new OrderQty(editCommand.Quantity));
             message.set(Convert.ToOrdType(editCommand.OrderType));
             message.set(Convert.ToTimeInForce(editCommand.ExpirationType));
+            string expireDate;
+            if ((editCommand.ExpirationType == ExpirationType.GoodTillDate || editCommand.ExpirationType == ExpirationType.GoodTillTime)
+                && _expireDates.TryGetValue(origOrderId, out expireDate))
+            {
+                message.set(new ExpireDate(expireDate));
+            }
             message.set(new Symbol(editCommand.Symbol));
             message.set(new SecurityExchange(editCommand.Exchange));
             if (editCommand.SecurityType == SecurityType.Future || editCommand.SecurityType == SecurityType.Option)
@@ -204,7 +212,9 @@ namespace JalvaDor.OMS.TT
         {
             if (message.isSetExecType() && message.getExecType().getValue() == ExecType.CANCELED)
             {
-                Guid id = new Guid(message.getClOrdID().getValue());
+                Guid id;
+                if (!Guid.TryParse(message.getClOrdID().getValue(), out id))
+                    return;
                 _oms.InvokeOrderCanceled(id, new OrderCommandResult
                 {
                     OrderStatus = OrderStatus.Cancelled
@@ -218,12 +228,14 @@ namespace JalvaDor.OMS.TT
                 }
                 else
                 {
-                    string myt = message.getMaturityMonthYear().getValue();
+                    Guid uid;
+                    bool ours = Guid.TryParse(message.getClOrdID().getValue(), out uid);
+                    string myt = message.isSetMaturityMonthYear() ? message.getMaturityMonthYear().getValue() : null;
                     OrderInfo orderInfo = new OrderInfo
                      {
                          OrderStatus = Convert.FromOrdStatus(message.getOrdStatus()),
                          OrderType = Convert.FromOrdType(message.getOrdType()),
-                         UniqueId = new Guid(message.getClOrdID().getValue()),
+                         UniqueId = uid,
                          OrderNumber = message.getOrderID().getValue(),
                          ExpirationType = Convert.FromTimeInForce(message.getTimeInForce()),
                          BrokerageName = _oms.Name,
@@ -233,17 +245,20 @@ namespace JalvaDor.OMS.TT
                          TotalQuantity = (long)message.getCumQty().getValue(),
                          Symbol = message.getSymbol().getValue(),
                          SecurityType = Convert.FromSecurityType(message.getSecurityType()),
-                         MaturityYear = System.Convert.ToInt32(myt.Substring(0, 4)),
-                         MaturityMonth = System.Convert.ToInt32(myt.Substring(4)),
+                         MaturityYear = myt != null ? System.Convert.ToInt32(myt.Substring(0, 4)) : 0,
+                         MaturityMonth = myt != null ? System.Convert.ToInt32(myt.Substring(4)) : 0,
                          TradeType = Convert.FromSide(message.getSide()),
                          Exchange = message.getSecurityExchange().getValue()
                      };
                     _openOrders.Add(orderInfo);
-                    _orderInfos[orderInfo.UniqueId] = orderInfo;
-
-                    if (!_orderIdToCommandId.ContainsKey(orderInfo.UniqueId))
+                    if (ours)
                     {
-                        _orderIdToCommandId.Add(orderInfo.UniqueId, orderInfo.OrderNumber);
+                        _orderInfos[orderInfo.UniqueId] = orderInfo;
+
+                        if (!_orderIdToCommandId.ContainsKey(orderInfo.UniqueId))
+                        {
+                            _orderIdToCommandId.Add(orderInfo.UniqueId, orderInfo.OrderNumber);
+                        }
                     }
 
                     if (message.getInt(TotalNumOrdersField) == _openOrders.Count)
@@ -254,7 +269,15 @@ namespace JalvaDor.OMS.TT
             }
             else if (message.isSetClOrdID())
             {
-                Guid id = new Guid(message.getClOrdID().getValue());
+                Guid id;
+                try
+                {
+                    id = new Guid(message.getClOrdID().getValue());
+                }
+                catch (FormatException)
+                {
+                    return;
+                }
                 if (_orderIdToCommandId.ContainsKey(id))
                 {
                     OrderCommandResult orderCommandResult = new OrderCommandResult
