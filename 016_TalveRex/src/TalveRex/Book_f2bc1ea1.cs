@@ -96,9 +96,9 @@ namespace TalveRex
 				{
 					Sentido = partesnormal[0].Trim();
 					Preco = decimal.Parse(partesnormal[1].Trim(), Connection.USCulture);
-					// Quantities use suffixes, so "2k" gives 2000 and "1m" gives 1000000. Only the
-					// part before a '.' is kept, so "1.5k" becomes 1 and not 1500.
-					Quantidade = int.Parse(partesnormal[2].Trim().Split('.')[0].Replace("k", "000").Replace("m", "000000").Replace("g", "000000000"));
+					// Quantities use suffixes, so "2k" gives 2000 and "1m" gives 1000000. A
+					// fractional part is scaled with the suffix, so "1.5k" becomes 1500.
+					Quantidade = ParseQuantidade(partesnormal[2].Trim());
 					IdCorretora = partesnormal[3].Trim().Split('.')[0];
 					// The timestamp has no year, so ParseExact applies the current year to
 					// "ddMMHHmm".
@@ -137,7 +137,7 @@ namespace TalveRex
 					Indice = int.Parse(partesnormal[1].Trim().Split('.')[0]);
 					IndiceAnterior = int.Parse(partesnormal[2].Trim().Split('.')[0]);
 					Preco = decimal.Parse(partesnormal[3].Trim(), Connection.USCulture);
-					Quantidade = int.Parse(partesnormal[4].Trim().Split('.')[0].Replace("k", "000").Replace("m", "000000").Replace("g", "000000000"));
+					Quantidade = ParseQuantidade(partesnormal[4].Trim());
 					IdCorretora = partesnormal[5].Trim().Split('.')[0];
 					Data = DateTime.ParseExact(partesnormal[6].Trim().Split('.')[0], "ddMMHHmm", CultureInfo.CurrentCulture);
 				}
@@ -156,6 +156,15 @@ namespace TalveRex
 				}
 			}
 			return new Book(CodAtivo, Sentido, Tipo, TipoDelete, Indice, IndiceAnterior, Preco, Quantidade, IdCorretora, Data);
+		}
+		private static int ParseQuantidade(string texto)
+		{
+			decimal mult = 1;
+			if (texto.EndsWith("k")) mult = 1000m;
+			else if (texto.EndsWith("m")) mult = 1000000m;
+			else if (texto.EndsWith("g")) mult = 1000000000m;
+			if (mult != 1) texto = texto.Substring(0, texto.Length - 1);
+			return (int)(decimal.Parse(texto, Connection.USCulture) * mult);
 		}
 		#endregion
 	} // Book
