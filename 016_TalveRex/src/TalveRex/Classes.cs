@@ -94,14 +94,15 @@ namespace TalveRex
                 UltimaHora = DateTime.ParseExact("0000", "HHmm", CultureInfo.CurrentCulture);
                 if (values[2] != "0")
                 {
+                    values[2] = values[2].Split('.')[0].Trim();
                     // Times before ten o'clock can arrive as three digits; "930" is padded to
                     // "0930" so "HHmm" accepts it.
                     if (values[2].Length == 3)
                     {
                         values[2] = "0" + values[2];
                     }
-                    // Anything after a dot is dropped, so "1415.0" reads as 14:15; the padding
-                    // check above runs before this split, so "930.0" is not padded and fails.
+                    // Anything after a dot is dropped, so "1415.0" reads as 14:15; the fraction is
+                    // removed before the padding check, so "930.0" reads as 09:30.
                     UltimaHora = DateTime.ParseExact(values[2].Split('.')[0].Trim(), "HHmm", CultureInfo.CurrentCulture);
                 }
                 Variacao = decimal.Parse(values[3].Trim(), Connection.USCulture);
@@ -266,6 +267,7 @@ namespace TalveRex
                 UltimaHora = DateTime.ParseExact("0000", "HHmm", CultureInfo.CurrentCulture);
                 if (values[1] != "0")
                 {
+                    values[1] = values[1].Split('.')[0].Trim();
                     if (values[1].Length == 3)
                     {
                         values[1] = "0" + values[1];
