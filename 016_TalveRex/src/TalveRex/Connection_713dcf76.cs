@@ -167,10 +167,19 @@ namespace TalveRex
 			if (!IsConnected)
 			{				
 				tcpClient = new TcpClient();
-				tcpClient.Connect(Server, Port);
+				try
+				{
+					tcpClient.Connect(Server, Port);
+				}
+				catch
+				{
+					tcpClient.Close();
+					tcpClient = null;
+					throw;
+				}
 				stream = tcpClient.GetStream();
 				// Reading starts before login, so a reply to the login line cannot be missed.
-				stream.BeginRead(buffer, 0, buffer.Length, new AsyncCallback(ReadCallBack), null);
+				stream.BeginRead(buffer, 0, buffer.Length, new AsyncCallback(ReadCallBack), stream);
 				string loginParameters = "L:" + Username + ':' + Password + ":NMB+TRD " + Environment.NewLine;
 				this.SendCommand(loginParameters);
 				keepAlive = new Timer(new TimerCallback(this.KeepAlive), null, TimeSpan.FromSeconds(5), TimeSpan.FromSeconds(5));
@@ -180,14 +189,25 @@ namespace TalveRex
 		{
 			try
 			{
-				// An IOException here is taken as a dropped link and triggers a reconnect; other
-				// exceptions escape on the timer thread.
+				// An IOException here is taken as a dropped link and triggers a reconnect; a failed
+				// reconnect is reported through Error.
 				SendCommand(Environment.NewLine);
+			}
+			catch (InvalidOperationException)
+			{
+				// Disconnected meanwhile; nothing to keep alive.
 			}
 			catch (System.IO.IOException)
 			{
 				this.Disconnect();
-				this.Connect();
+				try
+				{
+					this.Connect();
+				}
+				catch (Exception ex)
+				{
+					this.OnError(ex.Message);
+				}
 			}
 		}
 		public void AssinaAtivo(string ativo)
@@ -215,12 +235,14 @@ namespace TalveRex
 			SendCommand("C:" + Environment.NewLine);
 		}
 
+		private readonly object sendLock = new object();
 		private void SendCommand(string command)
 		{
-			if (!IsConnected) throw new InvalidOperationException("Objeto está desconectado.");
+			NetworkStream s = stream;
+			if (!IsConnected || s == null) throw new InvalidOperationException("Objeto está desconectado.");
 			// ASCII encoding: any non-ASCII character in a symbol or password is sent as '?'.
 			byte[] comm = Encoding.ASCII.GetBytes(command);
-			stream.Write(comm, 0, comm.Length);
+			lock (sendLock) s.Write(comm, 0, comm.Length);
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Disconnect()
@@ -244,11 +266,12 @@ namespace TalveRex
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void ReadCallBack(IAsyncResult result)
 		{
+			NetworkStream current = (NetworkStream)result.AsyncState;
+			if (current != stream) return;
 			try
 			{
-				// A zero byte read means the peer closed, but a new read is still posted. Every
-				// exception, including those from event handlers, is swallowed and ends the read
-				// loop.
+				// A zero byte read means the peer closed, and no new read is posted. An exception,
+				// including one from an event handler, disconnects and is reported through Error.
 				int bytesRead = stream.EndRead(result);
 				if (bytesRead != 0)
 				{
@@ -256,10 +279,14 @@ namespace TalveRex
 					Encoding.ASCII.GetChars(buffer, 0, bytesRead, buf, 0);
 					sbBuffer.Append(buf);
 					this.ProcessReceivedData();
+					if (stream == current) stream.BeginRead(buffer, 0, buffer.Length, new AsyncCallback(this.ReadCallBack), current);
 				}
-				stream.BeginRead(buffer, 0, buffer.Length, new AsyncCallback(this.ReadCallBack), null);
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				if (stream == current) this.Disconnect();
+				this.OnError(ex.Message);
+			}
 		}
 		/// <summary>
 		/// Handles each complete newline-ended line and keeps any trailing partial line in sbBuffer
@@ -372,7 +399,7 @@ namespace TalveRex
 						{
 							// Parsed with today's date. A malformed time throws and stops reading,
 							// as with other parse errors.
-							DateTime dateTime = DateTime.ParseExact(texto, "HH:mm:ss", CultureInfo.CurrentCulture);
+							DateTime dateTime = DateTime.ParseExact(texto, "HH:mm:ss", CultureInfo.InvariantCulture);
 							this.OnHour(dateTime);
 						}
 						break;
