@@ -423,7 +423,7 @@ namespace Identity.Product.Services.Impl
 					InvokeOnMainThread(OnUnsuccessfulSignIn);
 					return;
 				}
-				RetrieveUserDataAsync();
+				await RetrieveUserDataAsync();
 			}
 			catch (AggregateException ex) // could happen with fire-and-forget exceptions
 			{
@@ -1343,7 +1343,10 @@ namespace Identity.Product.Services.Impl
 				var redirectUri = GetSignOutRedirectLink();
 				var queryStringParameters = HttpUtility.ParseQueryString(signOutUrlBuilder.Query);
 				queryStringParameters[NeverTranslateClass.NeverTranslate("client_id")] = _product.Credentials.ClientIdentifier;
-				queryStringParameters[NeverTranslateClass.NeverTranslate("returnTo")] = redirectUri.ToString();
+				if (redirectUri != null)
+				{
+					queryStringParameters[NeverTranslateClass.NeverTranslate("returnTo")] = redirectUri.ToString();
+				}
 				signOutUrlBuilder.Query = queryStringParameters.ToString();
 
 				if (!string.IsNullOrEmpty(signOutUrlBuilder.Uri.AbsolutePath))
