@@ -28,9 +28,11 @@ namespace Identity.Product.Services.Impl
          * */
         public string GetCodeVerifier()
         {
-            var rng = RandomNumberGenerator.Create();
             var bytes = new byte[32];
-            rng.GetBytes(bytes);
+            using (var rng = RandomNumberGenerator.Create())
+            {
+                rng.GetBytes(bytes);
+            }
             CurrentCodeVerifier = Base64UrlEncoder.Encode(bytes);
             return CurrentCodeVerifier;
         }
