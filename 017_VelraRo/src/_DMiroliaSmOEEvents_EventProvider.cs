@@ -85,6 +85,29 @@ namespace VelraRo
         /// </summary>
         private void Cleanup()
         {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int cnt = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < cnt; i++)
+                    {
+                        _DMiroliaSmOEEvents_SinkHelper sinkHelper = (_DMiroliaSmOEEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
         }
 
         #endregion Ctor's and Dtor

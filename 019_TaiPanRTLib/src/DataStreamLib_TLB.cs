@@ -154,7 +154,40 @@ namespace TaiPanRTLib
 		}
 		public void Dispose()
 		{
+			ReleaseSinks();
 			GC.SuppressFinalize(this);
+		}
+
+		~_INewsEvents_EventProvider()
+		{
+			ReleaseSinks();
+		}
+
+		private void ReleaseSinks()
+		{
+			System.Threading.Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					int cnt = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < cnt; i++)
+					{
+						_INewsEvents_SinkHelper sinkHelper = (_INewsEvents_SinkHelper)m_aEventSinkHelpers[i];
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
 		}
 	}
 	//*********************************************/
@@ -340,7 +373,40 @@ namespace TaiPanRTLib
 		}
 		public void Dispose()
 		{
+			ReleaseSinks();
 			GC.SuppressFinalize(this);
+		}
+
+		~_ILimitEvents_EventProvider()
+		{
+			ReleaseSinks();
+		}
+
+		private void ReleaseSinks()
+		{
+			System.Threading.Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					int cnt = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < cnt; i++)
+					{
+						_ILimitEvents_SinkHelper sinkHelper = (_ILimitEvents_SinkHelper)m_aEventSinkHelpers[i];
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
 		}
 	}
 	//*********************************************/

@@ -280,11 +280,45 @@ namespace BelbeLia
         }
 
         /// <summary>
-        /// The provider has no finalizer of its own; suppresses the finalizer.
+        /// Dispose unadvises every remaining helper, releases the connection point and suppresses
+        /// finalization.
         /// </summary>
         public void Dispose()
         {
+            ReleaseSinks();
             GC.SuppressFinalize(this);
+        }
+
+        ~_IMiroliaHistEvents_EventProvider()
+        {
+            ReleaseSinks();
+        }
+
+        private void ReleaseSinks()
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int cnt = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < cnt; i++)
+                    {
+                        _IMiroliaHistEvents_SinkHelper sinkHelper = (_IMiroliaHistEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
         }
     }
 

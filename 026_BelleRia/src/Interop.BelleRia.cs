@@ -904,12 +904,45 @@ namespace BelleRia
         }
 
         /// <summary>
-        /// Dispose only suppresses finalization. Helpers stay advised until their handlers are
-        /// removed.
+        /// Dispose unadvises every remaining helper, releases the connection point and suppresses
+        /// finalization.
         /// </summary>
         public void Dispose()
         {
+            ReleaseSinks();
             System.GC.SuppressFinalize(this);
+        }
+
+        ~_IMiroliaQuotesEvents_EventProvider()
+        {
+            ReleaseSinks();
+        }
+
+        private void ReleaseSinks()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int cnt = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < cnt; i++)
+                    {
+                        _IMiroliaQuotesEvents_SinkHelper sinkHelper = (_IMiroliaQuotesEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
         }
 
     }

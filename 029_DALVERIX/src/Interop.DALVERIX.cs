@@ -1243,13 +1243,45 @@ namespace DALVERIX
 		}
 
 		/// <summary>
-		/// Releases all resources used by the event provider.
+		/// Dispose unadvises every remaining sink, releases the connection point and suppresses
+		/// finalization.
 		/// </summary>
 		public void Dispose()
 		{
-			// The provider has no finalizer of its own to run; keeps the garbage collector from
-			// running one.
+			ReleaseSinks();
 			GC.SuppressFinalize(this);
+		}
+
+		~__PFGAPI_EventProvider()
+		{
+			ReleaseSinks();
+		}
+
+		private void ReleaseSinks()
+		{
+			System.Threading.Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					int cnt = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < cnt; i++)
+					{
+						__PFGAPI_SinkHelper sinkHelper = (__PFGAPI_SinkHelper)m_aEventSinkHelpers[i];
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
 		}
 
 		// Private Members:
