@@ -194,6 +194,7 @@ namespace CynoNo.Trade
                 SecurityType = (JalvaDor.OMS.Interface.SecurityType)(int)SecurityTyp,
                 StopPrice = StopPrice,
                 ActivationPrice = ActivationPrice,
+                Exchange = Exchange,
                 ExpirationType = (JalvaDor.OMS.Interface.ExpirationType)(int)ExpirationTyp,
                 MaturityMonth = MaturityMonth,
                 MaturityYear = MaturityYear
