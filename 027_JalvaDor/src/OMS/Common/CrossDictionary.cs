@@ -35,7 +35,15 @@ namespace JalvaDor.OMS.Common
         public void Add(K key, V value)
         {
             _keysValues.Add(key, value);
-            _valuesKeys.Add(value,key);
+            try
+            {
+                _valuesKeys.Add(value,key);
+            }
+            catch
+            {
+                _keysValues.Remove(key);
+                throw;
+            }
         }
 
         public V this[K key]
@@ -46,6 +54,9 @@ namespace JalvaDor.OMS.Common
             }
             set
             {
+                V oldValue;
+                if (_keysValues.TryGetValue(key, out oldValue))
+                    _valuesKeys.Remove(oldValue);
                 _keysValues[key] = value;
                 _valuesKeys[value] = key;
             }
@@ -56,6 +67,9 @@ namespace JalvaDor.OMS.Common
             get { return _valuesKeys[v]; }
             set
             {
+                K oldKey;
+                if (_valuesKeys.TryGetValue(v, out oldKey))
+                    _keysValues.Remove(oldKey);
                 _valuesKeys[v] = value;
                 _keysValues[value] = v;
             }
