@@ -106,6 +106,11 @@ namespace common.util.rif.http
             {
                 this.impl.enableOutput();
             }
+            catch (IOException)
+            {
+                this.errors = true;
+                throw;
+            }
             catch (RuntimeException)
             {
                 this.errors = true;
