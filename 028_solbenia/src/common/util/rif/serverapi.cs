@@ -550,20 +550,24 @@ namespace solbenia.api.impl {
     public override string toString() {
       global::java.lang.StringBuffer buf;
       buf = new global::java.lang.StringBuffer(256);
-      buf.append(new global::java.lang.StringBuffer().append("StateUpdates [accounts.length = ").append(this._accounts.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", balances.length = ").append(this._balances.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", positions.length = ").append(this._positions.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", closedPositions.length = ").append(this._closedPositions.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", quotes.length = ").append(this._quotes.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", newlyIssuedOrders.length = ").append(this._newlyIssuedOrders.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", ordersWithChangedParams.length = ").append(this._ordersWithChangedParams.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", filledOrders.length = ").append(this._filledOrders.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", ordersBecamePending.length = ").append(this._ordersBecamePending.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", reworkedOrders.length = ").append(this._reworkedOrders.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", rejectedOrders.length = ").append(this._rejectedOrders.Length).toString());
-      buf.append(new global::java.lang.StringBuffer().append(", cancelledOrders.length = ").append(this._cancelledOrders.Length).toString());
+      buf.append(new global::java.lang.StringBuffer().append("StateUpdates [accounts.length = ").append(lengthOf(this._accounts)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", balances.length = ").append(lengthOf(this._balances)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", positions.length = ").append(lengthOf(this._positions)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", closedPositions.length = ").append(lengthOf(this._closedPositions)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", quotes.length = ").append(lengthOf(this._quotes)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", newlyIssuedOrders.length = ").append(lengthOf(this._newlyIssuedOrders)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", ordersWithChangedParams.length = ").append(lengthOf(this._ordersWithChangedParams)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", filledOrders.length = ").append(lengthOf(this._filledOrders)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", ordersBecamePending.length = ").append(lengthOf(this._ordersBecamePending)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", reworkedOrders.length = ").append(lengthOf(this._reworkedOrders)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", rejectedOrders.length = ").append(lengthOf(this._rejectedOrders)).toString());
+      buf.append(new global::java.lang.StringBuffer().append(", cancelledOrders.length = ").append(lengthOf(this._cancelledOrders)).toString());
       buf.append("]");
       return buf.toString();
+    }
+
+    protected static string lengthOf(global::System.Array a) {
+      return a == null ? "null" : global::java.lang.String.valueOf(a.Length);
     }
   }
 }

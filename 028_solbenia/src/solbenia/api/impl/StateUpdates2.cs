@@ -176,22 +176,22 @@ namespace solbenia.api.impl
 		public override string toString()
 		{
 			global::java.lang.StringBuffer stringBuffer = new global::java.lang.StringBuffer(256);
-			stringBuffer.append("StateUpdates2 [accounts.length = ").append(this.accounts().Length);
-			stringBuffer.append(", balances.length = ").append(this.balances().Length);
-			stringBuffer.append(", positions.length = ").append(this.positions().Length);
-			stringBuffer.append(", closedPositions.length = ").append(this.closedPositions().Length);
-			stringBuffer.append(", tickets.length = ").append(this.tickets().Length);
-			stringBuffer.append(", closedTickets.length = ").append(this.closedTickets().Length);
-			stringBuffer.append(", profiles.length = ").append(this.profiles().Length);
-			stringBuffer.append(", quotes.length = ").append(this.quotes().Length);
-			stringBuffer.append(", newlyIssuedOrders.length = ").append(this.newlyIssuedOrders().Length);
-			stringBuffer.append(", ordersWithChangedParams.length = ").append(this.ordersWithChangedParams().Length);
-			stringBuffer.append(", filledOrders.length = ").append(this.filledOrders().Length);
-			stringBuffer.append(", ordersBecamePending.length = ").append(this.ordersBecamePending().Length);
-			stringBuffer.append(", reworkedOrders.length = ").append(this.reworkedOrders().Length);
-			stringBuffer.append(", rejectedOrders.length = ").append(this.rejectedOrders().Length);
-			stringBuffer.append(", cancelledOrders.length = ").append(this.cancelledOrders().Length);
-			stringBuffer.append(", messages.length = ").append(this.messages().Length);
+			stringBuffer.append("StateUpdates2 [accounts.length = ").append(lengthOf(this.accounts()));
+			stringBuffer.append(", balances.length = ").append(lengthOf(this.balances()));
+			stringBuffer.append(", positions.length = ").append(lengthOf(this.positions()));
+			stringBuffer.append(", closedPositions.length = ").append(lengthOf(this.closedPositions()));
+			stringBuffer.append(", tickets.length = ").append(lengthOf(this.tickets()));
+			stringBuffer.append(", closedTickets.length = ").append(lengthOf(this.closedTickets()));
+			stringBuffer.append(", profiles.length = ").append(lengthOf(this.profiles()));
+			stringBuffer.append(", quotes.length = ").append(lengthOf(this.quotes()));
+			stringBuffer.append(", newlyIssuedOrders.length = ").append(lengthOf(this.newlyIssuedOrders()));
+			stringBuffer.append(", ordersWithChangedParams.length = ").append(lengthOf(this.ordersWithChangedParams()));
+			stringBuffer.append(", filledOrders.length = ").append(lengthOf(this.filledOrders()));
+			stringBuffer.append(", ordersBecamePending.length = ").append(lengthOf(this.ordersBecamePending()));
+			stringBuffer.append(", reworkedOrders.length = ").append(lengthOf(this.reworkedOrders()));
+			stringBuffer.append(", rejectedOrders.length = ").append(lengthOf(this.rejectedOrders()));
+			stringBuffer.append(", cancelledOrders.length = ").append(lengthOf(this.cancelledOrders()));
+			stringBuffer.append(", messages.length = ").append(lengthOf(this.messages()));
 			stringBuffer.append("]");
 			return stringBuffer.toString();
 		}
