@@ -72,7 +72,7 @@ namespace common.util.storable
                     int clen = cs.Length;
                     int tclen = tcs.Length;
 					
-                    int tlen = java.lang.String.instancehelper_length(java.lang.Throwable.instancehelper_toString(throwable)) + LINE_SEP_LEN;
+                    int tlen = java.lang.String.instancehelper_length(this.toString()) + LINE_SEP_LEN;
                     int lasteol = clen;
                     for (int i = clen, j = tclen; --i >= 0 && --j >= 0 && cs[i] == tcs[j];)
                     {
@@ -95,7 +95,10 @@ namespace common.util.storable
         [LineNumberTable(new byte[] { 74, 108 }), MethodImpl(MethodImplOptions.NoInlining)]
         public override void printStackTrace(java.io.PrintStream s)
         {
-            s.println(this.stackTraceString);
+            if (this.stackTraceString == null)
+                base.printStackTrace(s);
+            else
+                s.println(this.stackTraceString);
         }
 
         [LineNumberTable(new byte[] { 159, 167, 107 }), MethodImpl(MethodImplOptions.NoInlining)]
@@ -112,6 +115,8 @@ namespace common.util.storable
         [LineNumberTable(116), MethodImpl(MethodImplOptions.NoInlining)]
         public override System.String toString()
         {
+            if (this.stackTraceString == null)
+                return base.toString();
             return new global::java.lang.StringBuffer().append(java.lang.Throwable.instancehelper_getLocalizedMessage(this)).append(LINE_SEP).append(this.stackTraceString).toString();
         }
 
@@ -124,7 +129,10 @@ namespace common.util.storable
         [LineNumberTable(new byte[] { 78, 108 }), MethodImpl(MethodImplOptions.NoInlining)]
         public override void printStackTrace(java.io.PrintWriter s)
         {
-            s.println(this.stackTraceString);
+            if (this.stackTraceString == null)
+                base.printStackTrace(s);
+            else
+                s.println(this.stackTraceString);
         }
 
         [HideFromJava]
