@@ -91,6 +91,8 @@ namespace solbenia.api
 				else
 				{
 					java.lang.Double convertRate = (java.lang.Double) this.convertRates.get(new java.lang.Integer(currBalance.getCurrencyId()));
+					if (convertRate == null)
+						throw new java.lang.IllegalStateException("No convert rate for " + currBalance.getCurrencyId() + " => " + getBaseCurrencyId());
 					unrealized_pl += currBalance.getAnotherCurrencyUnrealizedPL(convertRate.doubleValue());
 				}
 			}
