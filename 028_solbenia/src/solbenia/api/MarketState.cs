@@ -198,6 +198,10 @@ namespace solbenia.api {
                 catch (NoSuchInstrumentException) {
                     anyDirectionCurrencyCross3 = InstrumentCache.getInstance().getFXInstrumentByCurrencyPair(Currency.MAJOR_CURRENCY, dstCurrency);
                 }
+                if (anyDirectionCurrencyCross3 == null) {
+                    string text2 = new StringBuffer().append("Can not get instrument by two currencies: ").append((object)dstCurrency).append(", ").append((object)Currency.MAJOR_CURRENCY).append("[ ").append((object)srcCurrency).append("/").append((object)dstCurrency).append("]").toString();
+                    throw new IllegalArgumentException(text2);
+                }
                 Quote quote2 = this.getQuote(anyDirectionCurrencyCross2.getInstrumentId());
                 Quote quote3 = this.getQuote(anyDirectionCurrencyCross3.getInstrumentId());
                 if (Currency.MAJOR_CURRENCY.equals((object)anyDirectionCurrencyCross2.getFirstCurrency()) && Currency.MAJOR_CURRENCY.equals((object)anyDirectionCurrencyCross3.getFirstCurrency())) {
