@@ -285,8 +285,40 @@ namespace solbenia.api.impl
 				}
 				// If login or afterLoggingIn throws, started stays false, the exception
 				// propagates, and no login context is returned.
-				LoginContext context = session_manager.login(a);
-				afterLoggingIn();
+				LoginContext context = null;
+				bool loggedIn = false;
+				try
+				{
+					context = session_manager.login(a);
+					loggedIn = true;
+					afterLoggingIn();
+				}
+				catch (System.Exception)
+				{
+					try
+					{
+						if (loggedIn)
+						{
+							session_manager.logout();
+						}
+					}
+					catch (System.Exception ex)
+					{
+						log.error((object) "Error logging out from server: ", ex);
+					}
+					finally
+					{
+						try
+						{
+							requestor.close();
+						}
+						catch (System.Exception ex)
+						{
+							log.error((object) "Error closing requestor: ", ex);
+						}
+					}
+					throw;
+				}
 				started = true;
 				return context;
 			}
