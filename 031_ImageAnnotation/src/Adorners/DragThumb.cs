@@ -77,13 +77,20 @@ namespace ImageAnnotation.Adorners
                         }));
 
                     DrawEvents.raiseOperationCompleted(adornedElement, op);
-                    drawObj.OperationEnded();
                 }
+                drawObj.OperationEnded();
             };
 
-            DependencyPropertyDescriptor
-                .FromProperty(ZoomTracker.ZoomProperty, typeof(ZoomTracker))
-                .AddValueChanged(adornedElement, new EventHandler((sender, e) => ScaleToZoom(adornedElement, thumb, null)));
+            var zoomChanged = new EventHandler((sender, e) => ScaleToZoom(adornedElement, thumb, null));
+            var zoomDescriptor = DependencyPropertyDescriptor
+                .FromProperty(ZoomTracker.ZoomProperty, typeof(ZoomTracker));
+            thumb.Loaded += (sender, args) =>
+            {
+                zoomDescriptor.RemoveValueChanged(adornedElement, zoomChanged);
+                zoomDescriptor.AddValueChanged(adornedElement, zoomChanged);
+                ScaleToZoom(adornedElement, thumb, null);
+            };
+            thumb.Unloaded += (sender, args) => zoomDescriptor.RemoveValueChanged(adornedElement, zoomChanged);
 
             ScaleToZoom(adornedElement, thumb, null);
 
