@@ -680,6 +680,10 @@ namespace ImageAnnotation
             else
             {
             }
+            if ((img == null))
+            {
+                return;
+            }
             this.Width = (img.Width * scale);
             this.Height = (img.Height * scale);
             FSharpFunc<ImageSource, double>.InvokeFast<Unit>(controller.setBackgroundFunc, img, scale);
