@@ -147,7 +147,7 @@ namespace ImageAnnotation.Bindings
 			{
 				get
 				{
-					return Canvas.GetLeft(this.@this.element);
+					return Canvas.GetLeft(this.@this.element) + this.@this.element.ActualWidth / 2.0;
 				}
 				set
 				{
@@ -217,7 +217,7 @@ namespace ImageAnnotation.Bindings
 			{
 				get
 				{
-					return Canvas.GetTop(this.@this.element);
+					return Canvas.GetTop(this.@this.element) + this.@this.element.ActualHeight / 2.0;
 				}
 				set
 				{
