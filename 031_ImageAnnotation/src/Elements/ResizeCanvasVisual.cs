@@ -106,6 +106,7 @@ namespace ImageAnnotation.Elements
 			{
 			}
 			base.BorderBrush = System.Windows.Media.Brushes.Transparent;
+			((ImageAnnotation.Adorners.SelectionAdorner)_rect.Value).Visibility = System.Windows.Visibility.Hidden;
 		}
 
 		// raised when the visual is selected
