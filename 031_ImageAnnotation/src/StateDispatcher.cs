@@ -241,9 +241,22 @@ namespace ImageAnnotation
 
             public override FSharpAsync<Unit> Invoke(AnnotationState state)
             {
-                FSharpAsync<AnnotationState> computation = fn.Invoke(state);
+                FSharpAsync<AnnotationState> computation = ExtraTopLevelOperators.DefaultAsyncBuilder.TryWith<AnnotationState>(
+                    ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<AnnotationState>(FSharpFunc<Unit, FSharpAsync<AnnotationState>>.FromConverter(u => fn.Invoke(state))),
+                    FSharpFunc<Exception, FSharpAsync<AnnotationState>>.FromConverter(ex => RestoreAfterFailure(state, ex)));
                 FSharpFunc<AnnotationState, FSharpAsync<Unit>> handler = new PendingCompletionHandler(dispatcher, currentTaskSource);
                 return AsyncPrimitives.MakeAsync<Unit>(new AwaitBinder(computation, handler));
+            }
+
+            private FSharpAsync<AnnotationState> RestoreAfterFailure(AnnotationState state, Exception ex)
+            {
+                OperationState.Pending pending = dispatcher.current as OperationState.Pending;
+                if (pending != null && LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Task<AnnotationState>>(pending.item, currentTaskSource.Task))
+                {
+                    dispatcher.current = OperationState.NewIdle(state);
+                }
+                currentTaskSource.TrySetResult(state);
+                return FSharpAsync.AwaitTask<AnnotationState>(Task.FromException<AnnotationState>(ex));
             }
         }
 
