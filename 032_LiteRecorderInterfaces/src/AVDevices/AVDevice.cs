@@ -10,7 +10,7 @@ namespace LiteRecorderInterfaces.AVDevices
         public AVDeviceType DeviceType {get; set;}
         public override bool Equals(object other)
         {
-            return (other as AVDevice)?.Id == Id;
+            return other is AVDevice && ((AVDevice)other).Id == Id;
         }
         public override int GetHashCode()
         {
