@@ -77,6 +77,7 @@ namespace QuickFix
 		{ 
 			get
 			{
+				if(aCompRequired == null) return false;
 				if(aCompRequired.Equals("Y")) return true;
 				return false;
 			}
@@ -206,6 +207,7 @@ namespace QuickFix
 			if(null == parentNode) return null;
 			if(null == newNode) return null;
 			parentNode.ReplaceChild(newNode, Node); 
+			aCompNode = newNode;
 			
 			XmlNode oName       = Node.Attributes.GetNamedItem("name"); 
 			if(null != oName)     aCompName = oName.Value;
@@ -237,10 +239,11 @@ namespace QuickFix
 		private bool HasNodeNamed(XmlNode n1, string name)
 		{
 			bool isFind  = false;
+			if(null == n1) return false;
 			XmlNodeList nodeList = n1.ChildNodes;
 			foreach(XmlNode node in nodeList)
 			{
-				XmlNode nameNode = node.Attributes.GetNamedItem("name");
+				XmlNode nameNode = (null == node.Attributes) ? null : node.Attributes.GetNamedItem("name");
 				if(null != nameNode)
 				{
 					if(name.Equals(nameNode.Value))
