@@ -99,6 +99,7 @@ namespace QuickFix
 			if(null == parentNode) return null;
 			if(null == newNode) return null;
 			parentNode.ReplaceChild(newNode, Node); 
+			Node = newNode;
 			
 			Description = Node.InnerText;
 
