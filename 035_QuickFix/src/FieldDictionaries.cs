@@ -25,12 +25,13 @@ namespace QuickFix
 			try
 			{
 				FieldDictionary dictionary = new FieldDictionary(path);
-				dictionaries.Add(path, dictionary);
 				DataDictionary  dataDictionary = new DataDictionary(path);
-				dataDictionaries.Add(path, dataDictionary);
-
 				DirectoryInfo info = new DirectoryInfo(path);
-				monifyDates.Add(path, info.LastWriteTime);
+				DateTime lastWriteTime = info.LastWriteTime;
+
+				dictionaries.Add(path, dictionary);
+				dataDictionaries.Add(path, dataDictionary);
+				monifyDates.Add(path, lastWriteTime);
 			}
 			catch{}
 		}
@@ -92,8 +93,12 @@ namespace QuickFix
 				DirectoryInfo info = new DirectoryInfo(path);
 				if( !info.LastWriteTime.Equals(monifyDates[path]) )
 				{
-					removeDictionary(path);
-					addDictionary(path);
+					FieldDictionary dictionary = new FieldDictionary(path);
+					DataDictionary  dataDictionary = new DataDictionary(path);
+					DateTime lastWriteTime = info.LastWriteTime;
+					dictionaries[path] = dictionary;
+					dataDictionaries[path] = dataDictionary;
+					monifyDates[path] = lastWriteTime;
 				}
 			}
 			catch{}
