@@ -125,9 +125,11 @@ namespace QuickFix
 					dataDictName = value;
 				
 					FileStream rdr = new FileStream(dataDictName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-					StreamReader sr = new StreamReader(rdr);
-					xmlDoc.LoadXml(sr.ReadToEnd());
-					sr.Close();
+					using (StreamReader sr = new StreamReader(rdr))
+					{
+						xmlDoc.LoadXml(sr.ReadToEnd());
+						sr.Close();
+					}
 					CreateDictionary();
 				}
 				catch
