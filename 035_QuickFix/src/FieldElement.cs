@@ -235,6 +235,7 @@ namespace QuickFix
 		{
 			get
 			{
+				if (aFldRequired == null) return false;
 				if (aFldRequired.Equals("Y"))
 					return true;
 
@@ -430,6 +431,9 @@ namespace QuickFix
 		/// <returns>A previous sibling if found else null</returns>
 		public XmlNode FindPreviouSibling()
 		{
+			if (parentNode == null)
+				return null;
+
 			XmlNodeList fldList = parentNode.SelectNodes("field");
 			int greatestSoFar = 0;
 			XmlNode response = null;
