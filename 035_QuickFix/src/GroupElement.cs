@@ -226,6 +226,7 @@ namespace QuickFix
                 return null;
             }
             this.parentNode.ReplaceChild(newNode, this.Node);
+            this.aGrpNode = newNode;
             XmlNode grpNameStringNode = this.Node.Attributes.GetNamedItem("name");
             if (grpNameStringNode != null)
             {
