@@ -212,17 +212,18 @@ namespace QuickFix
                 return null;
             }
             this.parentNode.ReplaceChild(newNode, this.Node);
+            this.aMsgNode = newNode;
             XmlNode msgNameStringNode = this.Node.Attributes.GetNamedItem("name");
             if (msgNameStringNode != null)
             {
                 aMsgName = msgNameStringNode.Value;
             }
-            XmlNode msgTypeStringNode = this.Node.Attributes.GetNamedItem("msgType");
+            XmlNode msgTypeStringNode = this.Node.Attributes.GetNamedItem("msgtype");
             if (msgTypeStringNode != null)
             {
                 aMsgType = msgTypeStringNode.Value;
             }
-            XmlNode msgCatStringNode = this.Node.Attributes.GetNamedItem("msgCat");
+            XmlNode msgCatStringNode = this.Node.Attributes.GetNamedItem("msgcat");
             if (msgCatStringNode != null)
             {
                 aMsgCat = msgCatStringNode.Value;
