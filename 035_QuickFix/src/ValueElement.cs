@@ -150,6 +150,7 @@ namespace QuickFix
                 return null;
             }
             this.parentNode.ReplaceChild(newNode, this.Node);
+            this.aValNode = newNode;
             XmlNode valValueStringNode = this.Node.Attributes.GetNamedItem("enum");
             if (valValueStringNode != null)
             {
