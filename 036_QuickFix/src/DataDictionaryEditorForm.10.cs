@@ -278,6 +278,8 @@ namespace QuickFix
         }
         catch (Exception ex)
         {
+          MessageBox.Show(ex.Message);
+          return false;
         }
         modified = true;
         return true;
