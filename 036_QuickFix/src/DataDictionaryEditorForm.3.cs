@@ -590,14 +590,15 @@ namespace QuickFix
                     stbDictionaryStatus.Text = "Loading...";
                     dictFileName = OpenFileDialog1.FileName.ToString();
 
-                    FileStream fstream = new System.IO.FileStream(dictFileName,
-                        System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                    System.IO.StreamReader sr = new System.IO.StreamReader(fstream);
-
-                    xmlDoc = xmlImp.CreateDocument();
-                    xmlDoc.XmlResolver = null;
-                    xmlDoc.LoadXml(sr.ReadToEnd());
-                    sr.Close();
+                    using (FileStream fstream = new System.IO.FileStream(dictFileName,
+                        System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                    using (System.IO.StreamReader sr = new System.IO.StreamReader(fstream))
+                    {
+                        xmlDoc = xmlImp.CreateDocument();
+                        xmlDoc.XmlResolver = null;
+                        xmlDoc.LoadXml(sr.ReadToEnd());
+                        sr.Close();
+                    }
 
                     this.Text = "FIX Data Dictionary Editor - " + dictFileName;
                     CreateTagLookUpTable();
@@ -651,7 +652,7 @@ namespace QuickFix
 
         private void miFileSaveAs_Click(System.Object sender, System.EventArgs e)
         {
-            SaveXmlDocument(false);
+            SaveXmlDocument(true);
         }
 
         private bool SaveXmlDocument()
