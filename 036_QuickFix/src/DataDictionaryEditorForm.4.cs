@@ -162,6 +162,7 @@ namespace QuickFix
         {
             MessagePart editPart =
                 GetMessagePartFromSelectedTreeNode(tvDictionary.SelectedNode);
+            DisableFieldMenu();
             // Loop through all the selected items
             var enumerator = lvFields.SelectedItems.GetEnumerator();
             while (enumerator.MoveNext())
@@ -381,8 +382,9 @@ namespace QuickFix
 
         private void SetUpValueMenuTree()
         {
+            DisableValueMenu();
             // Loop through all the selected items
-            var enumerator = lvFields.SelectedItems.GetEnumerator();
+            var enumerator = lvValues.SelectedItems.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 var item = (ListViewItem) enumerator.Current;
@@ -773,6 +775,7 @@ namespace QuickFix
             }
             catch (Exception ex)
             {
+                stbDictionaryStatus.Text = "Failed to change tree node label:" + ex.Message;
             }
         }
 
@@ -782,7 +785,7 @@ namespace QuickFix
             {
                 if (tn != null)
                 {
-                    foreach (TreeNode childNode in tn.Nodes)
+                    foreach (TreeNode childNode in new ArrayList(tn.Nodes))
                     {
                         if (childNode.Text.Equals(label))
                         {
@@ -795,6 +798,7 @@ namespace QuickFix
             }
             catch (Exception ex)
             {
+                stbDictionaryStatus.Text = "Failed to remove tree node:" + ex.Message;
             }
         }
     }
