@@ -25,7 +25,7 @@ namespace QuickFix
             {
                 if (tn != null)
                 {
-                    foreach (TreeNode treeChildNode in tn.Nodes)
+                    foreach (TreeNode treeChildNode in new ArrayList(tn.Nodes))
                     {
                         string matchStr = treeChildNode.Text;
                         if (treeChildNode.Text.Equals(newNode.Text))
@@ -35,9 +35,10 @@ namespace QuickFix
                             {
                                 wasSelectNode = true;
                             }
+                            int childIndex = treeChildNode.Index;
                             treeChildNode.Remove();
                             var childNode = (TreeNode)newNode.Clone();
-                            tn.Nodes.Add(childNode);
+                            tn.Nodes.Insert(childIndex, childNode);
                             if (wasSelectNode)
                             {
                                 tvDictionary.SelectedNode = childNode;
@@ -120,7 +121,7 @@ namespace QuickFix
             if (Strings.InStr(nodePath, pathName, CompareMethod.Binary) == 1)
             {
                 // calculate message name
-                return nodePath.Remove(0, Strings.Len(pathName) + 1);
+                return nodePath.Remove(0, Math.Min(nodePath.Length, Strings.Len(pathName) + 1));
             }
 
             return null;
@@ -608,6 +609,7 @@ namespace QuickFix
             catch (Exception excep)
             {
                 ProjectData.SetProjectError(excep);
+                stbDictionaryStatus.Text = "failed to open dialog:" + excep.Message;
                 ProjectData.ClearProjectError();
             }
         }
@@ -832,6 +834,7 @@ namespace QuickFix
             SetUpFieldMenuTree();
             SetUpValueMenuTree();
             string fieldname = default;
+            bool fieldsUpdating = false;
             try
             {
                 // Set value list view
@@ -844,9 +847,11 @@ namespace QuickFix
                     fieldname = li.Text;
 
                     lvFields.BeginUpdate();
+                    fieldsUpdating = true;
                     AlternateListViewRowColour(lvFields);
                     li.BackColor = Color.LightBlue;
                     lvFields.EndUpdate();
+                    fieldsUpdating = false;
                 }
 
                 if (fieldname != null)
@@ -859,8 +864,11 @@ namespace QuickFix
             catch (Exception excep)
             {
                 ProjectData.SetProjectError(excep);
-                lvFields.Items.Clear();
-                lvFields.EndUpdate();
+                lvValues.Items.Clear();
+                if (fieldsUpdating)
+                {
+                    lvFields.EndUpdate();
+                }
                 stbDictionaryStatus.Text = "Failed to update Values view:" + excep.Message;
                 ProjectData.ClearProjectError();
             }
