@@ -277,7 +277,9 @@ namespace QuickFix
 			{
 				if (newDesc != null)
 				{
+					XmlNode parent = oldDesc.Parent;
 					ChangeDescription();
+					UpdateDescriptionTextBox(parent);
 				}
 			}
 			catch (Exception ex)
