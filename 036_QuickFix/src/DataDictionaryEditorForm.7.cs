@@ -462,7 +462,17 @@ namespace QuickFix
 				{
 					MsgBoxStyle style = (MsgBoxStyle) (Constants.vbYesNo
 					                                   | Constants.vbQuestion);
-					Interaction.MsgBox("Groups cannot be removed. Do you want to delete this group?", style, (string) null);
+					if (Interaction.MsgBox("Do you want to delete this group?", style, (string) null) == MsgBoxResult.Yes && fldNode != null)
+					{
+						fldNode.ParentNode.RemoveChild(fldNode);
+						for (int i = newStdTreeNode.Nodes.Count - 1; i >= 0; i--)
+						{
+							if (newStdTreeNode.Nodes[i].Text.Equals(lv.Text))
+								newStdTreeNode.Nodes[i].Remove();
+						}
+						lv.Remove();
+						UpdateListViewTagsMissing(frmStd.lvAllTags, newStd, frmStd.cbxComponentName.Text);
+					}
 				}
 				else
 				{
@@ -470,10 +480,10 @@ namespace QuickFix
 					{
 						ComponentElement compelem = new ComponentElement(GetComponents(), fldNode);
 						compelem.RemoveNode();
-						foreach (TreeNode tn in newStdTreeNode.Nodes)
+						for (int i = newStdTreeNode.Nodes.Count - 1; i >= 0; i--)
 						{
-							if (tn.Text.Equals(lv.Text))
-								tn.Remove();
+							if (newStdTreeNode.Nodes[i].Text.Equals(lv.Text))
+								newStdTreeNode.Nodes[i].Remove();
 						}
 					}
 					else
@@ -508,6 +518,7 @@ namespace QuickFix
 			}
 			catch(Exception ex)
 			{
+				Interaction.MsgBox(ex.Message, MsgBoxStyle.OkOnly, (string) null);
 			}
 		}
 
@@ -527,6 +538,7 @@ namespace QuickFix
 			}
 			catch(Exception ex)
 			{
+				Interaction.MsgBox(ex.Message, MsgBoxStyle.OkOnly, (string) null);
 			}
 		}
 
@@ -578,10 +590,10 @@ namespace QuickFix
 					oldComp.RemoveNode();
 					RemoveComponentName(tn.Text);
 					RemoveTreeNodeLabel(rootTreeNode, tn.Text, tn.ForeColor);
+					modified = true;
 				}
 			}
 
-			modified = true;
 			return flag;
 		}
 
@@ -614,9 +626,9 @@ namespace QuickFix
 						delVal = valElem.RemoveNode();
 					}
 				}
+				modified = true;
 			}
 
-			modified = true;
 			return flag;
 		}
 
@@ -634,10 +646,10 @@ namespace QuickFix
 				{
 					oldGrp.RemoveNode();
 					tn.Remove();
+					modified = true;
 				}
 			}
 
-			modified = true;
 			return flag;
 		}
 

@@ -954,7 +954,7 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
         }
         catch (Exception ex)
         {
-
+            Interaction.MsgBox(ex.Message, MsgBoxStyle.OkOnly, null);
         }
     }
 
