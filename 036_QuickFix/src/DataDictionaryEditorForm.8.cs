@@ -72,7 +72,7 @@ namespace QuickFix
 					desc += StringType.FromChar(ch);
 				}
 			}
-			return desc.ToUpper().Remove(0, 1);
+			return desc.StartsWith("_") ? desc.ToUpper().Remove(0, 1) : desc.ToUpper();
 		}
 
 		bool CommitNewMessage()
@@ -126,6 +126,7 @@ namespace QuickFix
 					ProjectData.SetProjectError(exception);
 					Exception e = exception;
 					tvDictionary.EndUpdate();
+					Interaction.MsgBox(e.Message, MsgBoxStyle.OkOnly, null);
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -262,7 +263,17 @@ namespace QuickFix
 				if (lvItem.ForeColor.Equals(Color.Blue))
 				{
 					var buttons = MsgBoxStyle.YesNo | MsgBoxStyle.Question;
-					Interaction.MsgBox("Groups cannot be removed. Do you want to delete this group?", buttons, null);
+					if (Interaction.MsgBox("Do you want to delete this group?", buttons, null) == MsgBoxResult.Yes && node != null)
+					{
+						node.ParentNode.RemoveChild(node);
+						for (int i = newMsgTreeNode.Nodes.Count - 1; i >= 0; i--)
+						{
+							if (newMsgTreeNode.Nodes[i].Text.Equals(lvItem.Text))
+								newMsgTreeNode.Nodes[i].Remove();
+						}
+						lvItem.Remove();
+						UpdateListViewTagsMissing(frmMsg.lvAllTags, newMsg.Node, newMsg.Name);
+					}
 				}
 				else
 				{
@@ -270,8 +281,9 @@ namespace QuickFix
 					{
 						ComponentElement comp = new ComponentElement(GetComponents(), node);
 						comp.RemoveNode();
-						foreach (TreeNode tnode in newMsgTreeNode.Nodes)
+						for (int i = newMsgTreeNode.Nodes.Count - 1; i >= 0; i--)
 						{
+							TreeNode tnode = newMsgTreeNode.Nodes[i];
 							if (tnode.Text.Equals(lvItem.Text))
 							{
 								tnode.Remove();
@@ -652,6 +664,7 @@ namespace QuickFix
 					ProjectData.SetProjectError(exception);
 					Exception e = exception;
 					tvDictionary.EndUpdate();
+					Interaction.MsgBox(e.Message, MsgBoxStyle.OkOnly, null);
 					ProjectData.ClearProjectError();
 				}
 			}
