@@ -25,7 +25,20 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
 
                 style = MsgBoxStyle.YesNo | MsgBoxStyle.Question;
 
-                Interaction.MsgBox("Groups cannot be removed. Do you want to delete this group?", style, null);
+                if (Interaction.MsgBox("Do you want to delete this group?", style, null) == MsgBoxResult.Yes && node != null)
+                {
+                    node.ParentNode.RemoveChild(node);
+                    for (int i = newCompTreeNode.Nodes.Count - 1; i >= 0; i--)
+                    {
+                        TreeNode subNode = newCompTreeNode.Nodes[i];
+                        if (subNode.Text.Equals(lvItem.Text))
+                        {
+                            subNode.Remove();
+                        }
+                    }
+                    lvItem.Remove();
+                    UpdateListViewTagsMissing(frmComp.lvAllTags, newComp.Node, newComp.Name);
+                }
             }
             else if (lvItem.ForeColor.Equals(Color.Red))
             {
@@ -34,8 +47,9 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
                 comp.RemoveNode();
                 // We must remove any subordinate nodes (fields, groups, and
                 // components) from the tree.
-                foreach (TreeNode subNode in newCompTreeNode.Nodes)
+                for (int i = newCompTreeNode.Nodes.Count - 1; i >= 0; i--)
                 {
+                    TreeNode subNode = newCompTreeNode.Nodes[i];
                     if (subNode.Text.Equals(lvItem.Text))
                     {
                         subNode.Remove();
@@ -443,7 +457,20 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
 
                 style = MsgBoxStyle.YesNo | MsgBoxStyle.Question;
 
-                Interaction.MsgBox("Groups cannot be removed. Do you want to delete this group?", style, null);
+                if (Interaction.MsgBox("Do you want to delete this group?", style, null) == MsgBoxResult.Yes && node != null)
+                {
+                    node.ParentNode.RemoveChild(node);
+                    for (int i = newGrpTreeNode.Nodes.Count - 1; i >= 0; i--)
+                    {
+                        TreeNode subNode = newGrpTreeNode.Nodes[i];
+                        if (subNode.Text.Equals(lvItem.Text))
+                        {
+                            subNode.Remove();
+                        }
+                    }
+                    lvItem.Remove();
+                    UpdateListViewTagsMissing(frmGrp.lvAllTags, newGrp.Node, newGrp.Name);
+                }
             }
             else if (lvItem.ForeColor.Equals(Color.Red))
             {
@@ -452,8 +479,9 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
                 comp.RemoveNode();
                 // We must remove any subordinate nodes (fields, groups, and
                 // components) from the tree.
-                foreach (TreeNode subNode in newGrpTreeNode.Nodes)
+                for (int i = newGrpTreeNode.Nodes.Count - 1; i >= 0; i--)
                 {
+                    TreeNode subNode = newGrpTreeNode.Nodes[i];
                     if (subNode.Text.Equals(lvItem.Text))
                     {
                         subNode.Remove();
@@ -501,7 +529,7 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
             frmVer.btnCancel.Click += new EventHandler(OnVersionFormCancel);
         }
 
-        XmlNode versionNode = xmlDoc.FirstChild;
+        XmlNode versionNode = xmlDoc.DocumentElement;
         if (versionNode != null)
         {
             newVer = new FixVersionElement(versionNode);
@@ -634,6 +662,8 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
         MsgBoxStyle options;
 
         ListViewItem selectedItem = GetFirstSelectedListItem(lvFields);
+        if (selectedItem == null)
+            return;
 
         options = MsgBoxStyle.OkCancel | MsgBoxStyle.Exclamation;
         ret = Interaction.MsgBox("The '" + selectedItem.Text + "' tag will be deleted from all messages", options, null);
@@ -651,10 +681,10 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
 
                     tvDictionary.SelectedNode = null;
                     tvDictionary.SelectedNode = currTreeNode;
+                    modified = true;
                 }
             }
         }
-        modified = true;
     }
 
     private void InitializeFieldForm()
@@ -874,6 +904,8 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
             }
             catch (Exception ex)
             {
+                Interaction.MsgBox(ex.Message, MsgBoxStyle.OkOnly, null);
+                return false;
             }
 
             modified = true;
