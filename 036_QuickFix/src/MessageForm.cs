@@ -399,7 +399,8 @@ namespace QuickFix
 			this.Label2 = new System.Windows.Forms.Label();
 			this.rdoAppMsg = new System.Windows.Forms.RadioButton();
 			this.rdoAdminMsg = new System.Windows.Forms.RadioButton();
-			this.ErrorProvider1 = new System.Windows.Forms.ErrorProvider();
+			this.components = new System.ComponentModel.Container();
+			this.ErrorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
 			this.SuspendLayout();
 			// 
 			// cbxMessageName
