@@ -207,8 +207,9 @@ namespace QuickFix
     
     protected void msgRcvd(AppEventArgs e)
     {
-      if (m_rcvdDelegate != null)
-				m_rcvdDelegate(this, e);
+      AppBaseEventHandler handler = m_rcvdDelegate;
+      if (handler != null)
+				handler(this, e);
     }
 
     //----------------------------------------
@@ -231,8 +232,9 @@ namespace QuickFix
 
     protected void msgSent(AppEventArgs e)
     {
-      if (m_sentDelegate != null)
-				m_sentDelegate(this, e);
+      AppBaseEventHandler handler = m_sentDelegate;
+      if (handler != null)
+				handler(this, e);
     }    
   }
 }

@@ -142,8 +142,9 @@ namespace QuickFix
     
     protected void msgRcvd(AppEventArgs e)
     {
-      if (m_rcvdDelegate != null)
-				m_rcvdDelegate(this, e);
+      AppEventHandler handler = m_rcvdDelegate;
+      if (handler != null)
+				handler(this, e);
     }
 
     //----------------------------------------
@@ -166,8 +167,9 @@ namespace QuickFix
 
     protected void msgSent(AppEventArgs e)
     {
-      if (m_sentDelegate != null)
-				m_sentDelegate(this, e);
+      AppEventHandler handler = m_sentDelegate;
+      if (handler != null)
+				handler(this, e);
     }    
 
     //----------------------------------------

@@ -161,8 +161,9 @@ namespace QuickFix
     
     protected void msgRcvd(AppEventArgs e)
     {
-      if (m_rcvdDelegate != null)
-				m_rcvdDelegate(this, e);
+      AppServerEventHandler handler = m_rcvdDelegate;
+      if (handler != null)
+				handler(this, e);
     }
 
     //----------------------------------------
@@ -185,8 +186,9 @@ namespace QuickFix
 
     protected void msgSent(AppEventArgs e)
     {
-      if (m_sentDelegate != null)
-				m_sentDelegate(this, e);
+      AppServerEventHandler handler = m_sentDelegate;
+      if (handler != null)
+				handler(this, e);
     }    
 
     //----------------------------------------
@@ -324,6 +326,10 @@ namespace QuickFix
 	{
 	  rejectDeliverToMessage(msg, origSessionID);
 	}
+      }
+      else
+      {
+	rejectDeliverToMessage(msg, origSessionID);
       }
     }
 

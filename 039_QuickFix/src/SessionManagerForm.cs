@@ -553,9 +553,10 @@ namespace QuickFix
 		}
 		protected void msgRcvd(MessageEventArgs e)
 		{
-			if(messageRcvdHandler != null)
+			MessageEventHandler handler = messageRcvdHandler;
+			if(handler != null)
 			{
-				messageRcvdHandler(this, e);
+				handler(this, e);
 			}
 		}
 
@@ -574,9 +575,10 @@ namespace QuickFix
 		}
 		protected void msgSent(MessageEventArgs e)
 		{
-			if(messageSentHandler != null)
+			MessageEventHandler handler = messageSentHandler;
+			if(handler != null)
 			{
-				messageSentHandler(this, e);
+				handler(this, e);
 			}
 		}
 		public event DisconnectEventHandler Disconnected
