@@ -74,7 +74,7 @@ namespace QuickFix
     public void logOutgoing(LogEventArgs e)
     {
       string str = "[" + e.SessionID.ToString() + "]" + e.LogString;
-      Logger.LogMessage(str, Logger.LogType.Incoming);
+      Logger.LogMessage(str, Logger.LogType.Outgoing);
       if (m_outgoing != null)
 				m_outgoing(this, e);
     }

@@ -17,7 +17,7 @@ namespace QuickFix
 			DEBUG = 2,
 			WARNING = 3,
 			ERR = 4,
-			Debug = DEBUG, debug = DEBUG, Internal = DETAIL, Event = DETAIL, error = ERR, information = INFO, FIX = INFO, Incoming = INFO,
+			Debug = DEBUG, debug = DEBUG, Internal = DETAIL, Event = DETAIL, error = ERR, information = INFO, FIX = INFO, Incoming = INFO, Outgoing = INFO,
 			LOG_INFO = INFO, LOG_NORMAL = INFO, LOG_DEBUG = DEBUG, LOG_WARN = WARNING, LOG_ERROR = ERR
 		}
 		public enum LogLevel
