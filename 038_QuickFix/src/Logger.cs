@@ -186,6 +186,13 @@ namespace QuickFix
                         }
                         catch
                         {
+                            try
+                            {
+                                openLogFile();
+                            }
+                            catch
+                            {
+                            }
                         }
                     }
                     fsCheckCount = 0;
