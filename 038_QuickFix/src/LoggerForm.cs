@@ -252,8 +252,8 @@ namespace QuickFix
 							}
 								break;
 							case 2:
-								int number1 = Convert.ToInt16(first.SubItems[col].Text);
-								int number2 = Convert.ToInt16(second.SubItems[col].Text);
+								int number1 = Convert.ToInt32(first.SubItems[col].Text);
+								int number2 = Convert.ToInt32(second.SubItems[col].Text);
 								if ( number1 < number2 ) 
 									result = -1;
 								else 
@@ -327,43 +327,43 @@ namespace QuickFix
 				foreach( string tag in Dictionary.GetTags)
 				{
 					string tagNum = Dictionary.GetTagNumber(tag);
-					if(msg.getHeader().isSetField(Convert.ToInt16(tagNum))) 
+					if(msg.getHeader().isSetField(Convert.ToInt32(tagNum))) 
 					{
 						ListViewItem item = ListView1.Items.Add("Standard Header");
 						item.SubItems.Add(tag);
 						item.SubItems.Add(tagNum);
-						string val = msg.getHeader().getField(Convert.ToInt16(tagNum));
+						string val = msg.getHeader().getField(Convert.ToInt32(tagNum));
 						val = Dictionary.GetValueDescription(tag, val);
 						item.SubItems.Add(val);
-					}else if(msg.hasGroup(Convert.ToInt16(tagNum)))
+					}else if(msg.hasGroup(Convert.ToInt32(tagNum)))
 					{
 						ListViewItem item = ListView1.Items.Add("->"+tag);
 						item.SubItems.Add(tag);
 						item.SubItems.Add(tagNum);
-						string val = msg.getField(Convert.ToInt16(tagNum));
+						string val = msg.getField(Convert.ToInt32(tagNum));
 						val = Dictionary.GetValueDescription(tag, val);
 						item.SubItems.Add(val);
 						string grpKey = msgType + "-" + tagNum;
 						string grpDelims = Dictionary.GetGroupDelimiter(grpKey);
 						if(grpDelims != null)
 						{
-							Group grp = new Group(Convert.ToInt16(tagNum), Convert.ToInt16(grpDelims));
+							Group grp = new Group(Convert.ToInt32(tagNum), Convert.ToInt32(grpDelims));
 							AddGroupItem(msg, tag, tagNum, grp, val, msgType);
 						}
-					}else if(msg.isSetField(Convert.ToInt16(tagNum)))
+					}else if(msg.isSetField(Convert.ToInt32(tagNum)))
 					{
 						ListViewItem item = ListView1.Items.Add("Body");
 						item.SubItems.Add(tag);
 						item.SubItems.Add(tagNum);
-						string val = msg.getField(Convert.ToInt16(tagNum));
+						string val = msg.getField(Convert.ToInt32(tagNum));
 						val = Dictionary.GetValueDescription(tag, val);
 						item.SubItems.Add(val);
-					}else if(msg.getTrailer().isSetField(Convert.ToInt16(tagNum)))
+					}else if(msg.getTrailer().isSetField(Convert.ToInt32(tagNum)))
 					{
 						ListViewItem item = ListView1.Items.Add("Standard Trailer");
 						item.SubItems.Add(tag);
 						item.SubItems.Add(tagNum);
-						string val = msg.getTrailer().getField(Convert.ToInt16(tagNum));
+						string val = msg.getTrailer().getField(Convert.ToInt32(tagNum));
 						val = Dictionary.GetValueDescription(tag, val);
 						item.SubItems.Add(val);
 					}
@@ -374,8 +374,9 @@ namespace QuickFix
 				ListView1.Sort();
 				AlternateListViewRowColour();
 				this.ColumnHeader3.Width = -1;
-			}catch
+			}catch(Exception ex)
 			{
+				MessageBox.Show(this, ex.Message);
 			}
 			ListView1.EndUpdate();
 		}
@@ -393,24 +394,28 @@ namespace QuickFix
 					{
 						string num = Dictionary.GetTagNumber(tag); 
 						string rootComponentName = "->" + tagName + " group-" + i;
-						if(grp.hasGroup(Convert.ToInt16(num))  )
+						if(grp.hasGroup(Convert.ToInt32(num))  )
 						{
 							string nextGrpKey = rootGrpKey + "-" + tagNum;				
 							AddGroupItem(grp, num, tag, rootComponentName, nextGrpKey);
-						}else if(grp.isSetField(Convert.ToInt16(num)))
+						}else if(grp.isSetField(Convert.ToInt32(num)))
 						{
 							ListViewItem item = ListView1.Items.Add(rootComponentName);
 							item.SubItems.Add(tag);
 							item.SubItems.Add(num);
-							string val = grp.getField(Convert.ToInt16(num));
+							string val = grp.getField(Convert.ToInt32(num));
 							val = Dictionary.GetValueDescription(tag, val);
 							item.SubItems.Add(val);
 						}
 					}
 				}
-			}catch
+			}catch(Exception ex)
 			{
-				//quick catch to get rid of exceptions / doesn't work any other way!
+				//show the error as a row so the remaining fields can still be listed
+				ListViewItem errItem = ListView1.Items.Add("->" + tagName);
+				errItem.SubItems.Add(tagName);
+				errItem.SubItems.Add(tagNum);
+				errItem.SubItems.Add(ex.Message);
 			}
 		}
 		
@@ -422,13 +427,13 @@ namespace QuickFix
 				ListViewItem item = ListView1.Items.Add(rootComponentName + "->" +tagName);
 				item.SubItems.Add(tagName);
 				item.SubItems.Add(tagNum);
-				string grpCount = rootGrp.getField(Convert.ToInt16(tagNum));
+				string grpCount = rootGrp.getField(Convert.ToInt32(tagNum));
 				grpCount = Dictionary.GetValueDescription(tagName, grpCount);
 				item.SubItems.Add(grpCount);
 				string grpDelims = Dictionary.GetGroupDelimiter(grpKey);
 				if(grpDelims != null)
 				{
-					Group grp = new Group(Convert.ToInt16(tagNum), Convert.ToInt16(grpDelims));
+					Group grp = new Group(Convert.ToInt32(tagNum), Convert.ToInt32(grpDelims));
 					for(int i = 1;i<=Convert.ToInt16(grpCount);i++)
 					{
 						uint index = Convert.ToUInt32(i);
@@ -438,15 +443,15 @@ namespace QuickFix
 							string num = Dictionary.GetTagNumber(tag);
 							string newRootComponentName = rootComponentName + "->" + tagName + " group-" + i;
 						
-							if(grp.hasGroup(Convert.ToInt16(num)))
+							if(grp.hasGroup(Convert.ToInt32(num)))
 							{
 								AddGroupItem(grp, num, tag, newRootComponentName, grpKey);
-							}else if(grp.isSetField(Convert.ToInt16(num)))
+							}else if(grp.isSetField(Convert.ToInt32(num)))
 							{
 								ListViewItem childItem = ListView1.Items.Add(newRootComponentName);
 								childItem.SubItems.Add(tag);
 								childItem.SubItems.Add(num);
-								string val = grp.getField(Convert.ToInt16(num));
+								string val = grp.getField(Convert.ToInt32(num));
 								val = Dictionary.GetValueDescription(tag, val);
 								childItem.SubItems.Add(val);
 							}
