@@ -142,6 +142,7 @@ namespace QuickFix
 
         public void Stop()
         {
+            if (this.State == MonitorStatus.STOPPED) return;
             this.State = MonitorStatus.STOPPING;
             this.areStop.Set();
 
@@ -165,12 +166,15 @@ namespace QuickFix
 			FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			StreamReader sr = new StreamReader(fs) ;
 			sr.BaseStream.Position = lastPosition;
+			string text = sr.ReadToEnd();
+			int end = text.LastIndexOf('\n') + 1;
+			StringReader lines = new StringReader(text.Substring(0, end));
 						
-			while (sr.Peek() >= 0)
+			while (lines.Peek() >= 0)
 			{
                 try
 				{
-					string s = getFixMessageString(sr.ReadLine());
+					string s = getFixMessageString(lines.ReadLine());
 					if (!s.Equals(string.Empty)) 
 					{
 						Message msg = new Message(s, this.dict);
@@ -182,7 +186,7 @@ namespace QuickFix
 				}
 
 			}
-			lastPosition = sr.BaseStream.Position;
+			lastPosition = sr.BaseStream.Position - sr.CurrentEncoding.GetByteCount(text.Substring(end));
 			sr.Close();
 			return lastPosition;
 		}	
@@ -195,8 +199,8 @@ namespace QuickFix
 			int iBegin = str.IndexOf(sBeginString);
 			if (iBegin >= 0)
 			{
-				int p1 = iBegin + lenBeginString;
-				if (p1 > 0)
+				int p1 = str.IndexOf("\u00019=", iBegin) + 3;
+				if (p1 > 2)
 				{
 					int p2 = str.IndexOf('\u0001', p1);
 					if (p2 > p1)
@@ -204,7 +208,7 @@ namespace QuickFix
 						int lBodyLength = p2-p1;
 						string sBodyLength = str.Substring(p1, lBodyLength);
 						int iBodyLength = Convert.ToInt32(sBodyLength);
-						int lAll = lenBeginString + iBodyLength + lBodyLength + 8;
+						int lAll = (p1 - iBegin) + iBodyLength + lBodyLength + 8;
 						string mes = str.Substring(iBegin, lAll);
 						return mes;
 					}
