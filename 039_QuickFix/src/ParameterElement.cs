@@ -227,6 +227,7 @@ namespace QuickFix
                 return null;
             }
             parentNode.ReplaceChild(newNode, Node);
+            aNode = newNode;
             XmlNode parameterElement = Node.Attributes.GetNamedItem("name");
             if ((parameterElement != null))
             {
