@@ -146,6 +146,7 @@ namespace QuickFix
                 return null;
             }
             parentNode.ReplaceChild(newNode, Node);
+            Node = newNode;
             XmlNode sessionElement = Node.Attributes.GetNamedItem("name");
             if ((sessionElement != null))
             {
