@@ -146,6 +146,8 @@ namespace QuickFix
                     this.rwlProperties.AcquireWriterLock(1000);
                     if (this.rwlProperties.IsWriterLockHeld)
                     {
+                        try
+                        {
                         sessionProperties = value;
                         sessionProperties.createSettingsFile();
                         // General session generation params
@@ -154,6 +156,14 @@ namespace QuickFix
                         this.filestore = new FileStoreFactory(settings);
                         this.logFactory = new LogFactoryBase(logEvents);
                         this.factory = new DefaultMessageFactory();
+                        if (this.acceptor != null)
+                        {
+                            this.acceptor.stop();
+                        }
+                        if (this.initiator != null)
+                        {
+                            this.initiator.stop();
+                        }
                     
                         stopHttpServer();
                         // Acceptor details in case of proxy type session
@@ -179,7 +189,11 @@ namespace QuickFix
                         }
                         this.t = new Thread(new ThreadStart(this.SessionHandler));
                         this.t.Start();
-                        this.rwlProperties.ReleaseWriterLock();
+                        }
+                        finally
+                        {
+                            this.rwlProperties.ReleaseWriterLock();
+                        }
                     }
                 }
             }
@@ -237,6 +251,7 @@ namespace QuickFix
         {
             Logger.LogMessage("Stopping session: " + Properties.Name, Logger.LogType.information);
             State = SessionStatus.STOPPING;
+            areStop.Set();
         }
 
         public void Exit()
@@ -304,7 +319,7 @@ namespace QuickFix
                 {
                     Logger.LogMessage("Failed to start session: " + sessionProperties.Name + ": " + e.Message, Logger.LogType.error);
                     State = SessionStatus.STOPPED;
-                    break;
+                    continue;
                 }
 
                 // wait for session logout now
