@@ -138,6 +138,7 @@ namespace QuickFix
 		private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
 		private Thread refreshThread;
 		private bool isClosed;
+		private IAsyncResult closeResult;
 
 		#endregion events
 
@@ -951,7 +952,7 @@ namespace QuickFix
 						return;
 	
 					case TreeTag.Log:
-						if(logMessageView.SelectedItems != null)
+						if(logMessageView != null && logMessageView.SelectedItems != null)
 						{
 							this.logMessageView.ContextMenu = contextMenu1;
 							enableControlMenu(false, false, false, false);
@@ -1287,7 +1288,7 @@ namespace QuickFix
 						}
 						else if(res == DialogResult.No)
 						{
-							cancelGeneralProperties();
+							txtComment.Text = comment.Value;
 						}
 					}
 				}
@@ -1536,8 +1537,7 @@ namespace QuickFix
 					if( res == System.Windows.Forms.DialogResult.Yes)
 					{	
 						closeFile(false);
-						int i = 0;
-						while (xmlDoc != null && i < 50){ i++; System.Threading.Thread.Sleep(10); }
+						while (xmlDoc != null && closeResult != null && !closeResult.IsCompleted){ System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 					}
 					else
 						throw new Exception("operation canceled");
@@ -1583,8 +1583,7 @@ namespace QuickFix
 					if( res == System.Windows.Forms.DialogResult.Yes)
 					{	
 						closeFile(false);
-						int i = 0;
-						while (xmlDoc != null && i < 50){ i++; System.Threading.Thread.Sleep(10); }
+						while (xmlDoc != null && closeResult != null && !closeResult.IsCompleted){ System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 					}
 					else
 						throw new Exception("operation canceled");
@@ -1614,8 +1613,14 @@ namespace QuickFix
 				FileStream aFile = new FileStream(configFilename, FileMode.Open, FileAccess.Read);
 				StreamReader aReader = new StreamReader(aFile);
 				xmlDoc = xmlImp.CreateDocument();
-				xmlDoc.LoadXml(aReader.ReadToEnd());
-				aReader.Close();
+				try
+				{
+					xmlDoc.LoadXml(aReader.ReadToEnd());
+				}
+				finally
+				{
+					aReader.Close();
+				}
 	
 				this.Text = "FIX Session Manager - " + configFilename;
 				menuFileClose.Enabled = true;
@@ -1933,7 +1938,7 @@ namespace QuickFix
 				}
 
 				CloseDelegate tbrd = new CloseDelegate(CloseAll);
-				tbrd.BeginInvoke(exitApp, null, null);
+				closeResult = tbrd.BeginInvoke(exitApp, null, null);
 			}
 			else
 			{
@@ -1983,10 +1988,11 @@ namespace QuickFix
 
 			try
 			{
-				clearConfiguration();
+				this.Invoke(new CloseFormDelegate(clearConfiguration));
 			}
-			catch
+			catch(Exception err)
 			{
+				Logger.LogMessage( "CloseAll: clearing configuration failed: " + err.Message, Logger.LogType.Internal );
 			}
 			Logger.CloseLog();
 			if(exitApp)
@@ -2262,20 +2268,20 @@ namespace QuickFix
 				GeneralProperties oldProps = getGeneralProperties();
 				if(generalPropertiesForm.PropertiesChanged || fds.dictionaryHasChanged(oldProps.DataDictionary))
 				{	
+					DialogResult result;
+					if((generalPropertiesForm.DataDictionaryHasChanged || fds.dictionaryHasChanged(oldProps.DataDictionary)) && newerVersionExists(generalPropertiesForm.txtBeginString.Text))
+					{
+						result = MessageBox.Show("FIX version is older than some versions currently used in existing sessions. Continue? ", "General Properties - changing data dictionary", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+						if(result != DialogResult.Yes)
+						{
+							return;
+						}
+					}
 					stopRefresh();
 					Logger.CloseLog();
 					panelMain.Visible = false;
-					DialogResult result;
 					if(generalPropertiesForm.DataDictionaryHasChanged || fds.dictionaryHasChanged(oldProps.DataDictionary))
 					{
-						if(newerVersionExists(generalPropertiesForm.txtBeginString.Text))
-						{
-							result = MessageBox.Show("FIX version is older than some versions currently used in existing sessions. Continue? ", "General Properties - changing data dictionary", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-							if(result != DialogResult.Yes)
-							{
-								return;
-							}
-						}
 						statusBarMain.Text = "Changing general dictionary...";
 						generalPropertiesForm.storeGeneralProperties();
 						oldProps = getGeneralProperties();
@@ -2990,7 +2996,7 @@ namespace QuickFix
 				applyGeneralProperties();
 			}
 			statusBarMain.Text = "Starting all sessions...";
-			foreach(object o in sessionStatus.Keys)
+			foreach(object o in new ArrayList(sessionStatus.Keys))
 			{
 				string name1 = (string)o;
 				startSession(name1);
@@ -3071,8 +3077,21 @@ namespace QuickFix
 					Logger.LogMessage( "StopAll: timeout waiting for sessions to stop", Logger.LogType.Internal );
 				}
 			}
-			statusBarMain.Text = "All stopped: " + reason;
+			this.BeginInvoke(new StopDelegate(setStatusText), new object[] { "All stopped: " + reason });
 			Logger.LogMessage("StopAll: All stopped: " + reason , Logger.LogType.Debug );
+		}
+
+		private void setStatusText(string text)
+		{
+			statusBarMain.Text = text;
+		}
+
+		private void disableGeneralControls()
+		{
+			if(!HasActiveSessions && !HasActiveMonitors)
+			{
+				generalPropertiesForm.EnableControls(false);
+			}
 		}
 
 		public bool HasActiveMonitors
@@ -3640,7 +3659,7 @@ namespace QuickFix
 						{
 							Logger.LogMessage( "refresh: no active sessions/monitors, stopping refresh thread", Logger.LogType.Debug );
 							stopRefresh();
-							generalPropertiesForm.EnableControls(false);
+							this.BeginInvoke(new CloseFormDelegate(disableGeneralControls));
 						}
 					}
 					Logger.LogMessage( "refresh: refresh thread stopped", Logger.LogType.Debug );
@@ -4077,8 +4096,10 @@ namespace QuickFix
 
 				return SDS;
 			}
-			catch
+			catch(Exception err)
 			{
+				Logger.LogMessage("getEMXDigSignature: signature not created, message not sent: " + err.Message, Logger.LogType.Internal );
+				throw new DoNotSend();
 			}
 			return string.Empty;
 		}
