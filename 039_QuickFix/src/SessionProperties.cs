@@ -1251,6 +1251,7 @@ namespace QuickFix
 			}
 			catch
 			{
+				throw;
 			}
 		}
 	}
