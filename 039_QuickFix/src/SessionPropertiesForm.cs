@@ -1566,6 +1566,7 @@ namespace QuickFix
       }
       catch
       {
+        sp.EMXCertificateName     ="N/A";
       }
       sp.ResendPossDups         =this.chxResendPossDups.Checked;
       sp.RejectUndefinedFields  =this.chxRejectUndefinedFields.Checked;
@@ -1828,7 +1829,7 @@ namespace QuickFix
           {
             if (split2[i].TrimStart(delimiter2).StartsWith("CN="))
             {
-              issueTo = split2[i].Substring(4);
+              issueTo = split2[i].TrimStart(delimiter2).Substring(3);
             }
           }
           lvi.SubItems.Add(issueTo);
@@ -1836,7 +1837,7 @@ namespace QuickFix
           {
             if (split[i].TrimStart(delimiter2).StartsWith("CN="))
             {
-              issuedFrom = split[i].Substring(4);
+              issuedFrom = split[i].TrimStart(delimiter2).Substring(3);
             }
           }
           lvi.SubItems.Add(issuedFrom);
@@ -1858,6 +1859,7 @@ namespace QuickFix
         }        
         catch{}
       }
+      store.Close();
       lv.EndUpdate();
     }
   }
