@@ -29,6 +29,7 @@ namespace QuickFix
 				tp.SetToolTip(this, tipMessage);
 				LastIndex = currIndex;
 			}
+			base.OnMouseMove(e);
 		}
 		
 	}
