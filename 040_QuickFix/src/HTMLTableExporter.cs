@@ -131,7 +131,11 @@ namespace QuickFix
 		{
 			try 
 			{
-				trailerLength = 33;
+				trailerLength = 0;
+				foreach (string trailerLine in this.GetHTMLTrailer)
+				{
+					trailerLength += trailerLine.Length + Environment.NewLine.Length;
+				}
 
 				folderPath = rootPath + Path.DirectorySeparatorChar + folderName;
 				if (Directory.Exists(folderPath)) 
@@ -540,10 +544,10 @@ namespace QuickFix
 						tempStr = DateTime.FromOADate(Convert.ToDouble(obj)).ToString("yyyyMMdd-HH:mm:ss");
 						break;
 					case FieldDictionary.TagType.UTCDATEONLY:
-						tempStr = DateTime.FromOADate(Convert.ToDouble(obj)).ToString("yyyyMMdd-HH:mm:ss");
+						tempStr = DateTime.FromOADate(Convert.ToDouble(obj)).ToString("yyyyMMdd");
 						break;
 					case FieldDictionary.TagType.UTCTIMEONLY:
-						tempStr = DateTime.FromOADate(Convert.ToDouble(obj)).ToString("yyyyMMdd-HH:mm:ss");
+						tempStr = DateTime.FromOADate(Convert.ToDouble(obj)).ToString("HH:mm:ss");
 						break;
 					default:
 						tempStr = obj.ToString();
