@@ -154,9 +154,11 @@ namespace QuickFix
 		{
 			get 
 			{
-				rwl.AcquireReaderLock(1000);
-				if (rwl.IsReaderLockHeld) 
+				rwl.AcquireWriterLock(1000);
+				if (rwl.IsWriterLockHeld) 
 				{
+					try
+					{
 					while(rowQueue.Count>0) 
 					{
 						ArrayList row = (ArrayList) rowQueue.Dequeue();
@@ -177,8 +179,12 @@ namespace QuickFix
 						j++;
 					}
 
-					rwl.ReleaseReaderLock();
 					return objs;
+					}
+					finally
+					{
+						rwl.ReleaseWriterLock();
+					}
 				}
 				return null;
 			}
@@ -215,6 +221,7 @@ namespace QuickFix
 				{
 					rowQueue.Enqueue(beforeQueue.Dequeue());
 				}
+				batchList.Clear();
 				rwl.ReleaseWriterLock();
 			}
 		}
@@ -235,9 +242,17 @@ namespace QuickFix
 		/// </summary>
 		public ArrayList DequeueRow() 
 		{
-			this.RequeueBatchList();
-			rowCount++;
-			return (ArrayList) rowQueue.Dequeue();
+			rwl.AcquireWriterLock(-1);
+			try
+			{
+				this.RequeueBatchList();
+				rowCount++;
+				return (ArrayList) rowQueue.Dequeue();
+			}
+			finally
+			{
+				rwl.ReleaseWriterLock();
+			}
 		}
 
 		/// <summary>
