@@ -105,7 +105,7 @@ namespace QuickFix
         /// </summary>
         private void InitializeComponent()
         {
-            mutex = new System.Threading.Mutex();
+            if (mutex == null) mutex = new System.Threading.Mutex();
             this.tableNames = new ArrayList();
         }
 
@@ -589,7 +589,7 @@ namespace QuickFix
                         value = dateValue.ToOADate();   
                         break;
                     case FieldDictionary.TagType.UTCTimeOnly:
-                        dateValue = DateTime.ParseExact(valueStr, "yyyyMMdd", null);
+                        dateValue = DateTime.ParseExact(valueStr, dateFormated_UTCTimeOnly, null, DateTimeStyles.None);
                         dateValue = dateValue.ToLocalTime();
                         value = dateValue.ToOADate();   
                         break;
@@ -714,7 +714,7 @@ namespace QuickFix
                     case FieldDictionary.TagType.UTCTimeOnly:
                         dateValue = DateTime.FromOADate(Convert.ToDouble(obj, nfi));
                         dateValue = dateValue.ToUniversalTime();
-                        value = dateValue.ToString("yyyyMMdd");
+                        value = dateValue.ToString("HH:mm:ss");
                         break;
                     case FieldDictionary.TagType.UTCDateOnly:
                         dateValue = DateTime.FromOADate(Convert.ToDouble(obj, nfi));
@@ -847,7 +847,7 @@ namespace QuickFix
                             string tagNum = tagNumStr.ToString();
                             int tagRG = Convert.ToInt32(tagNum);
                             col += 1;
-                            tagValueStr = table.GetValue(row, col).ToString();
+                            tagValueStr = Convert.ToString(table.GetValue(row, col), nfi);
                             if (!tagValueStr.Equals(string.Empty))
                             {
                                 int[] order = fieldDict.GetTagOrder(newKey);
@@ -1034,7 +1034,7 @@ namespace QuickFix
         private Hashtable tablesByName;
         private ArrayList headerList;
         private ArrayList trailerList;
-        private static System.Threading.Mutex mutex;
+        private static System.Threading.Mutex mutex = new System.Threading.Mutex();
 
         private ArrayList tableNames;
         #endregion Private Members Region
