@@ -145,25 +145,25 @@ namespace RelayRecorder.AutomatedTest
                         .Command.Execute(null);
                     break;
                 case ScriptAction.MuteSystemAudio:
-                    if (!RecordingHudVm.MuteSystemAudio)
+                    if (RecordingHudVm != null && !RecordingHudVm.MuteSystemAudio)
                     {
                         RecordingHudVm?.ToggleSystemAudioCommand?.Execute(null);
                     }
                     break;
                 case ScriptAction.UnmuteSystemAudio:
-                    if (RecordingHudVm.MuteSystemAudio)
+                    if (RecordingHudVm != null && RecordingHudVm.MuteSystemAudio)
                     {
                         RecordingHudVm?.ToggleSystemAudioCommand?.Execute(null);
                     }
                     break;
                 case ScriptAction.MuteMicrophone:
-                    if (!RecordingHudVm.MuteMicrophone)
+                    if (RecordingHudVm != null && !RecordingHudVm.MuteMicrophone)
                     {
                         RecordingHudVm.ToggleMicrophoneCommand.Execute(null);
                     }
                     break;
                 case ScriptAction.UnmuteMicrophone:
-                    if (RecordingHudVm.MuteMicrophone)
+                    if (RecordingHudVm != null && RecordingHudVm.MuteMicrophone)
                     {
                         RecordingHudVm.ToggleMicrophoneCommand.Execute(null);
                     }
