@@ -51,9 +51,9 @@ namespace RelayRecorder.Upload
 
             _app.Exit += async (sender, args) =>
             {
-                await CancelAsync(deepClean: false);
-                if (!GetIsCompleted())           // cancel did not abort pending uploads, do manual cleanup
+                if (!GetIsCompleted())           // upload still pending, do manual cleanup before cancel clears the context
                     PerformDelete();
+                await CancelAsync(deepClean: false);
             };
 		}
 
@@ -255,7 +255,7 @@ namespace RelayRecorder.Upload
                     _log("Retrying upload chunk");
                     var uploadInfo = await _screencastAPI.UploadGetInfo(mediaGuid);
 
-                    amountUploaded = (int)(uploadInfo.BytesReceived);
+                    amountUploaded = uploadInfo.BytesReceived;
                     uploadFile.Seek(uploadInfo.BytesReceived, SeekOrigin.Begin);
                 }
 
