@@ -138,7 +138,19 @@ namespace RUISDK_5_3_0
 			}
 
 			// This imports ruiSDK.
-			loadDLLAndDelegates(dllFilename);
+			try
+			{
+				loadDLLAndDelegates(dllFilename);
+			}
+			catch (RUISDKCreationException)
+			{
+				if (dllHandle != System.IntPtr.Zero)
+				{
+					FreeLibrary(dllHandle);
+					dllHandle = System.IntPtr.Zero;
+				}
+				throw;
+			}
 
 			// Create the instance.
 			sdk = ruiCreateInstanceI(2, registerDefaultGraphicalReachOutHandler);
@@ -146,6 +158,8 @@ namespace RUISDK_5_3_0
 			// returning a zero handle.
 			if (sdk.ToInt64() == 0)
 			{
+				FreeLibrary(dllHandle);
+				dllHandle = System.IntPtr.Zero;
 				throw new RUISDKCreationException("Create instance failed.");
 			}
 
