@@ -419,7 +419,8 @@ namespace XLFiX
         private void SendButtonButton_Click(MICROSOFT.CommandBarButton Ctrl,
                                             ref bool CancelDefault)
         {
-            this.SendMessages(this.tmpPopupMessageList, true);
+            if(!(bool) this.SendMessages(this.tmpPopupMessageList, true))
+                Interaction.MsgBox("Unable to send messages", MsgBoxStyle.Exclamation, null);
         }
         private object SendMessages(EXCEL.Range rng, bool notify)
         {
@@ -436,6 +437,8 @@ namespace XLFiX
                 }
                 catch(Exception ex)
                 {
+                    QuickFix.Logger.LogMessage("SendMessages: failed to send messages: " + ex.Message,
+                                               LogTypes.LOG_ERROR);
                 }
                 this.GetSelectedCultureInfo("SendMessages");
             }
