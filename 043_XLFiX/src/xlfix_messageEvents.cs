@@ -45,14 +45,16 @@ namespace XLFiX
 
         public void RaiseMessageEvent()
         {
-            if (OnMessageEvent != null)
-                OnMessageEvent();
+            OnMessageEventHandler handler = OnMessageEvent;
+            if (handler != null)
+                handler();
         }
 
         public void RaiseDisconnectEvent(string senderCompID, string targetCompID)
         {
-            if (OnDisconnectEvent != null)
-                OnDisconnectEvent(senderCompID, targetCompID);
+            OnDisconnectEventHandler handler = OnDisconnectEvent;
+            if (handler != null)
+                handler(senderCompID, targetCompID);
         }
     }
 }
