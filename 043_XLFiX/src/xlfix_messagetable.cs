@@ -27,6 +27,7 @@ namespace XLFiX
             table = 0;
             rows = 0;
             columns = 0;
+            names = new ArrayList();
         }
 
         public MessageTable(object table, int rows, int columns, ArrayList names)
