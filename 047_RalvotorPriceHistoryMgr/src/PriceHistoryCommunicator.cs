@@ -604,11 +604,13 @@ namespace Ralvotor.PriceHistoryMgr
         /// </summary>
         public void Dispose()
         {
-            // The order of steps matters here. The status listener is detached while the
+            // The order of steps matters here. Both listeners are detached while the
             // communicator still exists, and the communicator is released before the two listener
             // objects it referenced are freed.
             if (IntPtr.Zero != mNativeCommunicator)
             {
+                PriceHistoryCommunicator_removeListener(
+                    mNativeCommunicator, mNativeCommunicatorListener);
                 PriceHistoryCommunicator_removeStatusListener(
                     mNativeCommunicator, mNativeCommunicatorStatusListener);
                 PriceHistoryCommunicator_release(mNativeCommunicator);
