@@ -225,7 +225,7 @@ namespace Ralvotor.PriceHistoryMgr
             finally
             {
                 //Restore DLL search path
-                SetDllDirectory(originalSearchPathBuilder.ToString());
+                SetDllDirectory(originalSearchPathBuilder.Length == 0 ? null : originalSearchPathBuilder.ToString());
             }
             
         }
