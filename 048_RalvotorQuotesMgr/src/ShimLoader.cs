@@ -110,7 +110,7 @@ namespace Ralvotor.QuotesMgr
 			}
 			finally
 			{
-				SetDllDirectory(buffer.ToString());
+				SetDllDirectory(buffer.Length > 0 ? buffer.ToString() : null);
 			}
 		}
 
