@@ -388,6 +388,12 @@ namespace Tws {
             }
             return true;
         }
+
+        // Built only from fields that Equals compares exactly, so records that compare equal
+        // always produce the same hash code.
+        public override int GetHashCode() {
+            return accountName.GetHashCode() ^ position;
+        }
     }
 
     /// <summary>
