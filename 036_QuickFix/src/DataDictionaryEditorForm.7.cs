@@ -463,16 +463,7 @@ namespace QuickFix
 					MsgBoxStyle style = (MsgBoxStyle) (Constants.vbYesNo
 					                                   | Constants.vbQuestion);
 					if (Interaction.MsgBox("Do you want to delete this group?", style, (string) null) == MsgBoxResult.Yes && fldNode != null)
-					{
-						fldNode.ParentNode.RemoveChild(fldNode);
-						for (int i = newStdTreeNode.Nodes.Count - 1; i >= 0; i--)
-						{
-							if (newStdTreeNode.Nodes[i].Text.Equals(lv.Text))
-								newStdTreeNode.Nodes[i].Remove();
-						}
-						lv.Remove();
-						UpdateListViewTagsMissing(frmStd.lvAllTags, newStd, frmStd.cbxComponentName.Text);
-					}
+						DeleteGroupTag(fldNode, newStdTreeNode, lv, frmStd.lvAllTags, newStd, frmStd.cbxComponentName.Text);
 				}
 				else
 				{

@@ -264,16 +264,7 @@ namespace QuickFix
 				{
 					var buttons = MsgBoxStyle.YesNo | MsgBoxStyle.Question;
 					if (Interaction.MsgBox("Do you want to delete this group?", buttons, null) == MsgBoxResult.Yes && node != null)
-					{
-						node.ParentNode.RemoveChild(node);
-						for (int i = newMsgTreeNode.Nodes.Count - 1; i >= 0; i--)
-						{
-							if (newMsgTreeNode.Nodes[i].Text.Equals(lvItem.Text))
-								newMsgTreeNode.Nodes[i].Remove();
-						}
-						lvItem.Remove();
-						UpdateListViewTagsMissing(frmMsg.lvAllTags, newMsg.Node, newMsg.Name);
-					}
+						DeleteGroupTag(node, newMsgTreeNode, lvItem, frmMsg.lvAllTags, newMsg.Node, newMsg.Name);
 				}
 				else
 				{
@@ -536,6 +527,19 @@ namespace QuickFix
 				}
 			}
 			lv.EndUpdate();
+		}
+
+		// Deletes a group tag from the form's message, component or group: its node, its tree nodes and its list item.
+		private void DeleteGroupTag(XmlNode node, TreeNode parentTreeNode, ListViewItem lvItem, ListView lvAllTags, XmlNode parent, string name)
+		{
+			node.ParentNode.RemoveChild(node);
+			for (int i = parentTreeNode.Nodes.Count - 1; i >= 0; i--)
+			{
+				if (parentTreeNode.Nodes[i].Text.Equals(lvItem.Text))
+					parentTreeNode.Nodes[i].Remove();
+			}
+			lvItem.Remove();
+			UpdateListViewTagsMissing(lvAllTags, parent, name);
 		}
 
 		private void UpdateListViewTagsMissing(ListView lv, XmlNode n, string name)

@@ -26,19 +26,7 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
                 style = MsgBoxStyle.YesNo | MsgBoxStyle.Question;
 
                 if (Interaction.MsgBox("Do you want to delete this group?", style, null) == MsgBoxResult.Yes && node != null)
-                {
-                    node.ParentNode.RemoveChild(node);
-                    for (int i = newCompTreeNode.Nodes.Count - 1; i >= 0; i--)
-                    {
-                        TreeNode subNode = newCompTreeNode.Nodes[i];
-                        if (subNode.Text.Equals(lvItem.Text))
-                        {
-                            subNode.Remove();
-                        }
-                    }
-                    lvItem.Remove();
-                    UpdateListViewTagsMissing(frmComp.lvAllTags, newComp.Node, newComp.Name);
-                }
+                    DeleteGroupTag(node, newCompTreeNode, lvItem, frmComp.lvAllTags, newComp.Node, newComp.Name);
             }
             else if (lvItem.ForeColor.Equals(Color.Red))
             {
@@ -458,19 +446,7 @@ public partial class DataDictionaryEditorForm : System.Windows.Forms.Form
                 style = MsgBoxStyle.YesNo | MsgBoxStyle.Question;
 
                 if (Interaction.MsgBox("Do you want to delete this group?", style, null) == MsgBoxResult.Yes && node != null)
-                {
-                    node.ParentNode.RemoveChild(node);
-                    for (int i = newGrpTreeNode.Nodes.Count - 1; i >= 0; i--)
-                    {
-                        TreeNode subNode = newGrpTreeNode.Nodes[i];
-                        if (subNode.Text.Equals(lvItem.Text))
-                        {
-                            subNode.Remove();
-                        }
-                    }
-                    lvItem.Remove();
-                    UpdateListViewTagsMissing(frmGrp.lvAllTags, newGrp.Node, newGrp.Name);
-                }
+                    DeleteGroupTag(node, newGrpTreeNode, lvItem, frmGrp.lvAllTags, newGrp.Node, newGrp.Name);
             }
             else if (lvItem.ForeColor.Equals(Color.Red))
             {

@@ -270,14 +270,8 @@ namespace JalvaDor.OMS.TT
             else if (message.isSetClOrdID())
             {
                 Guid id;
-                try
-                {
-                    id = new Guid(message.getClOrdID().getValue());
-                }
-                catch (FormatException)
-                {
+                if (!Guid.TryParse(message.getClOrdID().getValue(), out id))
                     return;
-                }
                 if (_orderIdToCommandId.ContainsKey(id))
                 {
                     OrderCommandResult orderCommandResult = new OrderCommandResult
