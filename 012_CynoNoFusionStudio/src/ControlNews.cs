@@ -92,7 +92,8 @@
                           }
       
                           string sNewsFile = Global.CachePath + "\\News.html";
-                          File.WriteAllText(sNewsFile, sNews);
+                          // Marked as a page from the internet, so the browser shows the saved file in the internet zone
+                          File.WriteAllText(sNewsFile, "<!-- saved from url=(0014)about:internet -->\r\n" + sNews);
                           browser.Navigate(sNewsFile);
                       }
       

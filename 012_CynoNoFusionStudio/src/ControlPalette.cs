@@ -44,8 +44,8 @@ public Color Spectrum(double dVal, double dMax)
         dVal = dVal / dMax;
     }
 
-    if (dVal > 1) dVal = 1;
     if (dVal < 0) dVal = Math.Abs(dVal);
+    if (dVal > 1) dVal = 1;
 
     int red = 0;
     int green = 0;

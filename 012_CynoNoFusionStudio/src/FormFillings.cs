@@ -71,7 +71,8 @@ namespace CynoNo.Fusion.Studio
             labelFirstDate.Text = "";
             labelLastDate.Text = "";
 
-            // Clear the grid
+            // Clear the grid; before any report there is none, so an empty one is bound
+            if (DataReport == null) gridTable.DataSource = DataReport = PerformanceData(null);
             DataReport.Rows.Clear();
             // The message goes in the first column, "N", so the grid shows a single message row
             // instead of trades.

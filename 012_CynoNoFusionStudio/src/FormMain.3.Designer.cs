@@ -398,7 +398,7 @@ namespace CynoNo.Fusion.Studio
 			this.barButtonIndicatorRemove.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonIndicatorRemove_ItemClick);
 
             this.barEditIndicatorShown.Caption = " Active:    ";
-			this.barEditIndicatorShown.Edit = this.repComboIndShown;
+			this.barEditIndicatorShown.Edit = this.repComboIndicatorShown;
 			this.barEditIndicatorShown.EditValue = "[None]";
 			this.barEditIndicatorShown.Glyph = ((System.Drawing.Image)(resources.GetObject("barEditIndicatorShown.Glyph")));
 			this.barEditIndicatorShown.Id = 106;

@@ -285,13 +285,14 @@ namespace CynoNo.Fusion.Studio
                 // update periods
                 FillPeriodsRibbon();
 
-                repComboIndShown.Items.Clear();
+                repComboIndicatorShown.Items.Clear();
+                repComboIndicatorShown.Items.AddRange(frm.Symbol.Algorithm());
                 repComboIndicatorAdd.Items.Clear();
 
                 string[] sFilterNames = Global.SFCore.Algorithms.FilterNames();
                 for (int i = 0; i < sFilterNames.Length; i++)
                 {
-                    if (!repComboIndShown.Items.Contains(sFilterNames[i]))
+                    if (!repComboIndicatorShown.Items.Contains(sFilterNames[i]))
                         repComboIndicatorAdd.Items.Add(sFilterNames[i]);
                 }
 

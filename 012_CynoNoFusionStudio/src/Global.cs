@@ -137,9 +137,9 @@ namespace CynoNo.Fusion.Studio {
         public static string Logon(string sUser, string sPass) {
             Session = "";
             try {
-                string web = string.Format("http://tracker.example/tracker/logon.ashx?User={0}&Password={1}",
+                string post = string.Format("User={0}&Password={1}",
                                            Uri.EscapeDataString(sUser ?? ""), Uri.EscapeDataString(sPass ?? ""));
-                Session = Net.GetWebResult(web);
+                Session = Net.GetWebResult("http://tracker.example/tracker/logon.ashx", post);
                 return Session;
             }
             catch (Exception ee) {

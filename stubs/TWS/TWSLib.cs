@@ -23,6 +23,7 @@ namespace TWSLib
         int totalQuantity { get; set; }
         string orderType { get; set; }
         double lmtPrice { get; set; }
+        double auxPrice { get; set; }
         string timeInForce { get; set; }
         string rule80A { get; set; }
         string clearingIntent { get; set; }
@@ -52,6 +53,7 @@ namespace TWSLib
         public int totalQuantity { get; set; }
         public string orderType { get; set; }
         public double lmtPrice { get; set; }
+        public double auxPrice { get; set; }
         public string timeInForce { get; set; }
         public string rule80A { get; set; }
         public string clearingIntent { get; set; }

@@ -126,6 +126,23 @@ namespace Tests.JalvaDor
         }
 
         [Fact]
+        public void AStopLimitOrderGoesOutWithItsLimitAndStopPrices()
+        {
+            WriteBars("IBM", 5, 118);
+            LoggedIn((ib, form, results) =>
+            {
+                Guid id = Guid.NewGuid();
+                Assert.True(ib.PlaceOrder(id, "", "IBM", 100, 100, TradeType.Buy, OrderType.StopLimit, SecurityType.Stock, 121.5m, 120.5m, "SMART",
+                    ExpirationType.Day, 0, 0, 0, 0, 0), ib.Error);
+                Until(results, OrderStatus.Open);
+                object placed = ((System.Collections.IDictionary)Oms(ib).GetType().GetField("_orders", Private).GetValue(Oms(ib)))[id];
+                object ibInfo = placed.GetType().GetField("O").GetValue(placed);
+                TWSLib.IOrder order = (TWSLib.IOrder)ibInfo.GetType().GetField("_orderIB").GetValue(ibInfo);
+                Assert.Equal(new object[] { "STPLMT", 121.5, 120.5 }, new object[] { order.orderType, order.lmtPrice, order.auxPrice });
+            });
+        }
+
+        [Fact]
         public void AnOrderBelowTheMarketIsCancelled()
         {
             WriteBars("KO", 5, 60);
@@ -202,6 +219,10 @@ namespace Tests.JalvaDor
                         Assert.Equal(new object[] { a.symbol, DateTime.Today.AddDays(-13), last - 13, DateTime.Today, last },
                             new object[] { a.b[0].Symbol, a.b[0].TradeDate, a.b[0].ClosePrice, a.b[13].TradeDate, a.b[13].ClosePrice });
                     });
+                    // bars of two days each: the request goes back over the span of all the bars asked for
+                    feed.GetHistory(new HistoryRequest { Symbol = "MSFT", Periodicity = Periodicity.DAILY, BarSize = 2, BarCount = 7 }, answers.Add);
+                    Assert.True(answers.TryTake(out bars[0], 5000), "no history");
+                    Assert.True(bars[0].Count >= 7, bars[0].Count + " bars");
                     feed.Stop();
                 }
             });

@@ -142,6 +142,9 @@ namespace Tests.Studio
                 Assert.NotEmpty(trades.Rows);
                 Assert.All(trades.Rows.Cast<DataRow>(), r => Assert.Equal("40", r["Quantity"]));
                 Assert.All(trades.Rows.Cast<DataRow>(), r => Assert.Contains((string)r["Type"], new[] { "Long", "Short" }));
+                FormFillings unplaced = new FormFillings();     // no main window, no report yet
+                Assert.False(unplaced.UpdateForm(EUpdateMode.Table));
+                Assert.Equal("No active strategy selected.", Grid(unplaced, "gridTable").Rows[0][0]);
                 DataTable fillings = Grid(Show<FormFillings>(main, "barButtonFillings"), "gridTable");
                 Assert.Equal(trades.Rows.Cast<DataRow>().Select(r => r["Type"]), fillings.Rows.Cast<DataRow>().Select(r => r["Type"]));
                 Assert.Equal(trades.Rows.Cast<DataRow>().Select(r => r["Entry date/time"]), fillings.Rows.Cast<DataRow>().Select(r => r["Entry date/time"]));
@@ -173,6 +176,8 @@ namespace Tests.Studio
                 DataRow row = Row(Grid(matrix, "gridTable"), "ANA1");
                 Assert.Equal("1.0000", row["ANA1"]);
                 Assert.Equal(UMath.Correlation(UMath.Diff(Closes(0)), UMath.Diff(Closes(3))).ToString("F4"), row["ANA2"]);
+                // a negative correlation beyond the highest one is coloured as the strongest
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0), Field<ControlPalette>(matrix, "controlColors").Spectrum("-0.9", 0.6));
             });
         }
 

@@ -9,6 +9,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
 using Xunit;
 
@@ -197,6 +198,25 @@ namespace Tests.Studio
                 Click(main, "barButtonIndicatorClear");
                 Click(main, "barButtonIndicatorAdd");
                 Click(main, "barButtonIndicatorRemove");
+            });
+        }
+
+        // The ribbon's boxes: Add lists the picked indicator among the active ones (the price styles stay), Remove drops the one picked there.
+        [Fact]
+        public void RibbonAddsAnIndicatorToTheActiveListAndRemovesIt()
+        {
+            OnChart("CHR", (main, chart) =>
+            {
+                BarEditItem shown = Field<BarEditItem>(main, "barEditIndicatorShown"), add = Field<BarEditItem>(main, "barEditIndicatorAdd");
+                add.EditValue = "Moving Average";
+                Click(main, "barButtonIndicatorAdd");
+                Assert.Equal(new object[] { "Moving Average" }, ((RepositoryItemComboBox)shown.Edit).Items.Cast<object>());
+                Assert.DoesNotContain("Moving Average", ((RepositoryItemComboBox)add.Edit).Items.Cast<object>());
+                Assert.Equal(new object[] { "Candle", "Bar", "Line" }, ((RepositoryItemComboBox)Field<BarEditItem>(main, "barEditPriceChart").Edit).Items.Cast<object>());
+                shown.EditValue = "Moving Average";
+                Click(main, "barButtonIndicatorRemove");
+                Assert.Empty(chart.Symbol.Algorithms);
+                Assert.Empty(((RepositoryItemComboBox)shown.Edit).Items.Cast<object>());
             });
         }
 

@@ -238,6 +238,7 @@ namespace Tests.Studio
                 }
             });
             Assert.Contains("Version 2 is out.", File.ReadAllText(cached));
+            Assert.StartsWith("<!-- saved from url=(0014)about:internet -->", File.ReadAllText(cached));    // shown in the internet zone
         }
 
         [Fact]

@@ -85,6 +85,25 @@ namespace Tests.TalveRex
             Assert.True(host.Plugin.conn.IsConnected);
             host.Plugin.stop();
             Assert.False(host.Plugin.conn.IsConnected);
+
+            // an account the feed doesn't know gets no server, and the host hears that the login failed
+            var refused = new BlockingCollection<bool>();
+            new PluginTest().start("nobody", "none", (ok, m) => refused.Add(ok), q => { }, o => { }, (a, m) => { });
+            Assert.False(Host.Next(refused));
+        }
+
+        // The book's offers: a loop left early doesn't move where the next loop starts.
+        [Fact]
+        public void EachLoopOverTheBooksOffersStartsAtTheFirst()
+        {
+            var book = (global::TalveRex.LivroDeOfertas)typeof(global::TalveRex.LivroDeOfertas).GetMethod("Parse", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { "PETR4\tC\t31.40\t500\t1\t01/02\tC\t31.30\t200\t2\t01/02\tC\t31.20\t100\t3\t01/02" });
+            foreach (global::TalveRex.Oferta first in book.OfertasDeCompra)
+                break;
+            var prices = new List<decimal>();
+            foreach (global::TalveRex.Oferta offer in book.OfertasDeCompra)
+                prices.Add(offer.Preco);
+            Assert.Equal(new[] { 31.40m, 31.30m, 31.20m }, prices);
         }
 
         [Fact]

@@ -79,8 +79,9 @@ namespace FeedPluginTest
                 aTimer.Interval = 20000;
                 aTimer.Enabled = true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                loginCallback(false, e.Message);
             }
         }
 

@@ -98,9 +98,8 @@ namespace TalveRex
 
     public OfertaEnumerator GetEnumerator()
     {
-      // Every call returns the same enumerator instance, so all loops share one position.
-      if (this.enumerator == null)
-        this.enumerator = new OfertaEnumerator(this);
+      // Every call returns a new enumerator, so each loop keeps its own position.
+      this.enumerator = new OfertaEnumerator(this);
       return this.enumerator;
     }
   }

@@ -184,7 +184,7 @@ namespace JalvaDor.DS.IB
             // Normalize duration
             string duration = NormalizeDuration(historyRequest);
             // Creates or replaces the symbol's parameter entry with the end time stamped as now;
-            // e.g. BarSize 5, MINUTE and BarCount 100 give "5 mins" and "6000 S".
+            // e.g. BarSize 5, MINUTE and BarCount 100 give "5 mins" and "30000 S".
             CreateIBParms(_parms4Ib.Count, historyRequest.Symbol, "STK", String.Empty, "SMART", "USD", duration, barSize);
 
             // Looks the entry up again, ignoring case, to get the index whose parameters the
@@ -251,7 +251,7 @@ namespace JalvaDor.DS.IB
             return barSize;
         }
         /// <summary>
-        /// Converts BarCount bars of the periodicity into seconds, then picks the largest unit the
+        /// Converts BarCount bars of BarSize periods into seconds, then picks the largest unit the
         /// span exceeds; months, weeks and days round up by adding one, while years round down.
         /// E.g. 100 daily bars are 8,640,000 s, which is over 30 days, so 8,640,000 / 2,592,000 =
         /// 3, plus 1, gives "4 M"; 30 hourly bars are 108,000 s and give "2 D".
@@ -277,6 +277,7 @@ namespace JalvaDor.DS.IB
                     durationx = request.BarCount * 604800;
                     break;
             }
+            durationx *= request.BarSize;
             // Thresholds are strict, so exactly one day (86,400 s) still returns "86400 S"; an
             // unhandled periodicity leaves 0 and returns "0 S".
             if (durationx > 365 * 24 * 60 * 60) return String.Format("{0} Y", durationx / 31536000);

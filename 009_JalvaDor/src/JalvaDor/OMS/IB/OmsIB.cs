@@ -189,6 +189,7 @@ namespace JalvaDor.OMS.IB
             order._orderIB.rule80A = "Individual";
             order._orderIB.timeInForce = order.PlaceInfo.ExpirationType == ExpirationType.GoodTillCancel ? "GTC" : "DAY";
             order._orderIB.lmtPrice = (double)order.PlaceInfo.StopPrice;
+            order._orderIB.auxPrice = (double)order.PlaceInfo.ActivationPrice;
             order._orderIB.clearingIntent = "IB";
             order._orderIB.outsideRth = order.PlaceInfo.ExpirationType == ExpirationType.AfterHoursClose || order.PlaceInfo.ExpirationType == ExpirationType.AfterHoursOpen ? 1 : 0;
             order._orderIB.transmit = 1;
