@@ -760,6 +760,7 @@ namespace CynoNo.Fusion.Data
                 {
                     int size = Native.MaxCommentText(mServer.Name, mDB.Name, mTable.Name);
                     Native.SetCommentText(mServer.Name, mDB.Name, mTable.Name, name, value, size);
+                    mComment.Remove(name);
                 }
             }
         }

@@ -1579,11 +1579,12 @@ namespace CynoNo.Fusion.Studio
 
                     foreach (Series sr in chartPrice.Series)
                     {
-                        // skip non-data lines
-                        if (sr.Points.Count <= idx)
+                        // skip lines with no point at this date
+                        SeriesPoint pt = null;
+                        foreach (SeriesPoint p in sr.Points)
+                            if (p.DateTimeArgument == dt) { pt = p; break; }
+                        if (pt == null)
                             continue;
-
-                        SeriesPoint pt = sr.Points[idx];
                         for (int i = 0; i < pt.Values.Length; i++)
                         {
                             double price = pt.Values[i];

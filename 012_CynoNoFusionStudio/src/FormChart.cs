@@ -148,14 +148,14 @@ namespace CynoNo.Fusion.Studio
 			// Close any open trade form for this symbol
 			foreach (Form fm in form.MdiChildren)
 			{
-				if (fm.GetType() == typeof(FormTrade) && sTable != null && fm.Text.Contains(sTable))
+				if (fm.GetType() == typeof(FormTrade) && sTable != null && fm.Text.StartsWith(sTable + " - "))
 					fm.Close();
 			}
 
 			// Close any open performance form for this symbol
 			foreach (Form fm in form.MdiChildren)
 			{
-				if (fm.GetType() == typeof(FormPerform) && sTable != null && fm.Text.Contains(sTable))
+				if (fm.GetType() == typeof(FormPerform) && sTable != null && fm.Text.StartsWith(sTable + " - "))
 					fm.Close();
 			}
 

@@ -132,15 +132,14 @@ namespace CynoNo.Fusion.Studio
 
                 // Search for the chart corresponding to the active table
                 SourceChart = null;
-                // There is no break, so when several charts match, the last one in MdiChildren
-                // order wins. Contains also matches titles that only include the table name, so a
-                // table "ES" would pick a chart titled "ES2".
+                // There is no break, so when several charts of the table match, the last one in
+                // MdiChildren order wins.
                 foreach (System.Windows.Forms.Form MyChild in MyForm.MdiChildren)
                 {
                     if (MyChild.GetType() == typeof(FormChart))
                     {
                         FormChart TempChart = (FormChart)MyChild;
-                        if (TempChart.Text.Contains(sTable))
+                        if (TempChart.Text.StartsWith(sTable + " - "))
                         {
                             SourceChart = TempChart;
                         }

@@ -563,7 +563,7 @@ namespace CynoNo.Fusion.Studio
                     if (frm.GetType() != typeof(FormChart)) continue;
 
                     FormChart frm2 = (FormChart)frm;
-                    if (frm2.Text.Contains(sTable)) {
+                    if (frm2.Text.StartsWith(sTable + " - ")) {
                         frmCurr = frm2;
                         break;
                     }

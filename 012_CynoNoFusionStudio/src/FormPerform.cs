@@ -497,12 +497,12 @@ namespace CynoNo.Fusion.Studio
               labelFirstDate.Text = Info.FirstDateTime.ToString();
               labelLastDate.Text = Info.LastDateTime.ToString();
 
-              if (SourceChart == null || !SourceChart.Text.Contains(table)) {
+              if (SourceChart == null || !SourceChart.Text.StartsWith(table + " - ")) {
                  SourceChart = null;
                  foreach (Form mdiChild in mainform.MdiChildren) {
                     if (mdiChild.GetType() == typeof(FormChart)) {
                        FormChart sourceChart = (FormChart) mdiChild;
-                       if (sourceChart.Text.Contains(table)) {
+                       if (sourceChart.Text.StartsWith(table + " - ")) {
                           SourceChart = sourceChart;
                        }
                     }

@@ -103,7 +103,7 @@ namespace CynoNo.Fusion.Studio
                     {
                         FormChart ff1 = (FormChart)ff;
 
-                        if (ff1.Text.Contains(sTable))
+                        if (ff1.Text.StartsWith(sTable + " - "))
                         {
                             SourceChart = ff1;
                         }

@@ -1,24 +1,34 @@
 using System;
+using System.Threading;
 
 namespace CynoNo.Fusion.Studio
 {
-    public class Progress
+    public class Progress : IDisposable
     {
-        static private bool bProgress;
+        static private int nProgress;
+        private bool bDone;
 
         public Progress()
         {
-            bProgress = true;
+            Interlocked.Increment(ref nProgress);
         }
 
         ~Progress()
         {
-            bProgress = false;
+            Dispose();
+        }
+
+        public void Dispose()
+        {
+            if (!bDone)
+                Interlocked.Decrement(ref nProgress);
+            bDone = true;
+            GC.SuppressFinalize(this);
         }
 
         static public bool InProgress()
         {
-            return bProgress;
+            return nProgress > 0;
         }
     }
 }

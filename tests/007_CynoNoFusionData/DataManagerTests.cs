@@ -50,6 +50,8 @@ namespace Tests.FusionData
             Assert.True(t.Comment.Create("Symbol"));
             t.Comment["Symbol"] = "IBM";
             Assert.Equal("IBM", t.Comment[0]);
+            t.Comment["Symbol"] = "MSFT";     // read once, set again
+            Assert.Equal("MSFT", t.Comment["Symbol"]);
 
             var table = Series.Table(S, "Stocks", "IBM", "Volume", 0);
             Assert.Equal(new object[] { T0.AddDays(3), 500.0, 13.0 }, table.Rows[3].ItemArray);

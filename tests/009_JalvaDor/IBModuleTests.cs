@@ -224,6 +224,15 @@ namespace Tests.JalvaDor
                     Assert.True(answers.TryTake(out bars[0], 5000), "no history");
                     Assert.True(bars[0].Count >= 7, bars[0].Count + " bars");
                     feed.Stop();
+                    // started again: each bar comes once; stopped with a request not yet sent: its waiter gets no bars
+                    feed.Start("", "", new HostWindow(form));
+                    feed.GetHistory(new HistoryRequest { Symbol = "MSFT", Periodicity = Periodicity.DAILY, BarSize = 1, BarCount = 10 }, answers.Add);
+                    Assert.True(answers.TryTake(out bars[0], 5000) && bars[0].Count == 14, "no history once");
+                    pool = HoldThreadPool();
+                    feed.GetHistory(new HistoryRequest { Symbol = "MSFT", Periodicity = Periodicity.DAILY, BarSize = 1, BarCount = 10 }, answers.Add);
+                    feed.Stop();
+                    pool.Set();
+                    Assert.True(answers.TryTake(out bars[0], 5000) && bars[0].Count == 0, "history left waiting");
                 }
             });
         }

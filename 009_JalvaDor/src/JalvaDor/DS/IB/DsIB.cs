@@ -93,7 +93,7 @@ namespace JalvaDor.DS.IB
         private readonly List<PriceVolume>                              _trackPv = new List<PriceVolume>();
         /// <summary>
         /// Pending history requests keyed by request id; an entry is removed when its finished
-        /// marker or an error for that id arrives.
+        /// marker or an error for that id arrives, or at Stop.
         /// </summary>
         private readonly Dictionary<int, HistoricalDataThread>          _historicalRequests = new Dictionary<int, HistoricalDataThread>();
         public DsIB()
@@ -158,6 +158,13 @@ namespace JalvaDor.DS.IB
             }
             catch (Exception)
             {}
+            // Start attaches the handlers again; pending history waiters get the bars that came.
+            _dataFeed.nextValidId       -=  DataFeedOnNextValidID;
+            _dataFeed.historicalData    -=  DataFeedOnHistoricalData;
+            _dataFeed.errMsg            -=  DataFeedOnErrMsg;
+            foreach (HistoricalDataThread dataThread in _historicalRequests.Values)
+                dataThread.Event.Set();
+            _historicalRequests.Clear();
             InvokeDataFeedStatus(DataFeedStatus.NoConnection);
         }
         protected override void SubscribeToSymbol(string symbol)

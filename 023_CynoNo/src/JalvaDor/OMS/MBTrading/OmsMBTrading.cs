@@ -168,7 +168,7 @@ namespace JalvaDor.OMS.MBTrading
                     _clientTokens.Remove(history.Token);
                     _orderIdsCommandIds[history.OrderNumber] = orderCommand.CommandGuid;
                 }
-                else if (!string.IsNullOrEmpty(history.OrderNumber))
+                else if (!string.IsNullOrEmpty(history.OrderNumber) && _orderIdsCommandIds.ContainsKey(history.OrderNumber))
                 {
                     InvokeOrderEdited(this, _orderIdsCommandIds[history.OrderNumber], new OrderCommandResult
                     {
